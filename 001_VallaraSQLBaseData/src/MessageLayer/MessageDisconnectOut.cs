@@ -1,0 +1,13 @@
+namespace Vallara.SQLBase.Data.MessageLayer
+{
+    /// <summary>
+    /// Specifies the values that need to be returned from Disconnect.
+    /// </summary>
+    struct MessageDisconnectOut
+    {
+        /// <summary>
+        /// As a struct, a new value starts with errorCode zero.
+        /// </summary>
+        public int errorCode;
+    }
+}

@@ -1,0 +1,13 @@
+namespace Vallara.SQLBase.Data.MessageLayer
+{
+    /// <summary>
+    /// Specifies the values that need to be returned from InitializeDatabase request message.
+    /// </summary>
+    struct MessageInitializeDatabaseOut
+    {
+        /// <summary>
+        /// As a struct, a new value starts with errorCode zero.
+        /// </summary>
+        public int errorCode;
+    }
+}

@@ -1,0 +1,107 @@
+using System;
+using System.Web.Services;
+using Vallara.TD.Runtime.SalSystem;
+using Vallara.TD.Runtime.Web;
+using System.Web.Script.Services;
+
+namespace NordeDex
+{
+    /// <summary>
+    /// Summary description for Kalender
+    /// </summary>
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [System.ComponentModel.ToolboxItem(false)]
+    [ScriptService]
+    [RequiresAuthentication]
+    [GenerateScriptType(typeof(SalDecimal))]
+    [GenerateScriptType(typeof(SalDate))]
+    [WebService(Namespace = "NordeDex")]
+    public class Kalender : SalWebService, IKalender
+    {
+        private IKalender root;
+
+        public Kalender()
+        {
+            root = this;
+        }
+        public Kalender(IKalender alternateRoot)
+        {
+            root = alternateRoot;
+        }
+
+        public static fcKalenderZeitraum cZeitraum = new fcKalenderZeitraum();
+
+        public virtual fcKalenderZeitraum GetZeitraum(SalDecimal nTyp_p, SalDecimal nMonat_p)
+        {
+            SalDate dDatumAnzeige_l = new SalDate();
+            fcKalenderZeitraum cResult_l = null;
+            switch ((long)(decimal)nTyp_p)
+            {
+                case 2:
+
+                    if ((SalDate.Month(cZeitraum.dVon_i) == 1))
+                    {
+                        dDatumAnzeige_l = SalDate.Construct(new decimal((SalDate.Year(cZeitraum.dVon_i) - 1)), new decimal(12), new decimal(1), new decimal(0), new decimal(0), new decimal(0));
+
+                    }
+                    else
+                    {
+                        dDatumAnzeige_l = SalDate.Construct(new decimal(SalDate.Year(cZeitraum.dVon_i)), new decimal((SalDate.Month(cZeitraum.dVon_i) - 1)), new decimal(1), new decimal(0), new decimal(0), new decimal(0));
+
+                    }
+
+                    break;
+                case 0:
+
+                    dDatumAnzeige_l = (SalDate)DateTime.Now;
+
+                    break;
+                case 1:
+
+                    if ((SalDate.Month(cZeitraum.dVon_i) == 12))
+                    {
+                        dDatumAnzeige_l = SalDate.Construct(new decimal((SalDate.Year(cZeitraum.dVon_i) + 1)), new decimal(1), new decimal(1), new decimal(0), new decimal(0), new decimal(0));
+
+                    }
+                    else
+                    {
+                        dDatumAnzeige_l = SalDate.Construct(new decimal(SalDate.Year(cZeitraum.dVon_i)), new decimal((SalDate.Month(cZeitraum.dVon_i) + 1)), new decimal(1), new decimal(0), new decimal(0), new decimal(0));
+
+                    }
+
+                    break;
+            }
+            cZeitraum.Berechnen(!((decimal)nMonat_p == decimal.Zero), dDatumAnzeige_l);
+            cResult_l = cZeitraum;
+
+            return cResult_l;
+        }
+
+        [WebMethod(EnableSession = true)]
+        [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+        public virtual fcKalenderConfig oGetConfig()
+        {
+            CheckSecurity();
+            fcKalenderConfig cResult_l = null;
+
+            fcKalenderConfig fcKalenderConfigLocal = new fcKalenderConfig();
+            fcKalenderConfigLocal.Load();
+
+            return fcKalenderConfigLocal;
+        }
+
+        [WebMethod(EnableSession = true)]
+        [ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+        public virtual SalArray<fcKalenderTermin> oGetTermine( SalDate dTag_p )
+        {
+            CheckSecurity();
+            SalArray<fcKalenderTermin> cResult_l = null;
+
+            SalArray<fcKalenderTermin> aclFcKalenderTerminLocal = new SalArray<fcKalenderTermin>( new Bounds( 0, 2147483648L ) );
+            fcKalenderTermin fcKalenderTerminLocal = new fcKalenderTermin();
+            fcKalenderTerminLocal.GetTermine(dTag_p, aclFcKalenderTerminLocal );
+
+            return aclFcKalenderTerminLocal;
+        }
+    }
+}
