@@ -9,7 +9,9 @@ namespace Vallara.SQLBase.Data
     {
         Decimal,
         Float,
-        Double
+        Double,
+        /// <summary>Decimal where the value fits one, else Double.</summary>
+        Default
     }
 
     /// <summary>
@@ -20,6 +22,8 @@ namespace Vallara.SQLBase.Data
         Default,
         Bytes,
         Chars,
-        String
+        String,
+        /// <summary>The type of the data type table, unconverted: the same as Default.</summary>
+        Native = Default
     }
 }

@@ -30,6 +30,14 @@ namespace Vallara.SQLBase.Data
 	        ServerLog = 2
         };
 
+        /// <summary>
+        /// The trace levels by the names the code compares with.
+        /// </summary>
+        public static class Severity
+        {
+            public const TraceLevel VERBOSE = TraceLevel.Verbose;
+        }
+
         private LogSettings   _settings;
         private LogMap        _logMap;
         private TraceLevel    _level;

@@ -7,8 +7,8 @@ namespace Vallara.SQLBase.Data
     internal enum Parameter : ushort
     {
         /// <summary>
-        /// Identifiers are grouped by thousands block: 1001 to 1033, 2001 to 2023, 3001 to 3701,
-        /// 4000 to 4009, then 5004.
+        /// Identifiers are grouped by thousands block: 1001 to 1035, 2001 to 2025, 3001 to 3701,
+        /// 4000 to 4009, then 5004, and the client's command settings from 6001.
         /// </summary>
         SQLPHEP = 1001,   // 0x000003e9 
         SQLPCAC = 1002,   // 0x000003ea 
@@ -45,6 +45,9 @@ namespace Vallara.SQLBase.Data
         SQLPSINI = 1031,   // 0x00000407 
         SQLPBLD = 1032,   // 0x00000408 
         SQLPAUL = 1033,   // 0x00000409 
+        SQLPSHA = 1034,   // server name
+        SQLPSEP = 1035,   // server path separator
+        SQL_DBMULTI = SQLPSEP,
         SQLPDBN = 2001,   // 0x000007d1 
         SQLPDDR = 2002,   // 0x000007d2 
         SQLPLDR = 2003,   // 0x000007d3 
@@ -68,6 +71,8 @@ namespace Vallara.SQLBase.Data
         SQLPCVC = 2021,   // 0x000007e5 
         SQLPDBS = 2022,   // 0x000007e6 
         SQLPUED = 2023,   // 0x000007e7 
+        SQLPLAN = 2024,   // ANSI join syntax
+        SQLPRYF = 2025,   // recovery on
         SQLPISO = 3001,   // 0x00000bb9 
         SQLPWTO = 3002,   // 0x00000bba 
         SQLPPCX = 3003,   // 0x00000bbb 
@@ -130,6 +135,12 @@ namespace Vallara.SQLBase.Data
         /// 3059 is not assigned.
         /// </summary>
         SQLPAPK = 3060,   // 0x00000bf4 
+        SQLPCMT = 3061,   // autocommit
+        SQLPLKLV = 3062,  // lock level
+        SQLPLKWT = 3063,  // lock wait timeout
+        SQLPQYT = 3064,   // query timeout
+        SQLPNFY = 3065,   // client name
+        SQLPATH = 3066,   // default schema
         /// <summary>
         /// Jumps from 3060 to 3700; values are explicit, not sequential.
         /// </summary>
@@ -148,6 +159,16 @@ namespace Vallara.SQLBase.Data
         /// <summary>
         /// Sole entry in the 5000 block.
         /// </summary>
-        SQLPPTH = 5004    // 0x00001394 
+        SQLPPTH = 5004,   // 0x00001394 
+        /// <summary>
+        /// The client's command settings, kept by the command and sent on to the server.
+        /// </summary>
+        SQLBASE_PARM_PRESERVECONTEXT = 6001,
+        SQLBASE_PARM_AUTOCOMMIT = 6002,
+        SQLBASE_PARM_KEYINFO = 6003,
+        SQLBASE_PARM_LOADCLIENTFILE = 6004,
+        SQLBASE_PARM_LOADFILEPATH = 6005,
+        SQLBASE_PARM_LOADDIR = 6006,
+        SQLBASE_PARM_APPEND = 6007
     }
 }

@@ -1416,7 +1416,7 @@ namespace Vallara.SQLBase.Data
                 SetupMessageInput(input);
 
                 MessageCommandDisconnect sender = new MessageCommandDisconnect(Connection.Messager);
-                MessageDisconnectOut outdata = sender.Send(input) as MessageDisconnectOut;
+                MessageDisconnectOut outdata = sender.Send(input);
                 if (outdata.errorCode != 0)
                 {
                     throw new SQLBaseException("Error during disconnect", SourceFilePath, 1252);

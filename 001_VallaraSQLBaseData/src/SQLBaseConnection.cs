@@ -14,9 +14,9 @@ using Vallara.SQLBase.Data.Extensions;
 using Vallara.SQLBase.Data.Enums;
 using Vallara.SQLBase.Data.MessageLayer;
 using Vallara.SQLBase.Data.Schema;
-using Vallara.SQLBase.Data.Schema.Utilities;
 using Vallara.SQLBase.Data.Security;
 using Vallara.SQLBase.Data.Utilities;
+using SQLBParameter = Vallara.SQLBase.Data.Parameter;
 
 namespace Vallara.SQLBase.Data
 {

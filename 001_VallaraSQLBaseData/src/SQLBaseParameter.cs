@@ -6,7 +6,6 @@ using System.Text;
 using Vallara.SQLBase.Data.MessageLayer;
 using System.Runtime.InteropServices;
 using System.IO;
-using Vallara.SQLBase.DbProviderClient;
 
 namespace Vallara.SQLBase.Data
 {

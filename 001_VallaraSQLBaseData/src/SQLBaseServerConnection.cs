@@ -6,17 +6,12 @@ using System.Data.Common;
 using System.Diagnostics;
 using System.Dynamic;
 using System.IO;
-using Vallara.SQLBase.Data.Attributes;
 using Vallara.SQLBase.Data.Exceptions;
 using Vallara.SQLBase.Data.Extensions;
 using Vallara.SQLBase.Data.Interfaces;
 using Vallara.SQLBase.Data.MessageLayer;
-using Vallara.SQLBase.Data.Sockets;
 using Vallara.SQLBase.Data.Structures;
 using Vallara.SQLBase.Data.Utilities;
-using Vallara.SQLBase.Data.Utilities.Extensions;
-using Vallara.SQLBase.Data.Utilities.Helpers;
-using Versions = Vallara.SQLBase.Data.Utilities.Versions;
 
 namespace Vallara.SQLBase.Data
 {
@@ -494,7 +489,7 @@ namespace Vallara.SQLBase.Data
 
             if (reply.errorCode != 0)
             {
-                throw new SQLBaseException(reply.errorCode, this);
+                throw new SQLBaseException(reply.errorCode, source: this);
             }
 
             // The total may exceed the entries returned; callers page with the filter.
@@ -559,7 +554,7 @@ namespace Vallara.SQLBase.Data
 
             if (reply.errorCode != 0)
             {
-                throw new SQLBaseException(reply.errorCode, this);
+                throw new SQLBaseException(reply.errorCode, source: this);
             }
         }
 

@@ -126,6 +126,11 @@ namespace Vallara.SQLBase.Data.Enums
         CreateRole,
         DropRole,
         GrantRole,
-        RevokeRole
+        RevokeRole,
+        /// <summary>
+        /// The result type whose output is one long text column of unknown length: that of
+        /// Unload (85).
+        /// </summary>
+        SQLCMDExecuteProc = Unload
     }
 }

@@ -46,6 +46,9 @@ namespace Vallara.SQLBase.Data.Enums
         SQLPSTRW = 31,
         SQLPUTF8 = 32,
         SQLPUTF16 = 33,
-        SQLPDTM = 34
+        SQLPDTM = 34,
+        SQLPLOW = 35,   // long write of unicode text
+        SQLPLOV = 36,   // long write of character text
+        SQLPLOB = 37    // long write of binary data
     }
 }

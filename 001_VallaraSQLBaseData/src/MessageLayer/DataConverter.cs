@@ -996,7 +996,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
                     if (longformat == LongVarcharOption.Default)
                     {
                         //Deal with various .net representations of this type.
-                        Type dt = SQLBaseResultSet._getCLRType(null, databaseDataType);
+                        Type dt = SQLBaseResultSet._getCLRType(null, databaseDataType, 0);
                         if (dt == typeof(Byte[]))
                         {
                             longformat = LongVarcharOption.Bytes;

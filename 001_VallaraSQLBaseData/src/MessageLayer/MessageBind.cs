@@ -88,6 +88,10 @@ namespace Vallara.SQLBase.Data.MessageLayer
 
 		public virtual Byte Flag
 		{
+			get
+			{
+				return mbdflg;
+			}
 			set
 			{
 				mbdflg = value;
@@ -192,6 +196,10 @@ namespace Vallara.SQLBase.Data.MessageLayer
 
 		public virtual Byte Flag
 		{
+			get
+			{
+				return mbdflg;
+			}
 			set
 			{
 				mbdflg = value;

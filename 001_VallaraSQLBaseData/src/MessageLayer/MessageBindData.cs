@@ -5,12 +5,12 @@ namespace Vallara.SQLBase.Data.MessageLayer
     interface MessageBindData : SQLBaseMessageWritable
     {
         /// <summary>
-        /// Flag is write-only, while the other properties can also be read back.
+        /// Every property can be read back.
         /// </summary>
         byte TypeOfData { get; set; }
         short DataLength { get; set; }
 
-        byte Flag { set; }
+        byte Flag { get; set; }
         short BindDataCharacterset { get; set; }
         void writeThis(SQLBaseMessageOutputStream mos);
     }

@@ -57,26 +57,26 @@ namespace Vallara.SQLBase.Data.MessageLayer
         /// Checks lengths before taking the lock: database at most 16 chars, user and password at
         /// most 128 each. A null password passes this check.
         /// </summary>
-        public MessageConnectOut Send(String clientName, byte[] threadUniqueId, String database, String user, SecureString password, byte session, Boolean firstConnect, SQLBaseClientCodePage codePage, int mode)
+        public MessageConnectOut Send(String clientName, byte[] threadID, String database, String user, SecureString securePassword, byte thisSession, Boolean firstConnection, SQLBaseClientCodePage codePage, int mode)
         {
             if (database.Length > 16 ||
                 user.Length > 128 ||
-                (password != null && password.Length > 128))
+                (securePassword != null && securePassword.Length > 128))
             {
                 throw new SQLBaseException(SQLBaseError.InvalidInputStringtooLong);
             }
 
             _codePage = codePage;
             _clientName = clientName;
-            _camtms = threadUniqueId;
+            _camtms = threadID;
             _database = database;
             _user = user;
             // Keeps a private copy so that disposing it in the finally block leaves the caller's
             // SecureString untouched.
-            _password = (password == null) ? password : password.Copy();
+            _password = (securePassword == null) ? securePassword : securePassword.Copy();
             _password.MakeReadOnly();
-            _session = session;
-            _firstConnect = firstConnect;
+            _session = thisSession;
+            _firstConnect = firstConnection;
             _mode = mode;
 
             _outputParams = new MessageConnectOut();

@@ -33,7 +33,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
         {
             // A procedure execution is forced to report one select info, so BuildSelectDescriptors
             // reads one record for it. Subclasses must call this after their fields are read.
-            if (ResultCommandType == (byte)SQLBaseCommandType.SQLCMDExecuteProc)
+            if (ResultCommandType == (byte)Enums.SQLBaseCommandType.SQLCMDExecuteProc)
             {
                 this.NumberOfCompileSelectInfo = 1;
             }

@@ -107,7 +107,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
             int svrVer = _inputParams.serverMessageVersion;
             SQLBaseResponseMessage respMsg = new SQLBaseResponseMessage();
             // The factory object is created here but is not used later in this method.
-            DatabaseMessageFactory factory = SQLBaseCompileDatabaseMessageFactory.getObject(svrVer);
+            MessageCompileResponse factory = SQLBaseCompileDatabaseMessageFactory.getObject(svrVer);
             byte[] bytes = _sender.ReadResponse();
 
             SQLBaseMessageInputStream mis = new SQLBaseMessageInputStream(bytes);

@@ -1,6 +1,5 @@
 namespace Vallara.SQLBase.Data.MessageLayer
 {
-    using static DataConverter.ArrayUtils;
     using System;
     using Text = System.Text;
     /// <summary>This message is returned from the SQLBase CS.</summary>
