@@ -44,7 +44,7 @@ namespace Vallara.SQLBase.Data
 
             using (var command = new SQLBaseCommand("SELECT TEXT FROM SYSSQL.SYSCOMMANDS WHERE TYPE = 'P' AND NAME = :1", connection))
             {
-                command.Parameters.Add(new SQLBaseParameter("1", DbType.AnsiString, words[index]));
+                command.Parameters.Add(new SQLBaseParameter("1", DbType.AnsiString, (object)words[index]));
                 object body = command.ExecuteScalar();
                 return body == null || body == DBNull.Value ? null : body.ToString();
             }
