@@ -77,8 +77,9 @@ namespace SQLBaseServer
                 }
                 else if (c == ':' && i + 1 < sql.Length && IsWordChar(sql[i + 1]))
                 {
-                    int end = WordEnd(sql, i + 1);
-                    string name = sql.Substring(i + 1, end - i - 1).ToUpperInvariant();
+                    int end = BindEnd(sql, WordEnd(sql, i + 1));
+                    // The client sends a bind's name upper-cased in ASCII.
+                    string name = Encoding.ASCII.GetString(Encoding.ASCII.GetBytes(sql.Substring(i + 1, end - i - 1).ToUpperInvariant()));
                     int index = result.Variables.IndexOf(name);
                     if (index < 0)
                     {
@@ -138,6 +139,21 @@ namespace SQLBaseServer
             while (start > 0 && char.IsLetter(text[start - 1]))
                 start--;
             return text.ToString(start, end - start).ToUpperInvariant();
+        }
+
+        /// <summary>A bind's name goes on through .member and [index] parts.</summary>
+        private static int BindEnd(string sql, int end)
+        {
+            while (end + 1 < sql.Length)
+            {
+                if (sql[end] == '.' && (char.IsLetter(sql[end + 1]) || sql[end + 1] == '_'))
+                    end = WordEnd(sql, end + 1);
+                else if (sql[end] == '[' && sql.IndexOf(']', end) > 0)
+                    end = sql.IndexOf(']', end) + 1;
+                else
+                    break;
+            }
+            return end;
         }
 
         private static bool IsWordChar(char c) => char.IsLetterOrDigit(c) || c == '_' || c == '#' || c == '$';

@@ -28,6 +28,15 @@ namespace Vallara.SQLBase.Data.Tests
         }
 
         [Fact]
+        public void BindNamesGoOnThroughMembersAndIndexes()
+        {
+            var result = Parse("SELECT A FROM T WHERE B = :cSystem_g.nID_i AND C = :cVorgänge_p[nCount_f].x INTO :cDok_p[nCount_f].cAdr_i.sName_i");
+            Assert.Equal(new[] { "cSystem_g.nID_i", "cVorgänge_p[nCount_f].x" }, result.binds);
+            Assert.Equal(new[] { "cDok_p[nCount_f].cAdr_i.sName_i" }, result.intos);
+            Assert.Equal("SELECT A FROM T WHERE B = :cSystem_g.nID_i AND C = :cVorgänge_p[nCount_f].x", result.statement);
+        }
+
+        [Fact]
         public void IntoInsideASubqueryOrAnInsertIsNotAnIntoList()
         {
             var insert = Parse("INSERT INTO T (A) VALUES (:1)");

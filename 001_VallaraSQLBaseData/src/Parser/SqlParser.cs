@@ -5,8 +5,9 @@ using Vallara.SQLBase.Data.Enums;
 namespace Vallara.SQLBase.Data.Parser
 {
     /// <summary>
-    /// Reads a command text with <see cref="SalToken"/>: its statement type, its bind variables,
-    /// and the INTO list of a SELECT, which is taken out of the statement sent to the server.
+    /// Reads a command text with <see cref="SalToken"/>: its statement type, its bind variables
+    /// (a name may go on with .member and [index] parts), and the INTO list of a SELECT, which is
+    /// taken out of the statement sent to the server.
     /// </summary>
     internal class SqlParser
     {
@@ -130,6 +131,13 @@ namespace Vallara.SQLBase.Data.Parser
                     token.Offset = pos;
                     next = pos + 1;
                 }
+                if (IsBind(token))
+                {
+                    // A bind names a variable of the program: it goes on through .member and
+                    // [index] parts, as in :cDok_p[nCount_f].nDokID_i.
+                    next = NameEnd(text, next);
+                    token.Text = text.Substring(pos, next - pos);
+                }
                 if (token.TokenType != TokenType.TokenComment)
                 {
                     // Literal texts lose their quotes; the offset and the next position keep the span.
@@ -140,6 +148,31 @@ namespace Vallara.SQLBase.Data.Parser
                 pos = next;
             }
             return tokens;
+        }
+
+        private static int NameEnd(string text, int pos)
+        {
+            while (pos + 1 < text.Length)
+            {
+                if (text[pos] == '.' && (Char.IsLetter(text[pos + 1]) || text[pos + 1] == '_'))
+                {
+                    pos++;
+                    while (pos < text.Length && (Char.IsLetterOrDigit(text[pos]) || "_#$@".IndexOf(text[pos]) >= 0))
+                        pos++;
+                }
+                else if (text[pos] == '[')
+                {
+                    int end = text.IndexOf(']', pos);
+                    if (end < 0)
+                        break;
+                    pos = end + 1;
+                }
+                else
+                {
+                    break;
+                }
+            }
+            return pos;
         }
 
         private static SQLType TypeOf(string verb)
