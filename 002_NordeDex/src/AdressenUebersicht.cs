@@ -30,7 +30,7 @@ namespace NordeDex
       // The upper bound 2147483648 is one past int.MaxValue, so the array is not capped in
       // practice; it starts empty and is filled by the call.
       adressen = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcAdresse>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
-      cAdresse_p.oGetAdressen(adressen);
+      cAdresse_p.GetAdressen(adressen);
       return adressen;
     }
   }

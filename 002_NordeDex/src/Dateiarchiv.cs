@@ -28,7 +28,7 @@ namespace NordeDex
       dateien = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcDateiarchiv>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       archiv = new fcDateiarchiv();
       // The third argument is passed as true; what it switches lies inside fcDateiarchiv.
-      archiv.oGetDateien(cRef_p, dateien, (SalLogic) true);
+      archiv.GetDateien(cRef_p, dateien, (SalLogic) true);
       return dateien;
     }
   }

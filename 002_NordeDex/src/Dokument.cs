@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       // Returns a copy of the session config, so the client's object is discarded and changes to
       // the result leave the session untouched.
-      cConfig_p = ((AppSessionState) GlobalSessionState.Get).cSystem_g.cConfig_i.oCopy();
+      cConfig_p = ((c)GlobalSessionState.Get).cSystem_g.cConfig_i.GetDokumentConfig();
       return cConfig_p;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -44,7 +44,7 @@ namespace NordeDex
       dateien = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcDateiarchiv>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       archiv = new fcDateiarchiv();
       // Note the argument order here: type first, then ID.
-      archiv.oGetDateienKompakt(nDokTyp_p, nDokID_p, dateien);
+      archiv.GetDateienDokumente(nDokTyp_p, nDokID_p, dateien);
       return dateien;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -55,7 +55,7 @@ namespace NordeDex
       fcDateiarchivRef archivRef;
       archivRef = new fcDateiarchivRef();
       // oFill runs first so that the two assignments below overwrite whatever it set.
-      archivRef.oFill();
+      archivRef.Init();
       archivRef.nModul_i = nDokTyp_p;
       archivRef.nRef1_i = nDokID_p;
       return archivRef;
@@ -76,7 +76,7 @@ namespace NordeDex
       // A known ID (> 0) always widens the search to -1, whatever the archived flag says, so a
       // direct lookup also finds archived documents.
       if (cDokument_p.nDokID_i > 0) cDokument_p.nArchiviertSuche_i = (SalNumber) (-1);
-      cDokument_p.oGetArchiviertAuto();
+      cDokument_p.GetDokument();
       return cDokument_p;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -89,7 +89,7 @@ namespace NordeDex
       positionen = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcPosition>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       position = new fcPosition();
       // Positions take (ID, type), unlike oGetTermine below.
-      position.oGetPositionen(nDokID_p, nDokTyp_i, positionen);
+      position.GetPositionen(nDokID_p, nDokTyp_i, positionen);
       return positionen;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -103,7 +103,7 @@ namespace NordeDex
       termine = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcKalenderTermin>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       // Appointments take (type, ID), so the arguments are swapped compared with the method's own
       // parameter order.
-      termin.oGetTermine(nDokTyp_i, nDokID_p, termine);
+      termin.PopulateDokument(nDokTyp_i, nDokID_p, termine);
       return termine;
     }
   }

@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       // Fills the parameter object in place and then returns it whole, so the client gets back its
       // own filter together with the results.
-      cTickerParameter_p.oPopulateDokumente();
+      cTickerParameter_p.Populate();
       return cTickerParameter_p;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -31,7 +31,7 @@ namespace NordeDex
     {
       CheckSecurity();
       // Same fill as above, but only the document list is returned.
-      cTickerParameter_p.oPopulateDokumente();
+      cTickerParameter_p.Populate();
       return cTickerParameter_p.cTickerDokumente_i;
     }
   }

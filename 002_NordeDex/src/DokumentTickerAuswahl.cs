@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       fcTicker ticker;
       ticker = new fcTicker();
-      ticker.oInit();
+      ticker.Init();
       return ticker;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -34,15 +34,15 @@ namespace NordeDex
       fcFirmaMitarbeiter mitarbeiter;
       mitarbeiterListe = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcFirmaMitarbeiter>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       mitarbeiter = new fcFirmaMitarbeiter();
-      mitarbeiter.oFill();
+      mitarbeiter.Clear();
       // With right 157 the whole staff list is loaded (true); without it only the current user's
       // own entry is loaded.
-      if (AppFunctions.Recht((decimal) 157)) mitarbeiter.oGetMitarbeiter(mitarbeiterListe, (SalLogic) true);
+      if (GlobalDefinitions.Recht((decimal) 157)) mitarbeiter.GetMitarbeiterListe(mitarbeiterListe, (SalLogic) true);
       else
       {
         // Limits the query to the logged-in SQL user from the session state.
-        mitarbeiter.nID_i = ((AppSessionState) GlobalSessionState.Get).cSystem_g.nSqlBearbeiterID_i;
-        mitarbeiter.oGetMitarbeiter(mitarbeiterListe, (SalLogic) false);
+        mitarbeiter.nID_i = ((c)GlobalSessionState.Get).cSystem_g.nSqlBearbeiterID_i;
+        mitarbeiter.GetMitarbeiterListe(mitarbeiterListe, (SalLogic) false);
       }
 
       return mitarbeiterListe;
@@ -57,7 +57,7 @@ namespace NordeDex
       bereich = new fcBereich();
       bereiche = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcBereich>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       // The flag true is passed unchanged to oGetBereich.
-      bereich.oGetBereich(bereiche, (SalLogic) true);
+      bereich.GetBereiche(bereiche, (SalLogic) true);
       return bereiche;
     }
   }

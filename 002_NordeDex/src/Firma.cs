@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       fcFirma firma;
       firma = new fcFirma();
-      firma.oFill();
+      firma.GetFirma();
       return firma;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]
@@ -34,10 +34,10 @@ namespace NordeDex
       fcFirmaMitarbeiter mitarbeiter;
       mitarbeiterListe = new global::Vallara.TD.Runtime.SalSystem.SalArray<fcFirmaMitarbeiter>(new global::Vallara.TD.Runtime.SalSystem.Bounds(0,2147483648L));
       mitarbeiter = new fcFirmaMitarbeiter();
-      mitarbeiter.oFill();
+      mitarbeiter.Clear();
       // Passes false, as the restricted path in DokumentTickerAuswahl.oInitMitarbeiter does, but
       // without setting nID_i first.
-      mitarbeiter.oGetMitarbeiter(mitarbeiterListe, (SalLogic) false);
+      mitarbeiter.GetMitarbeiterListe(mitarbeiterListe, (SalLogic) false);
       return mitarbeiterListe;
     }
   }

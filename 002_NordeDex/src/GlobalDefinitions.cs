@@ -10,8 +10,8 @@ using Vallara.TD.Runtime.Flat.DataAccess;
 using Vallara.TD.Runtime.Flat.PageFlip;
 using Vallara.TD.Runtime.Flat.RCD;
 using Vallara.TD.Runtime.Flat.Reporting;
-using Vallara.TD.Runtime.Flat.Sal;
-using Vallara.TD.Runtime.Flat.Sql;
+using static Vallara.TD.Runtime.Flat.Sal;
+using static Vallara.TD.Runtime.Flat.Sql;
 using Vallara.TD.Runtime.Flat.StructureSupport;
 using Vallara.TD.Runtime.Flat.System;
 using Vallara.TD.Runtime.Global;
@@ -33,7 +33,7 @@ namespace NordeDex {
     
     using Vallara.TD.Runtime.SalSystem.Math;
     
-    using Vallara.TD.Runtime.SalSystem.Format;
+    using static Vallara.TD.Runtime.SalSystem.Format;
 
 	/// <summary>
 	/// Global module holding the shared codes and the static helpers. Helpers that touch the
@@ -2555,14 +2555,14 @@ namespace NordeDex {
 			Vallara.TD.Runtime.Database.SqlHandle.ExtractArgs(oArgA, oArgB, ref hSqlError, ref lErrorNr, ref lErrorPos);
 			nSqlErrorNr = (Vallara.TD.Runtime.SalSystem.SalDecimal) lErrorNr;
 			nSqlErrorPos = (Vallara.TD.Runtime.SalSystem.SalDecimal) lErrorPos;
-			( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.__n5944e155fd8ee6e796047832 ( "Error " + GlobalDefinitions.NSX ( nFehlerNr_p ), false );
+			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.ProtokolDebug ( "Error " + GlobalDefinitions.NSX ( nFehlerNr_p ), false );
 			// Zero or a negative number counts as "no SQL error": nothing is logged and nothing is
 			// thrown.
 			if ( (((nSqlErrorNr) > 0L)) )
 			{
 				// The log lives in the session's sDir_i folder. If the file cannot be opened, the
 				// entry is skipped, but the exception below is still thrown.
-				if ( Vallara.TD.Runtime.SalSystem.SalFile.Open(ref hFile, ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.sDir_i + "\\Error.txt", 1L | 4096L | 3L) )
+				if ( Vallara.TD.Runtime.SalSystem.SalFile.Open(ref hFile, ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.sDir_i + "\\Error.txt", 1L | 4096L | 3L) )
 				{
 					// Each entry has four lines: a timestamp, the number line, the statement text
 					// and a blank separator.
@@ -2571,7 +2571,7 @@ namespace NordeDex {
 					// sErrorSql holds whatever statement text the caller stored before running it.
 					// GetMaxNumber sets it before each statement so that the failing text ends up
 					// here.
-					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql );
+					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql );
 					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, "" );
 					// The file is closed before the throw, so the handle does not stay open while
 					// the exception unwinds.
@@ -2597,7 +2597,7 @@ namespace NordeDex {
 		/// </summary>
 		public static bool Recht(Vallara.TD.Runtime.SalSystem.SalDecimal nRecht_p)
 		{
-			return ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.__n69869d5108cb58c42a4cba1b ( nRecht_p );
+			return ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Recht ( nRecht_p );
 		}
 
 		/// <summary>
@@ -2616,7 +2616,7 @@ namespace NordeDex {
 		/// </summary>
 		public static bool Modul(Vallara.TD.Runtime.SalSystem.SalDecimal nModul_p)
 		{
-			return ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.__n05a3522acc17554c62acac21 ( nModul_p );
+			return ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Modul ( nModul_p );
 		}
 
 		/// <summary>
@@ -2634,8 +2634,8 @@ namespace NordeDex {
 			nPart = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 			nRest = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 			nGroup = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
-			( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.__n0abcb8534f0c449cbbb5da05 (  );
-			long nLandId = (long) ( (decimal) ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.cFormatierungLand_i.nId_i );
+			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.PopulateLaender (  );
+			long nLandId = (long) ( (decimal) ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.cFormatierungLand_i.nId_i );
 			// Country id 41 uses a point for decimals and an apostrophe for thousands. Every other
 			// id uses a comma and a point.
 			if ( ( nLandId == 41L ) )
@@ -2833,16 +2833,16 @@ namespace NordeDex {
 			context.nMaxNumber_f = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 			// A caller that passes no handle gets a new one for this call.
 			if ( ( context.cSql_p == null ) ) context.cSql_p = new fcSqlHandle ();
-			context.cSql_p.__n5ca4a385763b1e387893b0b5 ( false );
-			( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "UPDATE\tSYSADM.A11NUMKREISE\r\nSET\t" + context.sSpalte_p + " = @IF( " + context.sSpalte_p + ", " + context.sSpalte_p + " + 1, 1 ) ";
+			context.cSql_p.SetAutoCommit ( false );
+			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "UPDATE\tSYSADM.A11NUMKREISE\r\nSET\t" + context.sSpalte_p + " = @IF( " + context.sSpalte_p + ", " + context.sSpalte_p + " + 1, 1 ) ";
 			bool bOk;
 			try
 			{
-				Vallara.TD.Runtime.Database.SqlHandle hSql = context.cSql_p.__n25ed6bba0509287319cbe315 (  );
+				Vallara.TD.Runtime.Database.SqlHandle hSql = context.cSql_p.GetHandle (  );
 				Vallara.TD.Runtime.Database.SqlStatement statement = new Vallara.TD.Runtime.Database.SqlStatement ( true );
 				// The statement runs from the text stored in sErrorSql, so Fehler logs exactly the
 				// statement that failed.
-				statement.SQLStatement = ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
+				statement.SQLStatement = ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
 				// The SalContext over the context object lets bind names resolve to its fields.
 				bOk = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute ( hSql, statement, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
 			}
@@ -2857,12 +2857,12 @@ namespace NordeDex {
 					throw;
 				}
 			}
-			( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "SELECT\t" + context.sSpalte_p + "\r\nFROM\tSYSADM.A11NUMKREISE\r\nINTO\t:nMaxNumber_f";
+			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "SELECT\t" + context.sSpalte_p + "\r\nFROM\tSYSADM.A11NUMKREISE\r\nINTO\t:nMaxNumber_f";
 			try
 			{
-				Vallara.TD.Runtime.Database.SqlHandle hSql = context.cSql_p.__n25ed6bba0509287319cbe315 (  );
+				Vallara.TD.Runtime.Database.SqlHandle hSql = context.cSql_p.GetHandle (  );
 				Vallara.TD.Runtime.Database.SqlStatement statement = new Vallara.TD.Runtime.Database.SqlStatement ( true );
-				statement.SQLStatement = ( ( SessionContext ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
+				statement.SQLStatement = ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
 				bOk = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute ( hSql, statement, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
 			}
 			catch (Exception exc1)
@@ -2880,7 +2880,7 @@ namespace NordeDex {
 			{
 				// The fetch fills nMaxNumber_f through the context. nInd_f receives the fetch
 				// result by reference.
-				bOk = Vallara.TD.Runtime.Flat.Sql.FetchNext ( context.cSql_p.__n25ed6bba0509287319cbe315 (  ), ref context.nInd_f, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
+				bOk = Vallara.TD.Runtime.Flat.Sql.FetchNext ( context.cSql_p.GetHandle (  ), ref context.nInd_f, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
 			}
 			catch (Exception exc2)
 			{
@@ -2901,7 +2901,7 @@ namespace NordeDex {
 			{
 				// The commit comes after the read, so the increment and the value returned belong
 				// to the same transaction.
-				Vallara.TD.Runtime.Flat.Sql.Commit ( context.cSql_p.__n25ed6bba0509287319cbe315 (  ), true );
+				Vallara.TD.Runtime.Flat.Sql.Commit ( context.cSql_p.GetHandle (  ), true );
 			}
 			catch (Exception exc3)
 			{

@@ -8,7 +8,7 @@ namespace NordeDex
   [global::System.Web.Script.Services.GenerateScriptType(typeof(SalDate))]
   [global::System.Web.Services.WebServiceBinding(ConformsTo=global::System.Web.Services.WsiProfiles.BasicProfile1_1)]
   [global::System.Web.Services.WebServiceAttribute(Namespace="NordeDex")]
-  public class Logout: SalWebService, ILogout 
+  public class Logout: e, ILogout 
   {
     private ILogout root;
     public Logout () { root = this; }

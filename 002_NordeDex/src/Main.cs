@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       fcPageMain page;
       page = new fcPageMain();
-      page.oFill();
+      page._Init();
       return page;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]

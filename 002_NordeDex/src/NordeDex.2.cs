@@ -538,4 +538,26 @@ namespace NordeDex
 	{
 		SalDecimal GetPositionen(SalDecimal nDokID_p, SalDecimal nDokTyp_p, SalArray<fcPosition> cPositionen_p);
 	}
+
+	/// <summary>
+	/// The logout service under its short name: the same shape as ILogout.
+	/// </summary>
+	public interface d
+	{
+		SalDecimal oLogout();
+	}
+
+	public interface IKeineBerechtigung { }
+	public interface IMainAdressen { }
+	public interface IMainAuswertungen { }
+	public interface IdlgGestell { }
+	public interface IdlgKalenderTermin { }
+
+	public interface IfcLogin:IVarLookupFunClass { }
+	public interface IfcLoginFree:IVarLookupFunClass { }
+	public interface IfcTest:IVarLookupFunClass { }
+	public interface IfcTest2:IVarLookupFunClass { }
+	public interface IfcDatebase:IVarLookupFunClass { }
+	public interface IfcSpezifikationen:IVarLookupFunClass { }
+	public interface IfcTickerDokument:IVarLookupFunClass { }
 }

@@ -64,7 +64,7 @@ namespace NordeDex {
 			CheckSecurity();
 			
 			fcPageAdressenKopf oPage_l = new fcPageAdressenKopf();
-			oPage_l.__no_init_there();
+			oPage_l._Init();
 			return oPage_l;
 		}
 		
@@ -73,7 +73,7 @@ namespace NordeDex {
 		public virtual fcAdresse oGetAdresse(fcAdresse cAdresse_p) {
 			CheckSecurity();
 			
-			cAdresse_p.__get_Adresse();
+			cAdresse_p.GetAdresse();
 			return cAdresse_p;
 		}
 		
@@ -85,7 +85,7 @@ namespace NordeDex {
 			oAdresse_l.nID_i = nID_p;
 			oAdresse_l.nAdressTyp_i = nAdressTyp_p;
 			
-			oAdresse_l.__get_Adresse();
+			oAdresse_l.GetAdresse();
 			return oAdresse_l;
 		}
 		
@@ -98,7 +98,7 @@ namespace NordeDex {
 			// method's parameters.
 			SalArray<fcDateiarchiv> aDateien_l = new SalArray<fcDateiarchiv>( new Bounds( 0, 2147483648 ) );
 			fcDateiarchiv oDateiarchiv_l = new fcDateiarchiv();
-			oDateiarchiv_l.__SuchenNachObjektID_Array(nAdressTyp_p, nAdressID_p, aDateien_l);
+			oDateiarchiv_l.GetDateienAdressen(nAdressTyp_p, nAdressID_p, aDateien_l);
 			return aDateien_l;
 		}
 		
@@ -110,7 +110,7 @@ namespace NordeDex {
 			// This only builds a reference object for the address and runs no lookup of its own.
 			// The module field receives the address type and Ref1 receives the address ID.
 			fcDateiarchivRef oDateiarchivRef_l = new fcDateiarchivRef();
-			oDateiarchivRef_l.__no_initialize();
+			oDateiarchivRef_l.Init();
 			oDateiarchivRef_l.nModul_i = nAdressTyp_p;
 			oDateiarchivRef_l.nRef1_i = nAdressID_p;
 			return oDateiarchivRef_l;
@@ -123,7 +123,7 @@ namespace NordeDex {
 			fcGestell oGestellObjekt_l = new fcGestell();
 			SalArray<fcGestell> oGestell_l = new SalArray<fcGestell>( new Bounds( 0, 2147483648 ) );
 			// The address type is passed before the ID, as in oGetDateiarchiv.
-			oGestellObjekt_l.__GestellearchiveGeladen_Erstellen(nAdressTyp_p, nAdressID_p, oGestell_l);
+			oGestellObjekt_l.Populate(nAdressTyp_p, nAdressID_p, oGestell_l);
 			return oGestell_l;
 		}
 		
@@ -140,7 +140,7 @@ namespace NordeDex {
 			// fixed at -1.
 			oKlass_l.nKey3_i = -1;
 			
-			oKlass_l.__GeneriereFremdsprachenListe(aKlassifikatoren_i);
+			oKlass_l.GetKlassifikatoren(aKlassifikatoren_i);
 			return aKlassifikatoren_i;
 		}
 		
@@ -150,11 +150,11 @@ namespace NordeDex {
 			CheckSecurity();
 			SalArray<fcAdresseMitarbeiter> aAdressMitarbeiter_i = new SalArray<fcAdresseMitarbeiter>( new Bounds( 0, 2147483648 ) );
 			fcAdresseMitarbeiter oAdresseMitarbeiter_l = new fcAdresseMitarbeiter();
-			oAdresseMitarbeiter_l.__no_initial_display();
+			oAdresseMitarbeiter_l.Clear();
 			oAdresseMitarbeiter_l.nAdressID_i = nAdressID_p;
 			oAdresseMitarbeiter_l.nAdressTyp_i = nAdressTyp_p;
 			// The second argument is always false in this service.
-			oAdresseMitarbeiter_l.__GeneriereAdressMitarbeiterListe(aAdressMitarbeiter_i, false);
+			oAdresseMitarbeiter_l.GetMitarbeiterListe(aAdressMitarbeiter_i, false);
 			return aAdressMitarbeiter_i;
 		}
 		
@@ -166,7 +166,7 @@ namespace NordeDex {
 			fcKundenModul oKundenModul_l = new fcKundenModul();
 			oKundenModul_l.nAdressID_i = nAdressID_p;
 			
-			oKundenModul_l.__GetKundenModul(aModul_l);
+			oKundenModul_l.GetModule(aModul_l);
 			return aModul_l;
 		}
 		
@@ -183,7 +183,7 @@ namespace NordeDex {
 			cf.sBez_f = string.Empty;
 			cf.cSpezifikationen_f = new fcSpezifikationen();
 			cf.cSql_f = new fcSqlHandle();
-			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41BRANCHEN\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
@@ -195,16 +195,16 @@ namespace NordeDex {
 				// All five queries reuse the one handle from cSql_f. Each query starts only after
 				// the previous fetch loop has run to its end, and the handle is closed once, after
 				// the last list.
-				SqlHandle vhdl = cf.cSql_f.__get_sql();
-				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
+				SqlHandle vhdl = cf.cSql_f.GetHandle();
+				string vs = ((c)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
 				// Each list has its own error number, 10034 to 10038, so a failure can be traced
 				// to the query that caused it.
-				GlobalFunctions.Fehler(10034);
+				GlobalDefinitions.Fehler(10034);
 			}
 			// The counter is reset to 1 before each list, because slot 0 is reserved for the empty
 			// entry.
@@ -213,13 +213,13 @@ namespace NordeDex {
 			while (true) {
 				try
 				 {
-					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.__get_sql(), ref cf.nInd_f, new SalContext(cf), true);
+					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.GetHandle(), ref cf.nInd_f, new SalContext(cf), true);
 				} catch (SalSqlException __exception) { 
 					e = __exception;
 					// A failed fetch is treated as the end of the rows. The list keeps whatever it
 					// had filled so far, and the method continues with the next query.
 					flg = false;
-					GlobalFunctions.Fehler(10034);
+					GlobalDefinitions.Fehler(10034);
 				}
 				if (!(flg)) {
 					break;
@@ -230,31 +230,31 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TOUR\r\n" +
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TOUR\r\n" +
 							"FROM\tSYSADM.S41TOUREN\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
-				SqlHandle vhdl = cf.cSql_f.__get_sql();
-				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
+				SqlHandle vhdl = cf.cSql_f.GetHandle();
+				string vs = ((c)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
-				GlobalFunctions.Fehler(10035);
+				GlobalDefinitions.Fehler(10035);
 			}
 			cf.nCount_f = 1;
 			cf.cSpezifikationen_f.sTouren_i[0] = "";
 			while (true) {
 				try
 				 {
-					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.__get_sql(), ref cf.nInd_f, new SalContext(cf), true);
+					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.GetHandle(), ref cf.nInd_f, new SalContext(cf), true);
 				} catch (SalSqlException __exception) { 
 					e = __exception;
 					flg = false;
-					GlobalFunctions.Fehler(10035);
+					GlobalDefinitions.Fehler(10035);
 				}
 				if (!(flg)) {
 					break;
@@ -263,31 +263,31 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41ADIENST\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
-				SqlHandle vhdl = cf.cSql_f.__get_sql();
-				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
+				SqlHandle vhdl = cf.cSql_f.GetHandle();
+				string vs = ((c)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
-				GlobalFunctions.Fehler(10036);
+				GlobalDefinitions.Fehler(10036);
 			}
 			cf.nCount_f = 1;
 			cf.cSpezifikationen_f.sAD_i[0] = "";
 			while (true) {
 				try
 				 {
-					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.__get_sql(), ref cf.nInd_f, new SalContext(cf), true);
+					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.GetHandle(), ref cf.nInd_f, new SalContext(cf), true);
 				} catch (SalSqlException __exception) { 
 					e = __exception;
 					flg = false;
-					GlobalFunctions.Fehler(10036);
+					GlobalDefinitions.Fehler(10036);
 				}
 				if (!(flg)) {
 					break;
@@ -296,31 +296,31 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41LIEFERBED\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
-				SqlHandle vhdl = cf.cSql_f.__get_sql();
-				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
+				SqlHandle vhdl = cf.cSql_f.GetHandle();
+				string vs = ((c)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
-				GlobalFunctions.Fehler(10037);
+				GlobalDefinitions.Fehler(10037);
 			}
 			cf.nCount_f = 1;
 			cf.cSpezifikationen_f.sLieferart_i[0] = "";
 			while (true) {
 				try
 				 {
-					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.__get_sql(), ref cf.nInd_f, new SalContext(cf), true);
+					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.GetHandle(), ref cf.nInd_f, new SalContext(cf), true);
 				} catch (SalSqlException __exception) { 
 					e = __exception;
 					flg = false;
-					GlobalFunctions.Fehler(10037);
+					GlobalDefinitions.Fehler(10037);
 				}
 				if (!(flg)) {
 					break;
@@ -329,31 +329,31 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, AV_BEREICH\r\n" +
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, AV_BEREICH\r\n" +
 							"FROM\tSYSADM.S41_AVBEREICH\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
-				SqlHandle vhdl = cf.cSql_f.__get_sql();
-				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
+				SqlHandle vhdl = cf.cSql_f.GetHandle();
+				string vs = ((c)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
-				GlobalFunctions.Fehler(10038);
+				GlobalDefinitions.Fehler(10038);
 			}
 			cf.nCount_f = 1;
 			cf.cSpezifikationen_f.sBereich_i[0] = "";
 			while (true) {
 				try
 				 {
-					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.__get_sql(), ref cf.nInd_f, new SalContext(cf), true);
+					flg = Vallara.TD.Runtime.Flat.Sql.FetchNext(cf.cSql_f.GetHandle(), ref cf.nInd_f, new SalContext(cf), true);
 				} catch (SalSqlException __exception) { 
 					e = __exception;
 					flg = false;
-					GlobalFunctions.Fehler(10038);
+					GlobalDefinitions.Fehler(10038);
 				}
 				if (!(flg)) {
 					break;
@@ -363,7 +363,7 @@ namespace NordeDex {
 			}
 			
 			// The handle is closed only here, so every list must be filled before this point.
-			cf.cSql_f.__close_sql();
+			cf.cSql_f.Disconnect();
 			
 			return cf.cSpezifikationen_f;
 		}
@@ -373,7 +373,7 @@ namespace NordeDex {
 		public virtual fcUmsätze oGetUmsätze(SalDecimal nAdressID_p, SalDecimal nAdressTyp_p) {
 			CheckSecurity();
 			fcUmsätze oUmsätze_l = new fcUmsätze();
-			oUmsätze_l.__GetAdressumsatz(nAdressID_p, nAdressTyp_p);
+			oUmsätze_l.Populate(nAdressID_p, nAdressTyp_p);
 			return oUmsätze_l;
 		}
 		
@@ -383,14 +383,14 @@ namespace NordeDex {
 			CheckSecurity();
 			SalArray<fcVorgang> aVorgang_i = new SalArray<fcVorgang>( new Bounds( 0, 2147483648 ) );
 			fcVorgang oVorgang_l = new fcVorgang();
-			oVorgang_l.__no_initial_list();
+			oVorgang_l.Clear();
 			oVorgang_l.nAdressID_i = nAdressID_p;
 			oVorgang_l.nAdressTyp_i = nAdressTyp_p;
 			// When the flag is true the list is built from closed processes, otherwise from open
 			// ones.
 			oVorgang_l.bAbgeschlossen_i = bAbgeschlossen_p;
 			
-			oVorgang_l.__VorgangsListeBefüllen(aVorgang_i);
+			oVorgang_l.GetVorgänge(aVorgang_i);
 			return aVorgang_i;
 		}
 		
@@ -406,7 +406,7 @@ namespace NordeDex {
 			oDokKopf_l.nDokTyp_i = 5;//Angebot
 			oDokKopf_l.nArchiviertSuche_i = 0;
 			
-			oDokKopf_l.__GetDokumentKopfListBySearch(aDokumentKopf_i, null);
+			oDokKopf_l.GetDokumente(aDokumentKopf_i, null);
 			return aDokumentKopf_i;
 		}
 
@@ -421,7 +421,7 @@ namespace NordeDex {
 			oDokKopf_l.nDokTyp_i = 6;//Auftrag
 			oDokKopf_l.nArchiviertSuche_i = 0;
 			
-			oDokKopf_l.__GetDokumentKopfListBySearch(aDokumentKopf_i, null);
+			oDokKopf_l.GetDokumente(aDokumentKopf_i, null);
 			return aDokumentKopf_i;
 		}
 
@@ -437,7 +437,7 @@ namespace NordeDex {
 			oDokKopf_l.nDokTyp_i = 9;
 			oDokKopf_l.nArchiviertSuche_i = 0;
 			
-			oDokKopf_l.__GetDokumentKopfListBySearch(aDokumentKopf_i, null);
+			oDokKopf_l.GetDokumente(aDokumentKopf_i, null);
 			return aDokumentKopf_i;
 		}
 		
@@ -453,7 +453,7 @@ namespace NordeDex {
 			oDokKopf_l.nDokTyp_i = 10;
 			oDokKopf_l.nArchiviertSuche_i = 0;
 			
-			oDokKopf_l.__GetDokumentKopfListBySearch(aDokumentKopf_i, null);
+			oDokKopf_l.GetDokumente(aDokumentKopf_i, null);
 			return aDokumentKopf_i;
 		}
 		[System.Web.Script.Services.ScriptMethod(ResponseFormat=System.Web.Script.Services.ResponseFormat.Json)]
@@ -490,7 +490,7 @@ namespace NordeDex {
 			
 			fcDateiarchiv oDateiarchiv_l = new fcDateiarchiv();
 			// Loads a single file archive entry by its reference ID. The second argument is true.
-			oDateiarchiv_l.__ladeDateiarchiv(nRefID_p, true);
+			oDateiarchiv_l.GetDateienByRefId(nRefID_p, true);
 			return oDateiarchiv_l;
 		}
 	}

@@ -35,8 +35,8 @@ namespace NordeDex
             CheckSecurity();
             fcLaender cResult_l = null;
 
-            SessionGlobals cSystemLocal = (GlobalSessionState.Get as SessionGlobals);
-            cSystemLocal.cSystem_g.cConfig_i.LoadLaender();
+            c cSystemLocal = (GlobalSessionState.Get as c);
+            cSystemLocal.cSystem_g.cConfig_i.PopulateLaender();
             cResult_l = cSystemLocal.cSystem_g.cConfig_i.cLaender_i;
 
             return cResult_l;
@@ -49,8 +49,8 @@ namespace NordeDex
             CheckSecurity();
             fcLand cResult_l = null;
 
-            SessionGlobals cSystemLocal = (GlobalSessionState.Get as SessionGlobals);
-            cSystemLocal.cSystem_g.cConfig_i.LoadLaender();
+            c cSystemLocal = (GlobalSessionState.Get as c);
+            cSystemLocal.cSystem_g.cConfig_i.PopulateLaender();
             cResult_l = cSystemLocal.cSystem_g.cConfig_i.cFormatierungLand_i;
 
             return cResult_l;
@@ -63,7 +63,7 @@ namespace NordeDex
             CheckSecurity();
             SalDecimal nResult_l = new SalDecimal( 0 );
 
-            SessionGlobals cSystemLocal = (GlobalSessionState.Get as SessionGlobals);
+            c cSystemLocal = (GlobalSessionState.Get as c);
             cSystemLocal.cSystem_g.cConfig_i.SetFormatierungLand(cLand_p);
 
             return nResult_l;

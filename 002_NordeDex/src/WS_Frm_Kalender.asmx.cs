@@ -18,6 +18,10 @@ namespace NordeDex
     [WebService(Namespace = "NordeDex")]
     public class Kalender : SalWebService, IKalender
     {
+		public virtual fcKalenderZeitraum oGetZeitraumInit(SalDecimal nMonat_p, SalDate dTag_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
+		public virtual fcKalenderZeitraum oGetZeitraumNext(SalDecimal nMonat_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
+		public virtual fcKalenderZeitraum oGetZeitraumPrevious(SalDecimal nMonat_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
+
         private IKalender root;
 
         public Kalender()
@@ -71,7 +75,7 @@ namespace NordeDex
 
                     break;
             }
-            cZeitraum.Berechnen(!((decimal)nMonat_p == decimal.Zero), dDatumAnzeige_l);
+            cZeitraum.Init(!((decimal)nMonat_p == decimal.Zero), dDatumAnzeige_l);
             cResult_l = cZeitraum;
 
             return cResult_l;
@@ -99,7 +103,7 @@ namespace NordeDex
 
             SalArray<fcKalenderTermin> aclFcKalenderTerminLocal = new SalArray<fcKalenderTermin>( new Bounds( 0, 2147483648L ) );
             fcKalenderTermin fcKalenderTerminLocal = new fcKalenderTermin();
-            fcKalenderTerminLocal.GetTermine(dTag_p, aclFcKalenderTerminLocal );
+            fcKalenderTerminLocal.Populate(dTag_p, aclFcKalenderTerminLocal );
 
             return aclFcKalenderTerminLocal;
         }

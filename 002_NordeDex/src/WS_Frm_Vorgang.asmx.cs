@@ -37,11 +37,11 @@ namespace NordeDex
             fcVorgang cResult_l = null;
 
             fcVorgang fcVorgangLocal = new fcVorgang();
-            fcVorgangLocal.Init();
+            fcVorgangLocal.Clear();
             fcVorgangLocal.nID_i = nID_p;
             fcVorgangLocal.nAdressID_i = nAdressID_p;
             fcVorgangLocal.nAdressTyp_i = nAdressTyp_p;
-            fcVorgangLocal.Populate();
+            fcVorgangLocal.GetVorgang();
 
             return fcVorgangLocal;
         }
@@ -56,7 +56,7 @@ namespace NordeDex
             fcAdresse fcAdresseLocal = new fcAdresse();
             fcAdresseLocal.nID_i = nAdressID_p;
             fcAdresseLocal.nAdressTyp_i = nAdressTyp_p;
-            fcAdresseLocal.Populate();
+            fcAdresseLocal.GetAdresse();
 
             return fcAdresseLocal;
         }
@@ -70,7 +70,7 @@ namespace NordeDex
 
             SalArray<fcDateiarchiv> aclFcDateiarchivLocal = new SalArray<fcDateiarchiv>( new Bounds( 0, 2147483648L ) );
             fcDateiarchiv fcDateiarchivLocal = new fcDateiarchiv();
-            fcDateiarchivLocal.GetDateien(nAdressTyp_p, nAdressID_p, nVorgangID_p, 
+            fcDateiarchivLocal.GetDateienVorgänge(nAdressTyp_p, nAdressID_p, nVorgangID_p, 
                                                            aclFcDateiarchivLocal );
 
             return aclFcDateiarchivLocal;
@@ -101,7 +101,7 @@ namespace NordeDex
             fcPageVorgang cResult_l = null;
 
             fcPageVorgang fcPageVorgangLocal = new fcPageVorgang();
-            fcPageVorgangLocal.Init();
+            fcPageVorgangLocal._Init();
 
             return fcPageVorgangLocal;
         }

@@ -50,7 +50,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen(new SalDecimal(-11));
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-11));
 
             return nResult_l;
         }
@@ -62,7 +62,7 @@ namespace NordeDex
             CheckSecurity();
             SalDecimal nResult_l = new SalDecimal( 0 );
 
-            nResult_l = cProjekt_p.Buchen();
+            nResult_l = cProjekt_p.Save();
 
             return nResult_l;
         }
@@ -75,7 +75,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen();
+            nResult_l = cZeiterfassungLocal.Save();
 
             return nResult_l;
         }
@@ -91,7 +91,7 @@ namespace NordeDex
             if ((cSpedition_p != null))
             {
                 cZeiterfassungLocal.sText_i = cSpedition_p.sName1_i;
-                nResult_l = cZeiterfassungLocal.Buchen(new SalDecimal(-14));
+                nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-14));
 
             }
             else
@@ -111,7 +111,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen();
+            nResult_l = cZeiterfassungLocal.Save();
 
             return nResult_l;
         }
@@ -124,7 +124,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen(new SalDecimal(-9));
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-9));
 
             return nResult_l;
         }
@@ -137,7 +137,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen();
+            nResult_l = cZeiterfassungLocal.Save();
 
             return nResult_l;
         }
@@ -150,7 +150,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Buchen(new SalDecimal(-12));
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-12));
 
             return nResult_l;
         }
@@ -165,7 +165,7 @@ namespace NordeDex
             SalArray<fcZeiterfassung> aclFcZeiterfassungLocal = new SalArray<fcZeiterfassung>(new Bounds(0, 2147483648L));
             fcZeiterfassung fcZeiterfassungLocal = new fcZeiterfassung();
             fcZeiterfassungLocal.dDatum_i = SalDate.Construct(new decimal(SalDate.Year((SalDate)DateTime.Now)), new decimal(SalDate.Month((SalDate)DateTime.Now)), new decimal(SalDate.Day((SalDate)DateTime.Now)), new decimal(0), new decimal(0), new decimal(0));
-            fcZeiterfassungLocal.nBearbeiter_i = (GlobalSessionState.Get as SessionGlobals).cSystem_g.nSqlBearbeiterID_i;
+            fcZeiterfassungLocal.nBearbeiter_i = (GlobalSessionState.Get as c).cSystem_g.nSqlBearbeiterID_i;
             fcZeiterfassungLocal.GetZeiten(aclFcZeiterfassungLocal);
 
             return aclFcZeiterfassungLocal;
@@ -180,7 +180,7 @@ namespace NordeDex
 
             fcSpedition fcSpeditionLocal = new fcSpedition();
             SalArray<fcSpedition> aclSpedition_p = new SalArray<fcSpedition>(new Bounds(0, 2147483648L));
-            fcSpeditionLocal.Init();
+            fcSpeditionLocal.Clear();
             fcSpeditionLocal.nIntern_i = new SalDecimal(1);
             fcSpeditionLocal.GetSpeditionen( aclSpedition_p );
 

@@ -43,7 +43,7 @@ namespace NordeDex {
 		[ScriptMethod(ResponseFormat = ResponseFormat.Json)]
 		public virtual SalDecimal oLogout() {
 			SalDecimal result = ((SalDecimal)(0));
-			GlobalSessionState.Get.cSystem_g.oLogout();
+			GlobalSessionState.Get.Glb().cSystem_g.Logout();
 			return result;
 		}
 	}

@@ -9,12 +9,16 @@ namespace NordeDex {
 	using Vallara.TD.Runtime.SalSystem;
 	using Microsoft.VisualBasic;
 	using Vallara.TD.Runtime.Web;
+	using Flat = Vallara.TD.Runtime.Flat;
 	
 	/// <summary>
 	/// Address of a customer or supplier. The fields double as search criteria for GetWhere and as
 	/// bind targets for GetIntoInstance.
 	/// </summary>
 	public class fcAdresse : SalFunctionalClass, IfcAdresse, IVarLookupFunClass {
+		public virtual SalDecimal GetAdresse() { throw new System.NotImplementedException("written by the issue of job N6"); }
+		public virtual SalDecimal GetAdressen(SalArray<fcAdresse> cAdressen_p) { throw new System.NotImplementedException("written by the issue of job N5"); }
+
 		
 		new protected IfcAdresse _root;
 		
@@ -129,28 +133,28 @@ namespace NordeDex {
 			// sales template (Vk).
 			switch (((long)(this.nAdressTyp_i))) {
 				case 2:
-					sBetreff_l = GlobalSessionState.Get.cSystem_g.sMailBetreffEk_i;
+					sBetreff_l = GlobalSessionState.Get.Glb().cSystem_g.sMailBetreffEk_i;
 					break;
 				default:
-					sBetreff_l = GlobalSessionState.Get.cSystem_g.sMailBetreffVk_i;
+					sBetreff_l = GlobalSessionState.Get.Glb().cSystem_g.sMailBetreffVk_i;
 					break;
 			}
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Betreff>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Betreff (Bezug)>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument (Bezug)>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument Nr.>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument Nr. (Bezug)>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument Typ>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Dokument Typ (Bezug)>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Betreff>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Betreff (Bezug)>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument (Bezug)>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument Nr.>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument Nr. (Bezug)>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument Typ>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Dokument Typ (Bezug)>", "");;
 			// Only the company name, customer name and customer number get real values.
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Firma>", GlobalSessionState.Get.cSystem_g.GetSzOwnCompany());;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Firma kurz>", GlobalSessionState.Get.cSystem_g.GetSzOwnCompanyShort());;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Kommission>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Kommission (Bezug)>", "");;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Kunde>", sName1_i);;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Kunde Nr.>", Elrilia.NSX(nID_i));;
-			sBetreff_l = Elrilia.ElriliaStrSubstitute(sBetreff_l, "<Lieferdatum>", "");
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Firma>", GlobalSessionState.Get.Glb().cSystem_g.GetFirmaLang());;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Firma kurz>", GlobalSessionState.Get.Glb().cSystem_g.GetFirmaKurz());;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Kommission>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Kommission (Bezug)>", "");;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Kunde>", sName1_i);;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Kunde Nr.>", GlobalDefinitions.NSX(nID_i));;
+			sBetreff_l = GlobalDefinitions.ElriliaStrSubstitute(sBetreff_l, "<Lieferdatum>", "");
 			sMailBetreff_i = sBetreff_l;
 			return result;
 		}
@@ -218,7 +222,7 @@ namespace NordeDex {
 				if ((result != "")) {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
-				result = (result + "IDENT = " + Elrilia.NSX(this.nID_i));
+				result = (result + "IDENT = " + GlobalDefinitions.NSX(this.nID_i));
 			}
 			if ((this.sMcode_i != String.Empty)) {
 				if ((result != "")) {
@@ -308,11 +312,11 @@ namespace NordeDex {
 			}
 			// If the user may not see all field-service values, results are limited to their own
 			// list; an empty list allows only addresses with no ADIENST.
-			if ((GlobalSessionState.Get.cSystem_g.ShowAdienst() == 0)) {
+			if ((GlobalSessionState.Get.Glb().cSystem_g.RechtAlleADienste() == 0)) {
 				if ((result != "")) {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
-				sBuffer_l = GlobalSessionState.Get.cSystem_g.GetSzAdienstAsVariableList();
+				sBuffer_l = GlobalSessionState.Get.Glb().cSystem_g.GetBearbeiterADienste();
 				if ((sBuffer_l == "")) {
 					result = (result + "ADIENST IS NULL");
 				} else {
@@ -321,14 +325,14 @@ namespace NordeDex {
 			}
 			// Same restriction by the user's area; no area allows only rows with an empty
 			// AV_BEREICH.
-			if ((GlobalSessionState.Get.cSystem_g.ShowBereich() == 0)) {
+			if ((GlobalSessionState.Get.Glb().cSystem_g.RechtAlleBereiche() == 0)) {
 				if ((result != "")) {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
-				if ((GlobalSessionState.Get.cSystem_g.sBearbeiterBereich_i == "")) {
+				if ((GlobalSessionState.Get.Glb().cSystem_g.sBearbeiterBereich_i == "")) {
 					result = (result + "AV_BEREICH IS NULL");
 				} else {
-					result = (result + "AV_BEREICH = \'" + SqlQuote(GlobalSessionState.Get.cSystem_g.sBearbeiterBereich_i) + "\'");
+					result = (result + "AV_BEREICH = \'" + SqlQuote(GlobalSessionState.Get.Glb().cSystem_g.sBearbeiterBereich_i) + "\'");
 				}
 			}
 			// Phone numbers are matched as substrings of the stored TLF1_K and TLF2_K columns. If
@@ -339,7 +343,7 @@ namespace NordeDex {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
 				sBuffer_l = this.sTlf1_i;
-				sBuffer_l = SqlQuote(Elrilia.TlfGetClearNumber(sBuffer_l));
+				sBuffer_l = SqlQuote(GlobalDefinitions.TlfGetClearNumber(sBuffer_l));
 				// Drops one leading national zero but keeps an international "00". For example
 				// "0228123" is searched as "228123", while "0049228" stays unchanged.
 				if ((SalString.LeftX(sBuffer_l, 1) == "0") 
@@ -353,7 +357,7 @@ namespace NordeDex {
 				if ((this.sTlf2_i != "")) {
 					result = (result + " OR " + "\r\n" + "\t");
 					sBuffer_l = this.sTlf2_i;
-					sBuffer_l = SqlQuote(Elrilia.TlfGetClearNumber(sBuffer_l));
+					sBuffer_l = SqlQuote(GlobalDefinitions.TlfGetClearNumber(sBuffer_l));
 					if ((SalString.LeftX(sBuffer_l, 1) == "0") 
 								&& (SalString.LeftX(sBuffer_l, 2) != "00")) {
 						sBuffer_l = SalString.MidX(sBuffer_l, 1, (Flat.Sal.StrLength(sBuffer_l) 
@@ -371,7 +375,7 @@ namespace NordeDex {
 						result = (result + " AND " + "\r\n" + "\t");
 					}
 					sBuffer_l = this.sTlf2_i;
-					sBuffer_l = SqlQuote(Elrilia.TlfGetClearNumber(sBuffer_l));
+					sBuffer_l = SqlQuote(GlobalDefinitions.TlfGetClearNumber(sBuffer_l));
 					if ((SalString.LeftX(sBuffer_l, 1) == "0") 
 								&& (SalString.LeftX(sBuffer_l, 2) != "00")) {
 						sBuffer_l = SalString.MidX(sBuffer_l, 1, (Flat.Sal.StrLength(sBuffer_l) 
@@ -387,7 +391,7 @@ namespace NordeDex {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
 				sBuffer_l = this.sFax_i;
-				sBuffer_l = SqlQuote(Elrilia.TlfGetClearNumber(sBuffer_l));
+				sBuffer_l = SqlQuote(GlobalDefinitions.TlfGetClearNumber(sBuffer_l));
 				if ((SalString.LeftX(sBuffer_l, 1) == "0") 
 							&& (SalString.LeftX(sBuffer_l, 2) != "00")) {
 					sBuffer_l = SalString.MidX(sBuffer_l, 1, (Flat.Sal.StrLength(sBuffer_l) 

@@ -14,6 +14,9 @@ namespace NordeDex {
 	/// Contact person of an address, linked through PNR to the address id.
 	/// </summary>
 	public class fcAdresseMitarbeiter : SalFunctionalClass, IfcAdresseMitarbeiter, IVarLookupFunClass {
+		public virtual SalDecimal GetMitarbeiter() { throw new System.NotImplementedException("written by the issue of job N6"); }
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcAdresseMitarbeiter> cAdresseMitarbeiterListe_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+
 		
 		new protected IfcAdresseMitarbeiter _root;
 		
@@ -102,13 +105,13 @@ namespace NordeDex {
 				if ((result != "")) {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
-				result = (result + "IDENT = " + Elrilia.NSX(nID_i));
+				result = (result + "IDENT = " + GlobalDefinitions.NSX(nID_i));
 			}
 			if ((nAdressID_i > 0)) {
 				if ((result != "")) {
 					result = (result + " AND " + "\r\n" + "\t");
 				}
-				result = (result + "PNR = " + Elrilia.NSX(nAdressID_i));
+				result = (result + "PNR = " + GlobalDefinitions.NSX(nAdressID_i));
 			}
 			if ((sName_i != "")) {
 				if ((result != "")) {

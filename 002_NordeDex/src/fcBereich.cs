@@ -11,6 +11,9 @@ namespace NordeDex
 	/// </summary>
 	public class fcBereich : SalFunctionalClass, IfcBereich, IVarLookupFunClass
 	{
+		public virtual SalDecimal GetBereich() { throw new System.NotImplementedException("written by the issue of job N13"); }
+		public virtual SalDecimal GetBereiche(SalArray<fcBereich> cBereiche_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N13"); }
+
 		IfcBereich root;
 		private class CountContext : SalFunctionContext
 		{
@@ -78,7 +81,7 @@ namespace NordeDex
 			{
 				// Joins conditions with AND; the first one gets no leading AND.
 				if (result != "") result = result + " AND " + "\r\n" + "\t";
-				result = result + "ID = " + AppFunctions.NSX(this.nID_i);
+				result = result + "ID = " + GlobalDefinitions.NSX(this.nID_i);
 			}
 			if (!(this.sBereich_i == string.Empty))
 			{

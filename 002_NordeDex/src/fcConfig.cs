@@ -16,6 +16,9 @@ namespace NordeDex {
 	/// most once, until Reset clears the flags.
 	/// </summary>
 	public class fcConfig : SalFunctionalClass, IfcConfig, IVarLookupFunClass {
+		public virtual SalDecimal GetLaenderUndFormatierung(fcLaender cLaender_p, fcLand cFormatierungLand_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
+		public virtual SalDecimal SetFormatierungLand(fcLand cFormatierungLand_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
+
 		
 		new protected IfcConfig _root;
 		
@@ -47,12 +50,12 @@ namespace NordeDex {
 		public virtual bool GetShowPreis() {
 			bool result = false;
 			result = false;
-			if (GlobalSessionState.Get.cSystem_g.bFreeUser_i) {
+			if (GlobalSessionState.Get.Glb().cSystem_g.bFreeUser_i) {
 				result = false;
 			} else {
 				// Loads the document settings on first use; later calls read the cached object.
 				if ((!bPopulatedDokumentConfig_i)) {
-					cDokumentConfig_i.LoadFull();
+					cDokumentConfig_i.Load();
 					bPopulatedDokumentConfig_i = true;
 				}
 				result = cDokumentConfig_i.bPreiseShow_i;
@@ -64,7 +67,7 @@ namespace NordeDex {
 			fcDokumentConfig result = null;
 			result = null;
 			if ((!bPopulatedDokumentConfig_i)) {
-				cDokumentConfig_i.LoadFull();
+				cDokumentConfig_i.Load();
 				bPopulatedDokumentConfig_i = true;
 			}
 			result = cDokumentConfig_i;
@@ -93,9 +96,9 @@ namespace NordeDex {
 			result = ((SalDecimal)(0));
 			nId_Land_l = 0;
 			if ((!bPopulatedLaender_i)) {
-				cLaender_i.LoadAll();
-				nId_Land_l = GlobalSessionState.Get.cSystem_g.GetIni("MOBILE", "FORMATIERUNG_LAND", ((SalDecimal)(49)), "VUSER.INI", ((SalDecimal)(1)));
-				cFormatierungLand_i = cLaender_i.GetAsLand(nId_Land_l);
+				cLaender_i.Populate();
+				nId_Land_l = GlobalSessionState.Get.Glb().cSystem_g.GetProfileNumberDB("MOBILE", "FORMATIERUNG_LAND", ((SalDecimal)(49)), "VUSER.INI", ((SalDecimal)(1)));
+				cFormatierungLand_i = cLaender_i.GetLand(nId_Land_l);
 				bPopulatedLaender_i = true;
 			}
 			return result;

@@ -9,6 +9,11 @@ namespace NordeDex
 {
 	public class fcDateiarchiv : SalFunctionalClass, IfcDateiarchiv, IVarLookupFunClass
 	{
+		public virtual SalDecimal GetDateienAdressen(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+		public virtual SalDecimal GetDateienByRefId(SalDecimal nRefID_p, bool bExport_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+		public virtual SalDecimal GetDateienDokumente(SalDecimal nDokTyp_p, SalDecimal nDokID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+		public virtual SalDecimal GetDateienVorgänge(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalDecimal nVorgangID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+
 		private const long OF_Write = 1;
 		private const long OF_Create = 4096;
 		private const long OF_Binary = 65536;
@@ -136,7 +141,7 @@ namespace NordeDex
 			JAR_l.cSqlJahrgang_f = new fcSqlHandle();
 			JAR_l.cRegister_f = new fcDateiarchivRegister();
 			// Returns 0 at once with the array untouched when archive module 28 is off.
-			if (!((fcGlobal)GlobalSessionState.Get).cSystem_g.nDocArchiv(28))
+			if (!((c)GlobalSessionState.Get).cSystem_g.Modul(28))
 				return (SalDecimal)0;
 			// A reference value of -1 means no filter on that column.
 			if (JAR_l.cDateiarchivRef_p.nRef1_i != -1)
@@ -149,29 +154,29 @@ namespace NordeDex
 				JAR_l.sWhere_f = JAR_l.sWhere_f + " AND\r\n\tID_REF4 = :cDateiarchivRef_p.nRef4_i";
 			if (JAR_l.cDateiarchivRef_p.nRef5_i != -1)
 				JAR_l.sWhere_f = JAR_l.sWhere_f + " AND\r\n\tID_REF5 = :cDateiarchivRef_p.nRef5_i";
-			JAR_l.cSqlDateiarchiv_f.nCreate();
-			((fcGlobal)GlobalSessionState.Get).sErrorSql = "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nLEFT JOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID_MODUL = :cDateiarchivRef_p.nModul_i" + JAR_l.sWhere_f + " AND\r\n\tA.LINK IS NULL\r\nORDER BY A.ALIAS\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f";
+			JAR_l.cSqlDateiarchiv_f.SetDateiarchiv();
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nLEFT JOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID_MODUL = :cDateiarchivRef_p.nModul_i" + JAR_l.sWhere_f + " AND\r\n\tA.LINK IS NULL\r\nORDER BY A.ALIAS\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f";
 			try
 			{
-				SqlHandle hSql_l = JAR_l.cSqlDateiarchiv_f.GetSqlHandle();
+				SqlHandle hSql_l = JAR_l.cSqlDateiarchiv_f.GetHandle();
 				SqlStatement cStatement_l = new SqlStatement(true);
-				cStatement_l.SQLStatement = ((fcGlobal)GlobalSessionState.Get).sErrorSql;
+				cStatement_l.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				Sql.PrepareAndExecute(hSql_l, cStatement_l, new SalContext(JAR_l), true);
 			}
 			catch (SalSqlException)
 			{
-				AppFunctions.Fehler(10055);
+				GlobalDefinitions.Fehler(10055);
 			}
 			while (true)
 			{
 				try
 				{
-					bFetch_l = Sql.FetchNext(JAR_l.cSqlDateiarchiv_f.GetSqlHandle(), ref JAR_l.nInd_f, new SalContext(JAR_l), true);
+					bFetch_l = Sql.FetchNext(JAR_l.cSqlDateiarchiv_f.GetHandle(), ref JAR_l.nInd_f, new SalContext(JAR_l), true);
 				}
 				catch (SalSqlException)
 				{
 					bFetch_l = false;
-					AppFunctions.Fehler(10055);
+					GlobalDefinitions.Fehler(10055);
 				}
 				if (!bFetch_l)
 					break;
@@ -190,19 +195,19 @@ namespace NordeDex
 				// The register name is the alias text before the first space. When the alias has
 				// no space, Scan gives -1 and LeftX gives an empty name.
 				JAR_l.nPos_f = (SalString.Scan(JAR_l.sAlias_f, " "));
-				JAR_l.cRegister_f = ((fcGlobal)GlobalSessionState.Get).cSystem_g.nGetRegister(SalString.LeftX(JAR_l.sAlias_f, (long)(decimal)JAR_l.nPos_f));
+				JAR_l.cRegister_f = ((c)GlobalSessionState.Get).cSystem_g.IsDateiarchivRegister(SalString.LeftX(JAR_l.sAlias_f, (long)(decimal)JAR_l.nPos_f));
 				JAR_l.cDateien_p[(int)(decimal)JAR_l.nCount_f].ConvertAliasToRegister(JAR_l.cRegister_f);
 				// A skipped row is written at index nCount_f without advancing it, so the next row
 				// overwrites it and the bound set later excludes it.
-				if (!(AppFunctions.Recht(169) == true) && !(JAR_l.cRegister_f == null))
+				if (!(GlobalDefinitions.Recht(169) == true) && !(JAR_l.cRegister_f == null))
 					if (JAR_l.cRegister_f.bRestrictedAccess_i)
 						continue;
 				if (JAR_l.bExport_p)
 					JAR_l.cDateien_p[(int)(decimal)JAR_l.nCount_f].Export(JAR_l.cSqlJahrgang_f);
 				JAR_l.nCount_f = JAR_l.nCount_f + 1;
 			} // of LOOP
-			JAR_l.cSqlDateiarchiv_f.nDelete();
-			JAR_l.cSqlJahrgang_f.nDelete();
+			JAR_l.cSqlDateiarchiv_f.Disconnect();
+			JAR_l.cSqlJahrgang_f.Disconnect();
 			// With no rows this sets the bound to -1, which empties the array.
 			Sal.ArraySetUpperBound(JAR_l.cDateien_p, 1, (long)(JAR_l.nCount_f - 1));
 			return result;
@@ -224,18 +229,18 @@ namespace NordeDex
 			sPfadFile_l = string.Empty;
 			sCmd_l = string.Empty;
 			nRes_l = 0;
-			sSession_l = ((fcGlobal)GlobalSessionState.Get).cSystem_g.nGetSessionID();
-			sPfadFile_l = ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l + "\\" + sFileName_p + sFileTyp_p;
+			sSession_l = ((c)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
+			sPfadFile_l = ((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l + "\\" + sFileName_p + sFileTyp_p;
 			// Stops a file name that contains path segments from writing outside the session
 			// folder.
-			if (!IsInFolder(((fcGlobal)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l, sPfadFile_l))
+			if (!IsInFolder(((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l, sPfadFile_l))
 				throw new excFehler("Die Datei " + sPfadFile_l + " konnte nicht geöffnet werden!", null);
 			SalFile.Open(ref hFile_l, sPfadFile_l, OF_Create | OF_Write);
 			SalFile.Write(hFile_l, binFile_p, 1000000000);
 			SalFile.Close(hFile_l);
 			// Quotes are removed from the path so it cannot break out of the quoted /FILE:
 			// argument.
-			sCmd_l = "ToolsMobile.exe" + " /CMD:FILEARCHIVE" + " /D:" + ((fcGlobal)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + " /MODUL:" + AppFunctions.NSX(cRef_p.nModul_i) + " /REF1:" + AppFunctions.NSX(cRef_p.nRef1_i) + " /REF2:" + AppFunctions.NSX(cRef_p.nRef2_i) + " /REF3:" + AppFunctions.NSX(cRef_p.nRef3_i) + " /REF4:" + AppFunctions.NSX(cRef_p.nRef4_i) + " /REF5:" + AppFunctions.NSX(cRef_p.nRef5_i) + " /REF6:" + AppFunctions.NSX(cRef_p.nRef6_i) + " /REF7:" + AppFunctions.NSX(cRef_p.nRef7_i) + " /FILE:\"" + sPfadFile_l.Replace("\"", "") + "\"";
+			sCmd_l = "ToolsMobile.exe" + " /CMD:FILEARCHIVE" + " /D:" + ((c)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + " /MODUL:" + GlobalDefinitions.NSX(cRef_p.nModul_i) + " /REF1:" + GlobalDefinitions.NSX(cRef_p.nRef1_i) + " /REF2:" + GlobalDefinitions.NSX(cRef_p.nRef2_i) + " /REF3:" + GlobalDefinitions.NSX(cRef_p.nRef3_i) + " /REF4:" + GlobalDefinitions.NSX(cRef_p.nRef4_i) + " /REF5:" + GlobalDefinitions.NSX(cRef_p.nRef5_i) + " /REF6:" + GlobalDefinitions.NSX(cRef_p.nRef6_i) + " /REF7:" + GlobalDefinitions.NSX(cRef_p.nRef7_i) + " /FILE:\"" + sPfadFile_l.Replace("\"", "") + "\"";
 			Sal.LoadAppAndWait(sCmd_l, LoadAppMode, ref nRes_l);
 			return result;
 		}
@@ -270,47 +275,47 @@ namespace NordeDex
 				return false;
 			// File data lives in the yearly database named by nJahrgang_i, so the shared handle is
 			// switched to it before the query runs.
-			JAR_l.cSql_p.nSetDataBase(nJahrgang_i);
-			((fcGlobal)GlobalSessionState.Get).sErrorSql = "SELECT\tDATEN\r\nFROM\tSYSADM.DOKARCHIVDATEN\r\nWHERE\tID = :nItemID_i\r\nINTO\t:binDatei_f";
+			JAR_l.cSql_p.SetJahrgang(nJahrgang_i);
+			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tDATEN\r\nFROM\tSYSADM.DOKARCHIVDATEN\r\nWHERE\tID = :nItemID_i\r\nINTO\t:binDatei_f";
 			try
 			{
-				SqlHandle hSql_l = JAR_l.cSql_p.GetSqlHandle();
+				SqlHandle hSql_l = JAR_l.cSql_p.GetHandle();
 				SqlStatement cStatement_l = new SqlStatement(true);
-				cStatement_l.SQLStatement = ((fcGlobal)GlobalSessionState.Get).sErrorSql;
+				cStatement_l.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				Sql.Prepare(hSql_l, cStatement_l, true);
 			}
 			catch (SalSqlException)
 			{
-				AppFunctions.Fehler(10056);
+				GlobalDefinitions.Fehler(10056);
 			}
 			// The first bind column is the long binary DATEN column, so the long bind type is set
 			// before Execute.
 			Sql.SetLongBindDatatype(1, 23);
 			try
 			{
-				Sql.Execute(JAR_l.cSql_p.GetSqlHandle(), new SalContext(JAR_l), true);
+				Sql.Execute(JAR_l.cSql_p.GetHandle(), new SalContext(JAR_l), true);
 			}
 			catch (SalSqlException)
 			{
-				AppFunctions.Fehler(10056);
+				GlobalDefinitions.Fehler(10056);
 			}
 			try
 			{
-				bFetch_l = Sql.FetchNext(JAR_l.cSql_p.GetSqlHandle(), ref JAR_l.nInd_f, new SalContext(JAR_l), true);
+				bFetch_l = Sql.FetchNext(JAR_l.cSql_p.GetHandle(), ref JAR_l.nInd_f, new SalContext(JAR_l), true);
 			}
 			catch (SalSqlException)
 			{
 				bFetch_l = false;
-				AppFunctions.Fehler(10056);
+				GlobalDefinitions.Fehler(10056);
 			}
 			if (!bFetch_l)
 				return false;
-			JAR_l.sSession_f = ((fcGlobal)GlobalSessionState.Get).cSystem_g.nGetSessionID();
-			JAR_l.sPfadServer_f = ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f + "\\" + this.sName_i;
-			JAR_l.sPfadClient_f = ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDateiarchivClient_i + JAR_l.sSession_f + "/" + this.sName_i;
+			JAR_l.sSession_f = ((c)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
+			JAR_l.sPfadServer_f = ((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f + "\\" + this.sName_i;
+			JAR_l.sPfadClient_f = ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivClient_i + JAR_l.sSession_f + "/" + this.sName_i;
 			try
 			{
-				if (!IsInFolder(((fcGlobal)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((fcGlobal)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f, JAR_l.sPfadServer_f) || !SalFile.Open(ref JAR_l.hFile_f, JAR_l.sPfadServer_f, OF_Write | OF_Binary | OF_Create))
+				if (!IsInFolder(((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f, JAR_l.sPfadServer_f) || !SalFile.Open(ref JAR_l.hFile_f, JAR_l.sPfadServer_f, OF_Write | OF_Binary | OF_Create))
 					throw new excFehler("Die Datei " + JAR_l.sPfadServer_f + " konnte nicht geöffnet werden!", null);
 				SalFile.Write(JAR_l.hFile_f, JAR_l.binDatei_f, Sal.GetBufferLength(JAR_l.binDatei_f));
 				SalFile.Close(JAR_l.hFile_f);

@@ -165,29 +165,29 @@ namespace NordeDex
                 instance.sVariables_f = instance.sVariables_f + ", 0";
                 instance.sCompare_f = instance.sCompare_f + " AND" + System.Environment.NewLine + "	ID_REF7 = 0";
             }
-            ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql = "SELECT	1" + System.Environment.NewLine + "FROM	SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "WHERE	ID_DOKUMENT = :nIdItem_p" + instance.sCompare_f;
+            ((c)(object)GlobalSessionState.Get).sErrorSql = "SELECT	1" + System.Environment.NewLine + "FROM	SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "WHERE	ID_DOKUMENT = :nIdItem_p" + instance.sCompare_f;
             System.Boolean localBool = false;
             try
             {
-                SqlHandle hSql = instance.cSql_p.FctSqlHandle();
-                _ = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+                SqlHandle hSql = instance.cSql_p.GetHandle();
+                _ = ((c)(object)GlobalSessionState.Get).sErrorSql;
                 SqlStatement tmpStmt = new SqlStatement(true);
-                tmpStmt.SQLStatement = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+                tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
                 localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
             }
             catch (SalSqlException exception)
             {
-                Globals.Fehler((SalDecimal)10075);
+                GlobalDefinitions.Fehler((SalDecimal)10075);
             }
             try
             {
-                localBool = Sql.FetchNext(instance.cSql_p.FctSqlHandle(), ref instance.nInd_f
+                localBool = Sql.FetchNext(instance.cSql_p.GetHandle(), ref instance.nInd_f
                                   , new SalContext((IVariableLookup)instance), true);
             }
             catch (SalSqlException exception)
             {
                 localBool = false;
-                Globals.Fehler((SalDecimal)10075);
+                GlobalDefinitions.Fehler((SalDecimal)10075);
             }
             // A fetch that finds no row, or that fails, counts as "not yet linked" and leads to an
             // insert.
@@ -195,20 +195,20 @@ namespace NordeDex
             {
                 // The new ID is fetched and committed before the insert, so the number stays taken
                 // even if the insert then fails.
-                instance.nIdRef_f = Globals.GetMaxNumber((SalString)"DOKARCHIV_REF_ID", instance.cSql_p);
+                instance.nIdRef_f = GlobalDefinitions.GetMaxNumber((SalString)"DOKARCHIV_REF_ID", instance.cSql_p);
                 instance.cSql_p.FctSqlCommit(true);
-                ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql = "INSERT INTO SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "	( ID, DAT_BEARB, ID_BEARBEITER, BEARBEITER," + System.Environment.NewLine + "	ID_DOKUMENT, KZ_UNI1, KZ_UNI2, KZ_UNI3" + instance.sColums_f + " )" + System.Environment.NewLine + "VALUES	( :nIdRef_f, " + Globals.SalDateToStrX((SalDate)System.DateTime.Now) + ", :cSystem_g.nSqlBearbeiterID_i, :cSystem_g.sSqlBearbeiter_i," + System.Environment.NewLine + "	:nIdItem_p, 0, 0, 0" + instance.sVariables_f + " )";
+                ((c)(object)GlobalSessionState.Get).sErrorSql = "INSERT INTO SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "	( ID, DAT_BEARB, ID_BEARBEITER, BEARBEITER," + System.Environment.NewLine + "	ID_DOKUMENT, KZ_UNI1, KZ_UNI2, KZ_UNI3" + instance.sColums_f + " )" + System.Environment.NewLine + "VALUES	( :nIdRef_f, " + GlobalDefinitions.SalDateToStrX((SalDate)System.DateTime.Now) + ", :cSystem_g.nSqlBearbeiterID_i, :cSystem_g.sSqlBearbeiter_i," + System.Environment.NewLine + "	:nIdItem_p, 0, 0, 0" + instance.sVariables_f + " )";
                 try
                 {
-                    SqlHandle hSql = instance.cSql_p.FctSqlHandle();
-                    _ = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+                    SqlHandle hSql = instance.cSql_p.GetHandle();
+                    _ = ((c)(object)GlobalSessionState.Get).sErrorSql;
                     SqlStatement tmpStmt = new SqlStatement(true);
-                    tmpStmt.SQLStatement = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+                    tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
                     localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
                 }
                 catch (SalSqlException exception)
                 {
-                    Globals.Fehler((SalDecimal)10074);
+                    GlobalDefinitions.Fehler((SalDecimal)10074);
                 }
             }
             return (SalDecimal)retVal_l;

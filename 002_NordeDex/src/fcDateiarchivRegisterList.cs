@@ -11,6 +11,8 @@ namespace NordeDex
 	/// </summary>
 	public class fcDateiarchivRegisterList : SalFunctionalClass, IfcDateiarchivRegisterList, IVarLookupFunClass
 	{
+		public virtual fcDateiarchivRegister IsRegister(string sRegister_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+
 		class fcPopulate : SalFunctionContext
 		{
 			
@@ -79,31 +81,31 @@ namespace NordeDex
 			// means true. A value shorter than 9 characters leaves the remaining flags false.
 			this.cRegister[(int)(decimal)(this.nCount_i)].Init((SalDecimal)(-1), "", true, false, SalString.LeftX(instance.sAnzeige_f, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 1L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 2L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 3L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 4L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 5L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 6L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 7L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 8L, 1L) == "1");
 			this.nCount_i = (SalDecimal)1;
-			((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql = "SELECT	ID, BEZ, KZ_INTERN, ANZEIGE, RESTRICTED_ACCESS" + System.Environment.NewLine + "FROM	SYSADM.S11DOKARCHI_GRUPP" + System.Environment.NewLine + "INTO	:nID_f, :sName_f, :bKzIntern_f, :sAnzeige_f, :bRestrictedAccess_f ";
+			((c)(object)GlobalSessionState.Get).sErrorSql = "SELECT	ID, BEZ, KZ_INTERN, ANZEIGE, RESTRICTED_ACCESS" + System.Environment.NewLine + "FROM	SYSADM.S11DOKARCHI_GRUPP" + System.Environment.NewLine + "INTO	:nID_f, :sName_f, :bKzIntern_f, :sAnzeige_f, :bRestrictedAccess_f ";
 			System.Boolean localBool = false;
 			try
 			{
-				SqlHandle hSql = instance.cSql_f.FctSqlHandle();
-				_ = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+				SqlHandle hSql = instance.cSql_f.GetHandle();
+				_ = ((c)(object)GlobalSessionState.Get).sErrorSql;
 				SqlStatement tmpStmt = new SqlStatement(true);
-				tmpStmt.SQLStatement = ((SessionGlobals)(object)GlobalSessionState.Get).sErrorSql;
+				tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
 				localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
 			}
 			catch (SalSqlException exception)
 			{
-				Globals.Fehler((SalDecimal)10047);
+				GlobalDefinitions.Fehler((SalDecimal)10047);
 			}
 			while (true)
 			{
 				try
 				{
-					localBool = Sql.FetchNext(instance.cSql_f.FctSqlHandle(), ref instance.nInd_f
+					localBool = Sql.FetchNext(instance.cSql_f.GetHandle(), ref instance.nInd_f
 					, new SalContext((IVariableLookup)instance), true);
 				}
 				catch (SalSqlException exception)
 				{
 					localBool = false;
-					Globals.Fehler((SalDecimal)10047);
+					GlobalDefinitions.Fehler((SalDecimal)10047);
 				}
 				// The loop ends on the last row or on a fetch error. Entries loaded before an
 				// error are kept, and the list is still marked as populated.
@@ -115,7 +117,7 @@ namespace NordeDex
 				this.cRegister[(int)(decimal)(this.nCount_i)].Init(instance.nID_f, instance.sName_f, instance.bKzIntern_f, instance.bRestrictedAccess_f, SalString.LeftX(instance.sAnzeige_f, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 1L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 2L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 3L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 4L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 5L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 6L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 7L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 8L, 1L) == "1");
 				this.nCount_i = (SalDecimal)(this.nCount_i + 1);
 			}
-			instance.cSql_f.FctSqlClose();
+			instance.cSql_f.Disconnect();
 			this.bPopulated_i = true;
 			// Returns 1 after a load and 0 when the list was already populated.
 			return (SalDecimal)1;

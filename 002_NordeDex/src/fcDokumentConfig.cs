@@ -10,6 +10,9 @@ namespace NordeDex
 	/// </summary>
 	public class fcDokumentConfig : SalFunctionalClass, IfcDokumentConfig, IVarLookupFunClass
 	{
+		public virtual SalDecimal Load() { throw new System.NotImplementedException("written by the issue of job N15"); }
+		public virtual SalDecimal SetPreiseShowStandard(bool bPreiseShowStandard_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
+
 		IfcDokumentConfig root;
 		public bool bPreiseShow_i = false;
 		public bool bPreiseShowStandard_i = false;
@@ -35,7 +38,7 @@ namespace NordeDex
 			// The value passed in is saved, not the value kept in memory, so it persists even when
 			// the user has no price right.
 			if (bSave_p)
-				((fcGlobal)GlobalSessionState.Get).cSystem_g.nWriteValue("MOBILE", "PREIS_SHOW_STANDARD", bPreiseShowStandard_p, "VUSER.INI", 1);
+				((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", bPreiseShowStandard_p ? 1 : 0, "VUSER.INI", 1);
 			return result;
 		}
 		public virtual SalDecimal SetPreiseShow(bool bPreiseShow_p)

@@ -12,6 +12,10 @@ namespace NordeDex {
     /// and builds the SELECT, INTO and WHERE parts used to read it.
     /// </summary>
     public 	class fcDokumentKopf : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcDokumentKopf, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass {
+		public virtual SalDecimal Finish() { throw new System.NotImplementedException("written by the issue of job N8"); }
+		public virtual SalDecimal GetDokument() { throw new System.NotImplementedException("written by the issue of job N8"); }
+		public virtual SalDecimal GetDokumente(SalArray<fcDokumentKopf> cDok_p, fcLoginFree cLogin_p) { throw new System.NotImplementedException("written by the issue of job N7"); }
+
         private IfcDokumentKopf root;
         private sealed class CountContext : Vallara.TD.Runtime.SalSystem.SalFunctionContext{
             public CountContext(Vallara.TD.Runtime.SalSystem.IVariableLookup pCtx) : base(pCtx) {}
@@ -214,7 +218,7 @@ namespace NordeDex {
             Vallara.TD.Runtime.SalSystem.SalDecimal f_ret = (Vallara.TD.Runtime.SalSystem.SalDecimal)0;
             // Replaces the currency object with the one the session system returns for the given
             // code.
-            cWaehrung_i= ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.SetWaehrung(sWaehrung_p);
+            cWaehrung_i= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetWaehrung(sWaehrung_p);
             return f_ret;
         }
         public virtual Vallara.TD.Runtime.SalSystem.SalDecimal MakeMailBetreff() {
@@ -226,33 +230,33 @@ namespace NordeDex {
             switch( (long)(decimal)nDokTyp_i ) {
             case 9:
             case 10:
-            	sTemp_f= ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffEk_i;
+            	sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffEk_i;
                 break ;
             default:
-            	sTemp_f= ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffVk_i;
+            	sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffVk_i;
                 break ;
             }
             // Placeholders with a related document, commission or type have no value here and are
             // removed. "<Dokument (Bezug)>" must be replaced before "<Dokument>" can eat its
             // prefix only if the substitute matches partial tags, so keep the longer tags as
             // separate calls.
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Betreff>", sBetreff_i);
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Betreff (Bezug)>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument>", ElriliaSalInclude.IncludeFunctions.NSX(nDokID_i));
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument (Bezug)>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument Nr.>", ElriliaSalInclude.IncludeFunctions.NSX(nDokID_i));
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument Nr. (Bezug)>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ (Bezug)>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Firma>", ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirma());
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Firma kurz>", ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetKurzFirma());
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Kommission>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Kommission (Bezug)>", "");
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Kunde>", cHauptadresse_i.sName1_i);
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Kunde Nr.>", ElriliaSalInclude.IncludeFunctions.NSX(cHauptadresse_i.nID_i));
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Betreff>", sBetreff_i);
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Betreff (Bezug)>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument>", GlobalDefinitions.NSX(nDokID_i));
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument (Bezug)>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Nr.>", GlobalDefinitions.NSX(nDokID_i));
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Nr. (Bezug)>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ (Bezug)>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma>", ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaLang());
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma kurz>", ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaKurz());
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kommission>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kommission (Bezug)>", "");
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kunde>", cHauptadresse_i.sName1_i);
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kunde Nr.>", GlobalDefinitions.NSX(cHauptadresse_i.nID_i));
             // A null delivery date is passed to SalDateToStrX as it stands; the placeholder gets
             // whatever that returns for null.
-            sTemp_f= ElriliaSalInclude.IncludeFunctions.ElriliaStrSubstitute(sTemp_f, "<Lieferdatum>", ElriliaSalInclude.IncludeFunctions.SalDateToStrX(dLiefertermin_i));
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Lieferdatum>", GlobalDefinitions.SalDateToStrX(dLiefertermin_i));
             sMailBetreff_i= sTemp_f;
             return f_ret;
         }
@@ -280,17 +284,17 @@ namespace NordeDex {
                 // The two total columns are only selected when conditions are calculated
                 // automatically. GetIntoInstance and GetIntoLocalArray check the same setting, so
                 // the three lists stay the same length.
-                if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.IsAutoKonditionenBerechnen())
+                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sTemp_f= ", ZWISCHENSUMME2, GESAMTBETRAG";
                 // The column order must match GetIntoInstance and GetIntoLocalArray one for one,
                 // because INTO binds by position. KNR and KZ_ADRESSTYP appear twice on purpose:
                 // the first pair fills nAdressID_i and nAdressTyp_i, the second fills the main
                 // address.
-                f_ret= sDok_f+", "+ElriliaSalInclude.IncludeFunctions.NSX(nDokTyp_i)+", KOPFZEILE, L_TERMIN, L_TERMIN_ZUSAGE, TOUR, SPERR_KZ, KNR, KZ_ADRESSTYP,\r\n\tERSTDAT, DAT_BESTAETIGUNG, DAT_LIEFER, DAT_RECHNUNG, DAT_FERTIGMELD, DAT_AUSLIEFER, DAT_DISPONIERT, DAT_FERTSCHEIN,\r\n\tKZ_ADRESSTYP, KNR, KUNDEN_MC, NAME1, NAME2, NAME3, STRASSE, PLZ, ORT, L_TLF, MAIL,\r\n\tL_KZ_ADRESSTYP, L_KNR, L_MCODE, L_NAME1, L_NAME2, L_NAME3, L_STRASSE, L_PLZ, L_ORT, L_APARTNER_TLF, L_MAIL,\r\n\tADIENST, BEARB, TLF_DURCHWAHL, AV_BEREICH, WAEHRUNG"+sTemp_f;
+                f_ret= sDok_f+", "+GlobalDefinitions.NSX(nDokTyp_i)+", KOPFZEILE, L_TERMIN, L_TERMIN_ZUSAGE, TOUR, SPERR_KZ, KNR, KZ_ADRESSTYP,\r\n\tERSTDAT, DAT_BESTAETIGUNG, DAT_LIEFER, DAT_RECHNUNG, DAT_FERTIGMELD, DAT_AUSLIEFER, DAT_DISPONIERT, DAT_FERTSCHEIN,\r\n\tKZ_ADRESSTYP, KNR, KUNDEN_MC, NAME1, NAME2, NAME3, STRASSE, PLZ, ORT, L_TLF, MAIL,\r\n\tL_KZ_ADRESSTYP, L_KNR, L_MCODE, L_NAME1, L_NAME2, L_NAME3, L_STRASSE, L_PLZ, L_ORT, L_APARTNER_TLF, L_MAIL,\r\n\tADIENST, BEARB, TLF_DURCHWAHL, AV_BEREICH, WAEHRUNG"+sTemp_f;
             } else {
                 // The access-code list is shorter and has no address, staff or currency columns.
                 // It must stay aligned with the short INTO lists below.
-                f_ret= sDok_f+", "+ElriliaSalInclude.IncludeFunctions.NSX(nDokTyp_i)+", KOPFZEILE, L_TERMIN, TOUR, SPERR_KZ,\r\n\tERSTDAT, DAT_BESTAETIGUNG, DAT_LIEFER, DAT_FERTIGMELD, DAT_AUSLIEFER, DAT_DISPONIERT, DAT_FERTSCHEIN ";
+                f_ret= sDok_f+", "+GlobalDefinitions.NSX(nDokTyp_i)+", KOPFZEILE, L_TERMIN, TOUR, SPERR_KZ,\r\n\tERSTDAT, DAT_BESTAETIGUNG, DAT_LIEFER, DAT_FERTIGMELD, DAT_AUSLIEFER, DAT_DISPONIERT, DAT_FERTSCHEIN ";
             }
             return f_ret;
         }
@@ -299,7 +303,7 @@ namespace NordeDex {
             string f_ret = "";
             sTemp_f= string.Empty;
             if (cLogin_p==null) {
-                if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.IsAutoKonditionenBerechnen())
+                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sTemp_f= ", :nNetto_i, :nBrutto_i ";
                 // Binds to this instance's fields. Order and count must match the column list from
                 // GetFrom for the same cLogin_p and setting.
@@ -314,7 +318,7 @@ namespace NordeDex {
             string f_ret = "";
             sArray_f= string.Empty;
             if (cLogin_p==null) {
-                if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.IsAutoKonditionenBerechnen())
+                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sArray_f= ", :cDok_p[nCount_f].nNetto_i, :cDok_p[nCount_f].nBrutto_i ";
                 // Binds into element nCount_f of cDok_p. The caller must declare variables with
                 // exactly these names (ListContext does) so the names resolve when each row is
@@ -354,31 +358,31 @@ namespace NordeDex {
                 if (nDokID_i!=Vallara.TD.Runtime.SalSystem.SalDecimal.Null&&
                 nDokID_i>0L) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sWhere_f= context.sWhere_f+context.sSpalte_f+" = "+ElriliaSalInclude.IncludeFunctions.NSX(nDokID_i);
+                    context.sWhere_f= context.sWhere_f+context.sSpalte_f+" = "+GlobalDefinitions.NSX(nDokID_i);
                 }
                 // Dokument.nAdrID
                 if (nAdressID_i!=Vallara.TD.Runtime.SalSystem.SalDecimal.Null&&
                 nAdressID_i>0L) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sWhere_f= context.sWhere_f+"KNR = "+ElriliaSalInclude.IncludeFunctions.NSX(nAdressID_i);
+                    context.sWhere_f= context.sWhere_f+"KNR = "+GlobalDefinitions.NSX(nAdressID_i);
                 }
                 // Dokument.nAdrTyp
                 if (nAdressTyp_i!=Vallara.TD.Runtime.SalSystem.SalDecimal.Null&&
                 nAdressTyp_i>0L) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sWhere_f= context.sWhere_f+"KZ_ADRESSTYP = "+ElriliaSalInclude.IncludeFunctions.NSX(nAdressTyp_i);
+                    context.sWhere_f= context.sWhere_f+"KZ_ADRESSTYP = "+GlobalDefinitions.NSX(nAdressTyp_i);
                 }
                 // Dokument.cHauptadr.nID
                 if (cHauptadresse_i.nID_i!=Vallara.TD.Runtime.SalSystem.SalDecimal.Null&&
                 cHauptadresse_i.nID_i>0L) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sWhere_f= context.sWhere_f+"KNR = "+ElriliaSalInclude.IncludeFunctions.NSX(cHauptadresse_i.nID_i);
+                    context.sWhere_f= context.sWhere_f+"KNR = "+GlobalDefinitions.NSX(cHauptadresse_i.nID_i);
                 }
                 // Dokument.cHauptadr.nAdrTyp
                 if (cHauptadresse_i.nAdressTyp_i!=Vallara.TD.Runtime.SalSystem.SalDecimal.Null&&
                 cHauptadresse_i.nAdressTyp_i>0L) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sWhere_f= context.sWhere_f+"KZ_ADRESSTYP = "+ElriliaSalInclude.IncludeFunctions.NSX(cHauptadresse_i.nAdressTyp_i);
+                    context.sWhere_f= context.sWhere_f+"KZ_ADRESSTYP = "+GlobalDefinitions.NSX(cHauptadresse_i.nAdressTyp_i);
                 }
                 // Dokument.cHauptadr.sMC
                 if (cHauptadresse_i.sMcode_i!="") {
@@ -397,17 +401,17 @@ namespace NordeDex {
                     break ;
                 }
                 // Bearbeiterbereich/Abteilung aus Config
-                if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.IsAbtDeaktivieren()==0) {
+                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleBereiche()==0) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i=="")
+                    if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i=="")
                     context.sWhere_f= context.sWhere_f+"AV_BEREICH IS NULL";
                     else
-                    context.sWhere_f= context.sWhere_f+"AV_BEREICH = '"+EscapeSqlString(((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i)+"'";
+                    context.sWhere_f= context.sWhere_f+"AV_BEREICH = '"+EscapeSqlString(((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i)+"'";
                 }
                 // Ansprechpartner aus Config
-                if (((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.IsAbtAnsprechpartnerAusblenden()==0) {
+                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleADienste()==0) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sTemp_f= ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetAnsprechpartner();
+                    context.sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetBearbeiterADienste();
                     if (context.sTemp_f=="")
                     context.sWhere_f= context.sWhere_f+"ADIENST IS NULL";
                     else {
@@ -419,30 +423,30 @@ namespace NordeDex {
                 context.sWhere_f= "ERROR";
                 switch( (long)(decimal)(context.cLogin_p.nModus_i) ) {
                 case 1:
-                    ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql= "SELECT\tKNR\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON\tA.AUFNR = C.ID AND\r\n\t\t\t\t\tA.DAT_RECHNUNG IS NULL\r\nWHERE\tC.CODE = :cLogin_p.sCode_i AND\r\n\tC.TYP = "+ElriliaSalInclude.IncludeFunctions.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)(6))+"\r\nINTO\t:nKnr_f ";
+                    ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql= "SELECT\tKNR\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON\tA.AUFNR = C.ID AND\r\n\t\t\t\t\tA.DAT_RECHNUNG IS NULL\r\nWHERE\tC.CODE = :cLogin_p.sCode_i AND\r\n\tC.TYP = "+GlobalDefinitions.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)(6))+"\r\nINTO\t:nKnr_f ";
                     bool bFetched_f = false;
                     try {
                         Vallara.TD.Runtime.Database.SqlStatement cStatement_f = new Vallara.TD.Runtime.Database.SqlStatement(true);
-                        cStatement_f.SQLStatement = ((AppSessionState)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql;
+                        cStatement_f.SQLStatement = ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql;
                         // The INTO target :nKnr_f and the bind :cLogin_p.sCode_i are resolved
                         // against the WhereContext fields, so both field names must stay as
                         // written in the statement.
-                        Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(context.cSql_f.GetSqlHandle(), cStatement_f, new Vallara.TD.Runtime.SalSystem.SalContext(context), true);
+                        Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(context.cSql_f.GetHandle(), cStatement_f, new Vallara.TD.Runtime.SalSystem.SalContext(context), true);
                     } catch(Vallara.TD.Runtime.Database.SalSqlException) {
-                           ElriliaSalInclude.IncludeFunctions.Fehler((Vallara.TD.Runtime.SalSystem.SalDecimal)(10083));
+                           GlobalDefinitions.Fehler((Vallara.TD.Runtime.SalSystem.SalDecimal)(10083));
                     }
                     // A failed execute is reported with error 10083 but does not stop the method;
                     // the fetch still runs and, if it also fails, counts as no row found.
                     try {
-                        bFetched_f= Vallara.TD.Runtime.Flat.Sql.FetchNext(context.cSql_f.GetSqlHandle(), ref context.nInd_f, new Vallara.TD.Runtime.SalSystem.SalContext(context), true);
+                        bFetched_f= Vallara.TD.Runtime.Flat.Sql.FetchNext(context.cSql_f.GetHandle(), ref context.nInd_f, new Vallara.TD.Runtime.SalSystem.SalContext(context), true);
                     } catch(Vallara.TD.Runtime.Database.SalSqlException) {
                            bFetched_f= false;
-                           ElriliaSalInclude.IncludeFunctions.Fehler((Vallara.TD.Runtime.SalSystem.SalDecimal)(10083));
+                           GlobalDefinitions.Fehler((Vallara.TD.Runtime.SalSystem.SalDecimal)(10083));
                     }
                     // Only a fetched row replaces "ERROR". Without a matching code the caller gets
                     // the literal "ERROR", which will not parse as a condition.
                     if (bFetched_f) {
-                        context.sWhere_f= "KNR = "+ElriliaSalInclude.IncludeFunctions.NSX(context.nKnr_f)+" AND\r\n\tDAT_RECHNUNG IS NULL ";
+                        context.sWhere_f= "KNR = "+GlobalDefinitions.NSX(context.nKnr_f)+" AND\r\n\tDAT_RECHNUNG IS NULL ";
                         // Forces the type to order (6) so that GetFrom and SetDokTyp built after
                         // this use AUFNR and the name "Auftrag", whatever type was set before.
                         nDokTyp_i= (Vallara.TD.Runtime.SalSystem.SalDecimal)(6);
@@ -450,7 +454,7 @@ namespace NordeDex {
                     break ;
                 }
                 // The handle is only used in the access-code branch, so it is closed only here.
-                context.cSql_f.Close();
+                context.cSql_f.Disconnect();
             }
             return context.sWhere_f;
         }

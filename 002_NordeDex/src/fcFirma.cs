@@ -26,6 +26,8 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcFirma : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcFirma, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
+		public virtual SalDecimal GetFirma() { throw new System.NotImplementedException("written by the issue of job N14"); }
+
 		#region Parameters
 
 		private IfcFirma root;

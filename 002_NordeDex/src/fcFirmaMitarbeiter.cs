@@ -27,6 +27,10 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcFirmaMitarbeiter : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcFirmaMitarbeiter, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
+		public virtual SalDecimal GetMitarbeiter() { throw new System.NotImplementedException("written by the issue of job N14"); }
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N14"); }
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p, string sWhere_p) { throw new System.NotImplementedException("written by the issue of job N14"); }
+
 		#region Parameters
 
 		private IfcFirmaMitarbeiter root;
@@ -142,7 +146,7 @@ namespace NordeDex
 		if (nID_i > 0)
 		{
 			if (sWhere != "") sWhere += " AND " + "\r\n" + "\t";
-			sWhere += "ID = " + AppGlobals.NSX(nID_i);
+			sWhere += "ID = " + GlobalDefinitions.NSX(nID_i);
 		}
 		if (sName_i != String.Empty)
 		{

@@ -121,23 +121,23 @@ namespace NordeDex
 		ctx.cSql_f = new fcSqlHandle();
 		ctx.nMax_f = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 		ctx.nInd_f = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
-		((AppSessionState)GlobalSessionState.Get).sErrorSql =
+		((c)GlobalSessionState.Get).sErrorSql =
 			"SELECT\t" +
 			"G.ID, G.GESTNUMMER, G.BEZ," + "\r\n" + "\t" +
 			"G.AUSGABEDATUM, G.DAT_ABHOLINFO, G.DAT_MAHNUNG," + "\r\n" + "\t" +
 			"G.TOUR, G.KOMMISSION, G.AKTION," + "\r\n" + "\t" +
 			"G.NAME1, G.NAME2, G.NAME3, G.STRASSE, G.PLZ, G.ORT, G.LAND," + "\r\n" + "\t" +
 			"A.BEZ," + "\r\n" + "\t" +
-			"@IF(K.IDENT, " + AppGlobals.NSX(1) + ", @IF(L.IDENT, " + AppGlobals.NSX(2) + ", @IF(P.IDENT, " + AppGlobals.NSX(3) + ", NULL)))," + "\r\n" + "\t" +
+			"@IF(K.IDENT, " + GlobalDefinitions.NSX(1) + ", @IF(L.IDENT, " + GlobalDefinitions.NSX(2) + ", @IF(P.IDENT, " + GlobalDefinitions.NSX(3) + ", NULL)))," + "\r\n" + "\t" +
 			"@IF(K.IDENT, K.IDENT, @IF(L.IDENT, L.IDENT, P.IDENT))," + "\r\n" + "\t" +
 			"@IF(K.IDENT, K.MCODE, @IF(L.IDENT, L.MCODE, @IF(P.IDENT, P.MCODE, '')))" + "\r\n" +
 			"FROM\tSYSADM.V11GESTELLVERWALT G" + "\r\n" +
 			"JOIN\tSYSADM.V11GESTELLART A ON A.ID = G.GESTART_ID" + "\r\n" +
-			"LEFT OUTER JOIN\t\tSYSADM.S42KUNDEN K ON\tG.BESITZER_TYP = " + AppGlobals.NSX(1) + " AND" + "\r\n" +
+			"LEFT OUTER JOIN\t\tSYSADM.S42KUNDEN K ON\tG.BESITZER_TYP = " + GlobalDefinitions.NSX(1) + " AND" + "\r\n" +
 			"\t\t\t\t\t\t\tG.BESITZER_ID = K.IDENT" + "\r\n" +
-			"LEFT OUTER JOIN\t\tSYSADM.S43LIEFER L ON\t\tG.BESITZER_TYP = " + AppGlobals.NSX(2) + " AND" + "\r\n" +
+			"LEFT OUTER JOIN\t\tSYSADM.S43LIEFER L ON\t\tG.BESITZER_TYP = " + GlobalDefinitions.NSX(2) + " AND" + "\r\n" +
 			"\t\t\t\t\t\t\tG.BESITZER_ID = L.IDENT" + "\r\n" +
-			"LEFT OUTER JOIN\t\tSYSADM.S43PARTNER P ON\tG.BESITZER_TYP = " + AppGlobals.NSX(3) + " AND" + "\r\n" +
+			"LEFT OUTER JOIN\t\tSYSADM.S43PARTNER P ON\tG.BESITZER_TYP = " + GlobalDefinitions.NSX(3) + " AND" + "\r\n" +
 			"\t\t\t\t\t\t\tG.BESITZER_ID = P.IDENT" + "\r\n" +
 			"WHERE\tG.ADRESS_TYP = :nAdressTyp_p AND" + "\r\n" +
 			"\tG.KNR = :nAdressID_p AND" + "\r\n" +
@@ -152,36 +152,36 @@ namespace NordeDex
 		bool boReturn;
 		try
 		{
-			SqlHandle lSql = ctx.cSql_f.CreateOrReuseHandle();
+			SqlHandle lSql = ctx.cSql_f.GetHandle();
 			SqlStatement loSqlStatement = new SqlStatement(true);
-			loSqlStatement.SQLStatement = ((AppSessionState)GlobalSessionState.Get).sErrorSql;
+			loSqlStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 			boReturn = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute( lSql, loSqlStatement, new SalContext(ctx), true);
 		}
 		catch (SalSqlException)
 		{
-			AppGlobals.Fehler(10062);
+			GlobalDefinitions.Fehler(10062);
 		}
 		try
 		{
 			// The row count bounds the fetch loop, so an empty result leaves the array untouched.
-			boReturn = Vallara.TD.Runtime.Flat.Sql.GetResultSetCount( ctx.cSql_f.CreateOrReuseHandle(), ref ctx.nMax_f, true);
+			boReturn = Vallara.TD.Runtime.Flat.Sql.GetResultSetCount( ctx.cSql_f.GetHandle(), ref ctx.nMax_f, true);
 		}
 		catch (SalSqlException)
 		{
-			AppGlobals.Fehler(10062);
+			GlobalDefinitions.Fehler(10062);
 		}
 		while ( ctx.nGestell_f < ctx.nMax_f)
 		{
 			// A fresh object is created for each row before fetching, because the INTO binds write
 			// into the element at nGestell_f.
 			ctx.cGestelle_rp[(int)ctx.nGestell_f] = new fcGestell() ;
-			Vallara.TD.Runtime.Flat.Sql.FetchNext( ctx.cSql_f.CreateOrReuseHandle(), ref ctx.nInd_f, new SalContext(ctx), true);
+			Vallara.TD.Runtime.Flat.Sql.FetchNext( ctx.cSql_f.GetHandle(), ref ctx.nInd_f, new SalContext(ctx), true);
 			// Init runs after the fetch so that the display strings and colour come from that
 			// row's dates.
 			ctx.cGestelle_rp[(int)ctx.nGestell_f].Init();
 			ctx.nGestell_f = ctx.nGestell_f + 1L;
 		}
-		ctx.cSql_f.CloseAll();
+		ctx.cSql_f.Disconnect();
 #endregion
 			return __return;
 		}

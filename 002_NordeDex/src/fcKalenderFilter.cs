@@ -27,6 +27,8 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcKalenderFilter : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcKalenderFilter, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
+		public virtual SalDecimal Populate() { throw new System.NotImplementedException("written by the issue of job N11"); }
+
 		#region Parameters
 
 		private IfcKalenderFilter root;
@@ -236,7 +238,7 @@ namespace NordeDex
 		Vallara.TD.Runtime.SalSystem.SalDecimal nMit = 0;
 		Vallara.TD.Runtime.SalSystem.SalDecimal nCountMax = 0;
 		string sMitarbeiter=string.Empty;
-		sMitarbeiter_p = AppGlobals.ElriliaStrSubstitute( sMitarbeiter_p , "#" , "");
+		sMitarbeiter_p = GlobalDefinitions.ElriliaStrSubstitute( sMitarbeiter_p , "#" , "");
 		Vallara.TD.Runtime.SalSystem.SalString.Tokenize(sMitarbeiter_p ,"" ,"," ,sArray);
 		Vallara.TD.Runtime.Flat.Sal.ArrayGetUpperBound(sArray,1L,ref nMax);
 		while ((nInd <= nMax))

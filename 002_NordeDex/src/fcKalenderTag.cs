@@ -44,7 +44,7 @@ namespace NordeDex
             dTag_i = dTag_p;
             // The name is built from the day of the month only, so a date of 05.03.2024 gives a
             // name built from 5.
-            sName_i = (this.cf.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)Vallara.TD.Runtime.SalSystem.SalDate.Day(dTag_i)));
+            sName_i = (GlobalDefinitions.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)Vallara.TD.Runtime.SalSystem.SalDate.Day(dTag_i)));
             sTitle_i = (Vallara.TD.Runtime.SalSystem.Format.FormatDateTime(dTag_i, "dd.MM.yyyy"));
             sDate2 = (Vallara.TD.Runtime.SalSystem.SalDate)(System.DateTime.Now);
             // Today's date is rebuilt with the time set to 00:00:00, so that a day item given as a

@@ -144,42 +144,42 @@ namespace NordeDex
 				case 2:
 				case 3:
 				{
-					sBetreff_i = "Vorgang " + AppFunctions.NSX(nVorgangID_i) + " " + sBetreff_i;
+					sBetreff_i = "Vorgang " + GlobalDefinitions.NSX(nVorgangID_i) + " " + sBetreff_i;
 					break;
 				}
 				case 4:
 				{
-					sBetreff_i = "Vorgang " + AppFunctions.NSX(nVorgangID_i) + " " + sBetreff_i;
+					sBetreff_i = "Vorgang " + GlobalDefinitions.NSX(nVorgangID_i) + " " + sBetreff_i;
 					break;
 				}
 				case 100:
 				{
-					sBetreff_i = "Aufmaß AG: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Aufmaß AG: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				case 101:
 				{
-					sBetreff_i = "Frist AG: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Frist AG: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				case 200:
 				{
-					sBetreff_i = "Aufmaß AU: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Aufmaß AU: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				case 262:
 				{
-					sBetreff_i = "Abnahme AU: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Abnahme AU: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				case 201:
 				{
-					sBetreff_i = "Beratung AU: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Beratung AU: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				case 210:
 				{
-					sBetreff_i = "Lieferung AU: " + AppFunctions.NSX(nDokNr_i);
+					sBetreff_i = "Lieferung AU: " + GlobalDefinitions.NSX(nDokNr_i);
 					break;
 				}
 				default:
@@ -191,7 +191,7 @@ namespace NordeDex
 							(nTyp_i <= 249))
 						{
 							{
-								sBetreff_i = "Fertigung AU: " + AppFunctions.NSX(nDokNr_i);
+								sBetreff_i = "Fertigung AU: " + GlobalDefinitions.NSX(nDokNr_i);
 							}
 						}
 					}
@@ -257,7 +257,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.A21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.A21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sAuftrag_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
 					break;
 				}
 				case 11:
@@ -265,7 +265,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.H21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.H21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sAuftrag_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
 					break;
 				}
 				case 5:
@@ -273,7 +273,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "ANGNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.A21ANGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.A21ANGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sAngebot_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAngebot_i;
 					break;
 				}
 				case 9:
@@ -281,7 +281,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "ANGNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.B21ANGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.B21ANGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sBestellanfrage_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellanfrage_i;
 					break;
 				}
 				case 10:
@@ -289,7 +289,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.B21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.B21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sBestellung_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
 					break;
 				}
 				case 12:
@@ -297,7 +297,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.H21BESTKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.H21BESTKOPF";
-					PopulateDokument_ctx.sWhere_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sBestellung_i;
+					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
 					break;
 				}
 				// Unknown document types return at once, before any query, and leave nTermin_rp
@@ -334,8 +334,8 @@ namespace NordeDex
 					PopulateDokument_ctx.sWhere_f = "T." + PopulateDokument_ctx.sDokNr_f + " = :nDokID_p";
 				}
 			}
-			PopulateDokument_ctx.sWhereMitarbeiter_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().GetSqlWhereDokFrei();
-			((AppSession)GlobalSessionState.Get).sErrorSql = @"SELECT	T." + PopulateDokument_ctx.sDokNr_f + @", T.VON, T.BIS, T.TEXT, T.TERMIN_ART, T.WER,
+			PopulateDokument_ctx.sWhereMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
+			((c)GlobalSessionState.Get).sErrorSql = @"SELECT	T." + PopulateDokument_ctx.sDokNr_f + @", T.VON, T.BIS, T.TEXT, T.TERMIN_ART, T.WER,
 	D.KZ_ADRESSTYP, D.KNR, D.KUNDEN_MC
 FROM	" + PopulateDokument_ctx.sTableTermin_f + @" T
 JOIN	" + PopulateDokument_ctx.sTableDokument_f + " D ON D." + PopulateDokument_ctx.sDokNr_f + " = T." + PopulateDokument_ctx.sDokNr_f + @"
@@ -346,7 +346,7 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 			try
 			{
 				SqlStatement cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = ((AppSession)GlobalSessionState.Get).sErrorSql;
+				cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				// On a prepare error an error code is raised and the fetch loop still runs; a
 				// failed fetch ends the loop, again with an error code.
 				Sql.PrepareAndExecute(PopulateDokument_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateDokument_ctx), true);
@@ -354,7 +354,7 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 			catch (SalSqlException Database_Exception)
 			{
 				{
-					AppFunctions.Fehler(10054);
+					GlobalDefinitions.Fehler(10054);
 				}
 			}
 			while (true)
@@ -368,7 +368,7 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 				{
 					{
 						bFetch_f = false;
-						AppFunctions.Fehler(10054);
+						GlobalDefinitions.Fehler(10054);
 					}
 				}
 				if (!bFetch_f)
@@ -384,7 +384,7 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 				PopulateDokument_ctx.nTermin_rp = PopulateDokument_ctx.nTermin_rp + 1;
 			}
 			// The handle is released only after the loop ends normally.
-			PopulateDokument_ctx.cSql_f.Release();
+			PopulateDokument_ctx.cSql_f.Disconnect();
 			// The updated count is copied back to the ref parameter only here, at the end.
 			nTermin_rp = PopulateDokument_ctx.nTermin_rp;
 			return nResult_f;
@@ -408,12 +408,12 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 			PopulateFrei_ctx.sMitarbeiter_f = "";
 			// Free-form appointments are loaded only if all types are enabled or the free-form
 			// flag is set; otherwise the count comes back unchanged.
-			if (((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bAlleTemintypen_i ||
-				((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bFrei_i)
+			if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i ||
+				((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bFrei_i)
 			{
 				{
-					PopulateFrei_ctx.sMitarbeiter_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().GetSqlWhereDokFrei();
-					((AppSession)GlobalSessionState.Get).sErrorSql = @"SELECT	ID, VON, BIS, BETREFF, TEXT, WER
+					PopulateFrei_ctx.sMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
+					((c)GlobalSessionState.Get).sErrorSql = @"SELECT	ID, VON, BIS, BETREFF, TEXT, WER
 FROM	SYSADM.K11TERMINE
 WHERE	VON >= :dTagVon_p AND
 	BIS < :dTagBis_p " + PopulateFrei_ctx.sMitarbeiter_f + @"
@@ -422,13 +422,13 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 					try
 					{
 						SqlStatement cStatement_f = new SqlStatement(true);
-						cStatement_f.SQLStatement = ((AppSession)GlobalSessionState.Get).sErrorSql;
+						cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 						Sql.PrepareAndExecute(PopulateFrei_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateFrei_ctx), true);
 					}
 					catch (SalSqlException Database_Exception)
 					{
 						{
-							AppFunctions.Fehler(10057);
+							GlobalDefinitions.Fehler(10057);
 						}
 					}
 					while (true)
@@ -442,7 +442,7 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 						{
 							{
 								bFetch_f = false;
-								AppFunctions.Fehler(10057);
+								GlobalDefinitions.Fehler(10057);
 							}
 						}
 						if (!bFetch_f)
@@ -454,7 +454,7 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 								PopulateFrei_ctx.sMitarbeiter_f);
 						PopulateFrei_ctx.nTermin_rp = PopulateFrei_ctx.nTermin_rp + 1;
 					}
-					PopulateFrei_ctx.cSql_f.Release();
+					PopulateFrei_ctx.cSql_f.Disconnect();
 				}
 			}
 			nTermin_rp = PopulateFrei_ctx.nTermin_rp;
@@ -480,31 +480,31 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 			PopulateUKF_ctx.sWhere_f = "";
 			PopulateUKF_ctx.cFilter_f = new fcKalenderFilter();
 			PopulateUKF_ctx.cSql_f = new fcSqlHandle();
-			PopulateUKF_ctx.cFilter_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter();
+			PopulateUKF_ctx.cFilter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter();
 			// With no filter set for the employee, or with the leave filter empty and not all
 			// types enabled, only a status bar message is shown and nothing is loaded.
 			if ((object)PopulateUKF_ctx.cFilter_f == null)
 			{
-				((AppSession)GlobalSessionState.Get).cSystem_g.ErrorToStatusbar("Es wurde kein Filter für den Mitarbeiter " + ((AppSession)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i + " eingestellt", true);
+				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Es wurde kein Filter für den Mitarbeiter " + ((c)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i + " eingestellt", true);
 				nResult_f = 0;
 			}
-			else if (!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bAlleTemintypen_i &&
-				(((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sUKF_i == ""))
+			else if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+				(((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i == ""))
 			{
-				((AppSession)GlobalSessionState.Get).cSystem_g.ErrorToStatusbar("Im ausgewählten Filter sind Urlaub, Krankheit und Freistellung nicht eingestellt", true);
+				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Im ausgewählten Filter sind Urlaub, Krankheit und Freistellung nicht eingestellt", true);
 				nResult_f = 0;
 			}
 			else
 			{
 				// When all types are enabled and sUKF_i is empty, no leave-kind condition is
 				// added, so every kind is loaded.
-				if (((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sUKF_i != "")
+				if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i != "")
 				{
 					PopulateUKF_ctx.sWhere_f = " AND" + @"
-	U.KZ_URLAUB IN (" + ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().sUKF_i + ")";
+	U.KZ_URLAUB IN (" + ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i + ")";
 				}
-				PopulateUKF_ctx.sMitarbeiter_f = ((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().GetSqlWhereUKF();
-				((AppSession)GlobalSessionState.Get).sErrorSql = @"SELECT	U.ID, U.KZ_URLAUB, M.MCODE
+				PopulateUKF_ctx.sMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereUKF();
+				((c)GlobalSessionState.Get).sErrorSql = @"SELECT	U.ID, U.KZ_URLAUB, M.MCODE
 FROM	SYSADM.K11URLAUB U
 JOIN	SYSADM.S11FIRMA_MITARB M ON M.ID = U.MITARBEITER_ID
 WHERE	U.DATUM_START = :dTag_p " + PopulateUKF_ctx.sWhere_f + PopulateUKF_ctx.sMitarbeiter_f + @"
@@ -513,13 +513,13 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				try
 				{
 					SqlStatement cStatement_f = new SqlStatement(true);
-					cStatement_f.SQLStatement = ((AppSession)GlobalSessionState.Get).sErrorSql;
+					cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 					Sql.PrepareAndExecute(PopulateUKF_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateUKF_ctx), true);
 				}
 				catch (SalSqlException Database_Exception)
 				{
 					{
-						AppFunctions.Fehler(10052);
+						GlobalDefinitions.Fehler(10052);
 					}
 				}
 				while (true)
@@ -533,7 +533,7 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 					{
 						{
 							bFetch_f = false;
-							AppFunctions.Fehler(10052);
+							GlobalDefinitions.Fehler(10052);
 						}
 					}
 					if (!bFetch_f)
@@ -547,8 +547,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 					// nTermin_rp keeps the running index into the shared array.
 					PopulateUKF_ctx.nTermin_f = PopulateUKF_ctx.nTermin_f + 1;
 				}
-				((AppSession)GlobalSessionState.Get).cSystem_g.ErrorToStatusbar(AppFunctions.NSX(PopulateUKF_ctx.nTermin_f) + " Termine für Urlaub, Krankheit und Freistellung geladen", true);
-				PopulateUKF_ctx.cSql_f.Release();
+				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug(GlobalDefinitions.NSX(PopulateUKF_ctx.nTermin_f) + " Termine für Urlaub, Krankheit und Freistellung geladen", true);
+				PopulateUKF_ctx.cSql_f.Disconnect();
 			}
 			nTermin_rp = PopulateUKF_ctx.nTermin_rp;
 			return nResult_f;
@@ -586,8 +586,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				{
 					// This activity type is skipped unless all types are enabled or its own flag
 					// is set. The early return leaves nTermin_rp unchanged.
-					if (!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bAlleTemintypen_i &&
-						!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bVorgangKunde_i)
+					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangKunde_i)
 					{
 						{
 							return nResult_f;
@@ -603,8 +603,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				}
 				case 3:
 				{
-					if (!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bAlleTemintypen_i &&
-						!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bVorgangLieferant_i)
+					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangLieferant_i)
 					{
 						{
 							return nResult_f;
@@ -618,8 +618,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				}
 				case 4:
 				{
-					if (!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bAlleTemintypen_i &&
-						!((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().bVorgangPartner_i)
+					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangPartner_i)
 					{
 						{
 							return nResult_f;
@@ -637,7 +637,7 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 					return nResult_f;
 				}
 			}
-			((AppSession)GlobalSessionState.Get).sErrorSql = @"SELECT	T.ID, T.VORGANG, T.TERMIN, T.ZEIT, T.ZEIT_ENDE, V.BETREFF, T.BEARBEITER,
+			((c)GlobalSessionState.Get).sErrorSql = @"SELECT	T.ID, T.VORGANG, T.TERMIN, T.ZEIT, T.ZEIT_ENDE, V.BETREFF, T.BEARBEITER,
 	A.IDENT, A.MCODE
 FROM	" + PopulateVorgang_ctx.sTableTermin_f + @" T
 JOIN	" + PopulateVorgang_ctx.sTableVorgang_f + " V ON V.IDENT = T.VORGANG" + @"
@@ -653,13 +653,13 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 			try
 			{
 				SqlStatement cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = ((AppSession)GlobalSessionState.Get).sErrorSql;
+				cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
 				Sql.PrepareAndExecute(PopulateVorgang_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateVorgang_ctx), true);
 			}
 			catch (SalSqlException Database_Exception)
 			{
 				{
-					AppFunctions.Fehler(10059);
+					GlobalDefinitions.Fehler(10059);
 				}
 			}
 			while (true)
@@ -673,7 +673,7 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 				{
 					{
 						bFetch_f = false;
-						AppFunctions.Fehler(10059);
+						GlobalDefinitions.Fehler(10059);
 					}
 				}
 				if (!bFetch_f)
@@ -681,7 +681,7 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 					break;
 				}
 				// Aussortieren in Abhängigkeit von Mitarbeiter im "gefilterten" Bereich
-				if (((AppSession)GlobalSessionState.Get).cSystem_g.GetFilter().MitarbeiterInFilter(ref PopulateVorgang_ctx.sMitarbeiter_f))
+				if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MitarbeiterInFilter(ref PopulateVorgang_ctx.sMitarbeiter_f))
 				{
 					// Only hour and minute are taken from ZEIT and ZEIT_ENDE and added to the day
 					// in TERMIN as fractions of a day. For example, TERMIN plus 14/24 plus 30/1440
@@ -695,7 +695,7 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 					PopulateVorgang_ctx.nTermin_rp = PopulateVorgang_ctx.nTermin_rp + 1;
 				}
 			}
-			PopulateVorgang_ctx.cSql_f.Release();
+			PopulateVorgang_ctx.cSql_f.Disconnect();
 			nTermin_rp = PopulateVorgang_ctx.nTermin_rp;
 			return nResult_f;
 		}
@@ -712,17 +712,17 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 			{
 				case 1:
 				{
-					sAdresse_i = "Kunde " + AppFunctions.NSX(nAdressID_i) + " " + sMcode_i;
+					sAdresse_i = "Kunde " + GlobalDefinitions.NSX(nAdressID_i) + " " + sMcode_i;
 					break;
 				}
 				case 2:
 				{
-					sAdresse_i = "Lieferant " + AppFunctions.NSX(nAdressID_i) + " " + sMcode_i;
+					sAdresse_i = "Lieferant " + GlobalDefinitions.NSX(nAdressID_i) + " " + sMcode_i;
 					break;
 				}
 				case 3:
 				{
-					sAdresse_i = "Partner " + AppFunctions.NSX(nAdressID_i) + " " + sMcode_i;
+					sAdresse_i = "Partner " + GlobalDefinitions.NSX(nAdressID_i) + " " + sMcode_i;
 					break;
 				}
 			}

@@ -8,6 +8,9 @@ namespace NordeDex
 	/// </summary>
 	public class fcKalenderZeitraum : SalFunctionalClass, IfcKalenderZeitraum, IVarLookupFunClass
 	{
+		public virtual SalDecimal Init(bool bMonat_p, SalDate dHeute_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
+		public virtual SalDecimal Populate() { throw new System.NotImplementedException("written by the issue of job N11"); }
+
 		/// <summary>
 		/// Set when the period is a whole month rather than a week; the cell fields below are used
 		/// the same way in both cases.

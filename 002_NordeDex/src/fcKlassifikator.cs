@@ -9,6 +9,8 @@ namespace NordeDex
 	/// </summary>
 	public class fcKlassifikator : SalFunctionalClass, IfcKlassifikator, IVarLookupFunClass
 	{
+		public virtual SalDecimal GetKlassifikatoren(SalArray<fcKlassifikator> cKlassifikatoren_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+
 		public string sKlassifikator_i = string.Empty;
 		
 		public string sWert_i = string.Empty;
@@ -99,22 +101,22 @@ namespace NordeDex
 			if (nModul_i != SalDecimal.Null)
 			{
 				if (GetWhere_r != "") GetWhere_r = GetWhere_r + " AND " + "\r\n" + "\t";
-				GetWhere_r = GetWhere_r + "W.MODUL = " + AppFunctions.NSX(nModul_i);
+				GetWhere_r = GetWhere_r + "W.MODUL = " + GlobalDefinitions.NSX(nModul_i);
 			}
 			if (nKey1_i != SalDecimal.Null)
 			{
 				if (GetWhere_r != "") GetWhere_r = GetWhere_r + " AND " + "\r\n" + "\t";
-				GetWhere_r = GetWhere_r + "W.KEY1 = " + AppFunctions.NSX(nKey1_i);
+				GetWhere_r = GetWhere_r + "W.KEY1 = " + GlobalDefinitions.NSX(nKey1_i);
 			}
 			if (nKey2_i != SalDecimal.Null)
 			{
 				if (GetWhere_r != "") GetWhere_r = GetWhere_r + " AND " + "\r\n" + "\t";
-				GetWhere_r = GetWhere_r + "W.KEY2 = " + AppFunctions.NSX(nKey2_i);
+				GetWhere_r = GetWhere_r + "W.KEY2 = " + GlobalDefinitions.NSX(nKey2_i);
 			}
 			if (nKey3_i != SalDecimal.Null)
 			{
 				if (GetWhere_r != "") GetWhere_r = GetWhere_r + " AND " + "\r\n" + "\t";
-				GetWhere_r = GetWhere_r + "W.KEY3 = " + AppFunctions.NSX(nKey3_i);
+				GetWhere_r = GetWhere_r + "W.KEY3 = " + GlobalDefinitions.NSX(nKey3_i);
 			}
 			return GetWhere_r;
 		}

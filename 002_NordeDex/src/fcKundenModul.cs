@@ -8,6 +8,8 @@ namespace NordeDex
 	/// </summary>
 	public class fcKundenModul : SalFunctionalClass, IfcKundenModul, IVarLookupFunClass
 	{
+		public virtual SalDecimal GetModule(SalArray<fcKundenModul> cModule_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+
 		public string sModul_i = string.Empty;
 		
 		public SalDecimal nModul_i = default(SalDecimal);
@@ -97,7 +99,7 @@ namespace NordeDex
 			if (nAdressID_i != SalDecimal.Null)
 			{
 				if (GetWhere_r != "") GetWhere_r = GetWhere_r + " AND " + "\r\n" + "\t";
-				GetWhere_r = GetWhere_r + "KM.IDENT = " + AppFunctions.NSX(nAdressID_i);
+				GetWhere_r = GetWhere_r + "KM.IDENT = " + GlobalDefinitions.NSX(nAdressID_i);
 			}
 			return GetWhere_r;
 		}

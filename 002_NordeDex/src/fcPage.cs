@@ -24,9 +24,9 @@ namespace NordeDex
 		public virtual SalDecimal _Init()
 		{
 			SalDecimal _Init_r = (SalDecimal)(new decimal(0L));
-			NordeDex.SessionVariables cSessionVars;
-			cSessionVars = (NordeDex.SessionVariables)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
-			bElriliaIntern_i = cSessionVars.cSystem_g.IsElriliaIntern();
+			NordeDex.c cSessionVars;
+			cSessionVars = (NordeDex.c)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
+			bElriliaIntern_i = cSessionVars.cSystem_g.GetElriliaIntern();
 			return _Init_r;
 		}
 	}

@@ -34,14 +34,14 @@ namespace NordeDex
 		public override SalDecimal _Init()
 		{
 			SalDecimal _Init_r = (SalDecimal)(new decimal(0L));
-			NordeDex.SessionVariables cSessionVars;
-			cSessionVars = (NordeDex.SessionVariables)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
+			NordeDex.c cSessionVars;
+			cSessionVars = (NordeDex.c)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
 			base._Init();
 			// Module numbers 53 and 28 and permission number 170 are the keys the system checks
 			// under. Changing them reads different flags.
-			bZM_Vorgänge_i = cSessionVars.cSystem_g.ZusatzmodulAktiv((SalDecimal)new decimal(53L));
-			bZM_Dateiarchiv_i = cSessionVars.cSystem_g.ZusatzmodulAktiv((SalDecimal)new decimal(28L));
-			bRechtUmsatz_i = AppFunctions.Recht((SalDecimal)new decimal(170L));
+			bZM_Vorgänge_i = cSessionVars.cSystem_g.Modul((SalDecimal)new decimal(53L));
+			bZM_Dateiarchiv_i = cSessionVars.cSystem_g.Modul((SalDecimal)new decimal(28L));
+			bRechtUmsatz_i = GlobalDefinitions.Recht((SalDecimal)new decimal(170L));
 			return _Init_r;
 		}
 	}

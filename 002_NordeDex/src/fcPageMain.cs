@@ -41,14 +41,14 @@ namespace NordeDex {
 			base._Init();
 			// Needs both checks on right 400 and read check on right 3; if either fails the flag
 			// stays false.
-			bZM_Adressdaten_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)400) && GlobalSessionState.Get.cSystem_g.UserIsReadGeschuetzt((SalDecimal)3);
+			bZM_Adressdaten_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)400) && GlobalSessionState.Get.Glb().cSystem_g.Recht((SalDecimal)3);
 			//startCodeBlock
-			bZM_Auswertungen_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)81);
-			bZM_Arbeitszeiterfassung_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)169);
+			bZM_Auswertungen_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)81);
+			bZM_Arbeitszeiterfassung_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)169);
 			// Shares right 400 with the address flag, so the two differ only by the second read
 			// check.
-			bZM_Dokumente_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)400) && GlobalSessionState.Get.cSystem_g.UserIsReadGeschuetzt((SalDecimal)10);
-			bZM_Kalender_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)92);
+			bZM_Dokumente_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)400) && GlobalSessionState.Get.Glb().cSystem_g.Recht((SalDecimal)10);
+			bZM_Kalender_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)92);
 			return fcPageMain_i_old;
 		}
 	}

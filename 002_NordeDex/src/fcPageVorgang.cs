@@ -36,8 +36,8 @@ namespace NordeDex {
 			
 			base._Init();
 			//startCodeBlock
-			bZM_Vorgänge_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)53);
-			bZM_Dateiarchiv_i = GlobalSessionState.Get.cSystem_g.UserIsWriteGeschuetzt((SalDecimal)28);
+			bZM_Vorgänge_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)53);
+			bZM_Dateiarchiv_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)28);
 			return fcPageVorgang_i_old;
 		}
 	}

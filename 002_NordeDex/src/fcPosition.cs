@@ -88,7 +88,7 @@ namespace NordeDex {
 			}  //switch1-11
 			// Price column and bind target are added together so the SELECT list and INTO list
 			// stay the same length.
-			if (GlobalSessionState.Get.cSystem_g.cConfig_i.IsShowPos()) {  //if8
+			if (GlobalSessionState.Get.Glb().cSystem_g.cConfig_i.GetShowPreis()) {  //if8
 				cLocals_f.sPreiseSelect_f = ", POSPREIS";  //MOVE12
 				cLocals_f.sPreiseInto_f = ", :cPositionen_p[nCount_f].nPreis_i";  //MOVE13
 			}
@@ -96,7 +96,7 @@ namespace NordeDex {
 			// The @IF picks on PRODUKTART minus 4. A result of zero, PRODUKTART 4, uses ARTIKELBEZ
 			// and B1_BEZ; any other value uses H_BEZ and H_ID as a string. The select reads BREITE
 			// then HOEHE into nBreite_i then nHoehe_i. ORDER BY 1 sorts by POSNR.
-			GlobalSessionState.Get.sErrorSql =
+			GlobalSessionState.Get.Glb().sErrorSql =
 				@"SELECT	POSNR, MENGE, @IF(PRODUKTART-4, H_BEZ, ARTIKELBEZ), @IF(PRODUKTART-4, @STRING(H_ID, 0), B1_BEZ), BREITE, HOEHE" + cLocals_f.sPreiseSelect_f +
 				@"
 FROM	" + cLocals_f.sTable_f + @"
@@ -106,12 +106,12 @@ INTO	:cPositionen_p[nCount_f].nID_i, :cPositionen_p[nCount_f].nAnzahl_i, :cPosit
 	:cPositionen_p[nCount_f].sProduktnummer_i, :cPositionen_p[nCount_f].nBreite_i, :cPositionen_p[nCount_f].nHoehe_i" + cLocals_f.sPreiseInto_f;
 			try {
 				cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = GlobalSessionState.Get.sErrorSql;
+				cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
 				bOk_f = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSql_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
 			}
 			catch (SalSqlException ) {
 				//catch
-				Funktionen.Fehler((SalDecimal)10031);
+				GlobalDefinitions.Fehler((SalDecimal)10031);
 			}  //try15-catch15
 			while (true) {  //while16
 				try {
@@ -120,13 +120,13 @@ INTO	:cPositionen_p[nCount_f].nID_i, :cPositionen_p[nCount_f].nAnzahl_i, :cPosit
 				catch (SalSqlException ) {
 					//catch
 					bOk_f = false;
-					Funktionen.Fehler((SalDecimal)10031);
+					GlobalDefinitions.Fehler((SalDecimal)10031);
 				}  //try16-catch16
 				// A fetch error also ends the loop, so rows fetched before it are kept.
 				if (bOk_f != true) break;  //if17
 				// The price text uses this object's cWaehrung_i, not the row's own currency, and
 				// is set only when the config shows prices.
-				if (GlobalSessionState.Get.cSystem_g.cConfig_i.IsShowPos() == true) cLocals_f.cPositionen_p[(int)(decimal)cLocals_f.nCount_f].sPreis_i = Funktionen.FmtWaehrung(cLocals_f.cPositionen_p[(int)(decimal)cLocals_f.nCount_f].nPreis_i, cWaehrung_i);  //if18
+				if (GlobalSessionState.Get.Glb().cSystem_g.cConfig_i.GetShowPreis() == true) cLocals_f.cPositionen_p[(int)(decimal)cLocals_f.nCount_f].sPreis_i = GlobalDefinitions.FmtWaehrung(cLocals_f.cPositionen_p[(int)(decimal)cLocals_f.nCount_f].nPreis_i, cWaehrung_i);  //if18
 				else
 				{
 					cLocals_f.cPositionen_p[(int)(decimal)cLocals_f.nCount_f].sPreis_i = "";  //MOVE19
@@ -135,7 +135,7 @@ INTO	:cPositionen_p[nCount_f].nID_i, :cPositionen_p[nCount_f].nAnzahl_i, :cPosit
 				// FetchNext binds into.
 				cLocals_f.nCount_f = cLocals_f.nCount_f + 1;  //AssignPlus21
 			}  //while16
-			cLocals_f.cSql_f.Close();
+			cLocals_f.cSql_f.Disconnect();
 			return fcPosition_o_old;
 		}
 		

@@ -10,6 +10,8 @@ namespace NordeDex
     /// </summary>
     public class fcSpedition : SalFunctionalClass, IfcSpedition
     {
+		public virtual SalDecimal GetSpeditionen(SalArray<fcSpedition> sSpeditionen_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
+
         #region Boilerplate: field and constructors
         /// <summary>Holds the delegating object for C# "this" references.</summary>
         private IfcSpedition root = null;
@@ -99,7 +101,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "ID = " + a.NSX(nID_i);
+                sResult_l = sResult_l + "ID = " + GlobalDefinitions.NSX(nID_i);
             }
 
             if (nIDSpedition_i != SalDecimal.Null)
@@ -107,7 +109,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "SPNR = " + a.NSX(nIDSpedition_i);
+                sResult_l = sResult_l + "SPNR = " + GlobalDefinitions.NSX(nIDSpedition_i);
             }
 
             if (sMcode_i != string.Empty)
@@ -140,7 +142,7 @@ namespace NordeDex
 
                 // The same null-to-0 mapping as in GetFrom is used, so rows with a null INTERN
                 // match a filter of 0.
-                sResult_l = sResult_l + "@NULLVALUE( INTERN, 0 ) = " + a.NSX(nIntern_i) + "";
+                sResult_l = sResult_l + "@NULLVALUE( INTERN, 0 ) = " + GlobalDefinitions.NSX(nIntern_i) + "";
             }
 
             return sResult_l;

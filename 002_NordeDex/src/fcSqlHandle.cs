@@ -15,6 +15,12 @@ namespace NordeDex
 /// </summary>
 public class fcSqlHandle : SalFunctionalClass , IfcSqlHandle , IVarLookupFunClass 
 {
+		public virtual SqlHandle GetHandle() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetDateiarchiv() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetJahrgang(SalDecimal nJahrgang_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetMemo() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetProfile() { throw new System.NotImplementedException("written by the issue of job N1"); }
+
 
 const long nDbpAutoCommit = 1L;
 const long nDbpPreserve = 3L;
@@ -71,27 +77,27 @@ if (!bConnected_i) {
     // the default database.
     if (bDateiArchiv_i) {
         
-        GlobalSessionState.Get.Glb().cSystem_g.__n1d31e8b2ea3d92f0bfac4321 (ref hSql_i, false, false);
+        GlobalSessionState.Get.Glb().cSystem_g.ConnectHandleDateiarchiv (ref hSql_i, false, false);
 
     }
     else if (nJahrgang_i > 0) {
         
-        GlobalSessionState.Get.Glb().cSystem_g.__n10d13c0ed9c871f8d0dfcd8f (ref hSql_i, nJahrgang_i, false, false);
+        GlobalSessionState.Get.Glb().cSystem_g.ConnectHandleDateiarchivJahrgang (ref hSql_i, nJahrgang_i, false, false);
 
     }
     else if (bMemo_i) {
         
-        GlobalSessionState.Get.Glb().cSystem_g.__n9b08b857e6c4e1352c6cf0a5 (ref hSql_i, false, false);
+        GlobalSessionState.Get.Glb().cSystem_g.ConnectHandleMemo (ref hSql_i, false, false);
 
     }
     else if (bProfile_i) {
         
-        GlobalSessionState.Get.Glb().cSystem_g.__n7fc5f30f6d132ff615a354cb (ref hSql_i, false, false);
+        GlobalSessionState.Get.Glb().cSystem_g.ConnectHandleProfile (ref hSql_i, false, false);
 
     }
     else{
     
-        GlobalSessionState.Get.Glb().cSystem_g.__n1efba86b8c4a7dc35c6092f7 (ref hSql_i, false, false);
+        GlobalSessionState.Get.Glb().cSystem_g.ConnectHandle (ref hSql_i, false, false);
 
     }
 
@@ -164,6 +170,12 @@ return @as;
 }
 
 
+
+/// <summary>Commits the work on the handle.</summary>
+public virtual bool FctSqlCommit( bool bThrow_p )
+{
+return Sql.Commit (hSql_i, bThrow_p);
+}
 
 public virtual SalDecimal SetPreserve( bool bValue_p ) // Standard: public 
 {

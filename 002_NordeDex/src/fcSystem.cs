@@ -10,6 +10,19 @@ namespace NordeDex
 {
     public class fcSystem : SalFunctionalClass, IfcSystem, IVarLookupFunClass
     {
+		public virtual SalDecimal ChangeSqlIni(SalArray<String> sNewDatabases_p, String sWhenDatabase_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual SalDecimal CheckSqlBaseClientName(String sSqlBaseClientName_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual String GetOneDatabase() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual SalDecimal GetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nDefault_p, String sFileName_p, SalDecimal nHKey_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual fcWaehrung GetWaehrung(String sZeichen_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool Init() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual SalDecimal Login(String sDatenbank_p, String sAnmeldename_p, String sPasswort_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual SalDecimal LoginFree(fcLoginFree cLogin_p) { throw new System.NotImplementedException("written by the issue of job N2"); }
+		public virtual SalDecimal RechtAlleADienste() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual SalDecimal RechtAlleBereiche() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nValue_p, String sFileName_p, SalDecimal nHKey_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+		public virtual bool SetProfileStringDB(String sSection_p, String sEntry_p, String sValue_p, String sFileName_p, SalDecimal nHKey_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
+
         private const long OF_Write = 1L;
         private const long OF_Append = 3L;
         private const long OF_Delete = 512L;
@@ -73,9 +86,9 @@ namespace NordeDex
         public fcKalenderFilter cKalenderFilter_i = new fcKalenderFilter();
         public SalArray<fcWaehrung> cWaehrungen_i = new SalArray<fcWaehrung>(new Vallara.TD.Runtime.SalSystem.Bounds(0L, 2147483648L));
 
-        private static SessionVars CurrentSession
+        private static c CurrentSession
         {
-            get { return (SessionVars)(object)GlobalSessionState.Get; }
+            get { return (c)(object)GlobalSessionState.Get; }
         }
 
         /// <summary>
@@ -86,14 +99,14 @@ namespace NordeDex
         {
             try
             {
-                SqlHandle hSql_f = cSql_p.GetSqlHandle();
+                SqlHandle hSql_f = cSql_p.GetHandle();
                 SqlStatement cStatement_f = new SqlStatement(true);
                 cStatement_f.SQLStatement = sSql_p;
                 return Flat.Sql.PrepareAndExecute(hSql_f, cStatement_f, new SalContext(cContext_p), true);
             }
             catch (SalSqlException)
             {
-                App.Fehler(nFehler_p);
+                GlobalDefinitions.Fehler(nFehler_p);
                 return false;
             }
         }
@@ -106,11 +119,11 @@ namespace NordeDex
         {
             try
             {
-                return Flat.Sql.FetchNext(cSql_p.GetSqlHandle(), ref nInd_p, new SalContext(cContext_p), true);
+                return Flat.Sql.FetchNext(cSql_p.GetHandle(), ref nInd_p, new SalContext(cContext_p), true);
             }
             catch (SalSqlException)
             {
-                App.Fehler(nFehler_p);
+                GlobalDefinitions.Fehler(nFehler_p);
                 return false;
             }
         }
@@ -220,8 +233,8 @@ namespace NordeDex
             ctx.cFile_f = 0;
             // Two handles are needed because the select cursor stays open while deletes run on the
             // second connection.
-            ctx.cSqlSelect_f.ConnectSelect(true);
-            ctx.cSqlUpdate_f.ConnectUpdate(true);
+            ctx.cSqlSelect_f.SetPreserve(true);
+            ctx.cSqlUpdate_f.SetAutoCommit(true);
             // 0.013888 is a fraction of a day: 0.013888 × 1440 ≈ 20 minutes. Sessions unused for
             // about that long are picked up for removal.
             CurrentSession.sErrorSql = "SELECT\tSESSION\r\nFROM\tSYSADM.S11DATEIARCHIV_SESSION\r\nWHERE\tLAST_USED < SYSDATETIME - 0.013888\r\nINTO\t:sSession_f ";
@@ -398,7 +411,7 @@ namespace NordeDex
             ctx.sValue_f = string.Empty;
             ctx.sErrorSql_f = string.Empty;
             ctx.cSqlProfile_f = new fcSqlHandle();
-            ctx.cSqlProfile_f.ConnectProfile();
+            ctx.cSqlProfile_f.SetProfile();
             // Only HKEY 1 is supported, and it uses the signed-in editor's id as USER_ID. A
             // missing editor, any empty key part or any other HKEY returns the default without
             // querying.
@@ -425,8 +438,8 @@ namespace NordeDex
             ctx.sSection_p = Flat.Sal.StrUpperX(ctx.sSection_p);
             ctx.sEntry_p = Flat.Sal.StrUpperX(ctx.sEntry_p);
             ctx.sFileName_p = Flat.Sal.StrUpperX(ctx.sFileName_p);
-            ctx.sErrorSql_f = "SELECT\tVALUE\r\nFROM\tSYSADM.S11FIRMA_PROFILE\r\nWHERE\tHKEY = " + App.NSX(ctx.nHKey_p) +
-                " AND\r\n\tUSER_ID = " + App.NSX(ctx.nUserID_f) +
+            ctx.sErrorSql_f = "SELECT\tVALUE\r\nFROM\tSYSADM.S11FIRMA_PROFILE\r\nWHERE\tHKEY = " + GlobalDefinitions.NSX(ctx.nHKey_p) +
+                " AND\r\n\tUSER_ID = " + GlobalDefinitions.NSX(ctx.nUserID_f) +
                 " AND\r\n\tSECTION = :sSection_p AND\r\n\tENTRY = :sEntry_p AND\r\n\tFILENAME = :sFileName_p\r\nINTO\t:sValue_f";
             ExecuteSql(ctx.cSqlProfile_f, ctx.sErrorSql_f, ctx, 10000L);
             // If no row is found, or the fetch fails, the caller's default is returned.
@@ -449,7 +462,7 @@ namespace NordeDex
                 // Rights are stored at the index equal to their own number, as text. For example,
                 // right 17 goes to [17] as "17". Duplicates from the UNION simply overwrite the
                 // same slot.
-                ctx.sRollen_f[(int)ctx.nRecht_f] = App.NSX(ctx.nRecht_f);
+                ctx.sRollen_f[(int)ctx.nRecht_f] = GlobalDefinitions.NSX(ctx.nRecht_f);
             }
             return ctx.sRollen_f;
         }
@@ -489,7 +502,7 @@ namespace NordeDex
         public virtual fcDateiarchivRegister IsDateiarchivRegister(string sRegister_p)
         {
             fcDateiarchivRegister _FC_ReturnValue_p = null;
-            return cDateiarchivRegister_i.IsDateiarchivRegister(sRegister_p);
+            return cDateiarchivRegister_i.IsRegister(sRegister_p);
         }
         public virtual SalDecimal Logout()
         {
@@ -527,7 +540,7 @@ namespace NordeDex
             ctx.nHKey_p = nHKey_p;
             ctx.nUserID_f = default(SalDecimal);
             ctx.cSqlProfile_f = new fcSqlHandle();
-            ctx.cSqlProfile_f.ConnectProfile();
+            ctx.cSqlProfile_f.SetProfile();
             // These are the same preconditions as GetProfileStringDB. A failing precondition
             // returns false without deleting.
             if (nSqlBearbeiterID_i == SalDecimal.Null)
@@ -559,11 +572,11 @@ namespace NordeDex
             // reported, but the method still returns true.
             try
             {
-                Flat.Sql.Commit(ctx.cSqlProfile_f.GetSqlHandle(), true);
+                Flat.Sql.Commit(ctx.cSqlProfile_f.GetHandle(), true);
             }
             catch (SalSqlException)
             {
-                App.Fehler(10005L);
+                GlobalDefinitions.Fehler(10005L);
             }
             ctx.cSqlProfile_f.Disconnect();
             // True means only that the inputs were accepted, not that a row existed.
@@ -589,7 +602,7 @@ namespace NordeDex
             }
             if (bFile1_f)
             {
-                SalFile.PutStr(hFile1_f, App.SalDateToStrX((SalDate)DateTime.Now));
+                SalFile.PutStr(hFile1_f, GlobalDefinitions.SalDateToStrX((SalDate)DateTime.Now));
                 SalFile.PutStr(hFile1_f, sText_p);
                 SalFile.PutStr(hFile1_f, "");
                 SalFile.Close(hFile1_f);
@@ -617,7 +630,7 @@ namespace NordeDex
             if (bFile1_f)
             {
                 if (bTime_p == true)
-                    SalFile.PutStr(hFile1_f, sSqlDatabase_i + " " + sSqlBearbeiter_i + " " + App.SalDateToStrX((SalDate)DateTime.Now));
+                    SalFile.PutStr(hFile1_f, sSqlDatabase_i + " " + sSqlBearbeiter_i + " " + GlobalDefinitions.SalDateToStrX((SalDate)DateTime.Now));
                 SalFile.PutStr(hFile1_f, sSqlDatabase_i + " " + sSqlBearbeiter_i + " " + sText_p);
                 SalFile.Close(hFile1_f);
                 return 1L != 0;
@@ -647,7 +660,7 @@ namespace NordeDex
             {
                 // The timestamp and the text are written on one line with no separator, one line
                 // per error.
-                SalFile.PutStr(hFile1_f, App.SalDateToStrX((SalDate)DateTime.Now) + sText_p);
+                SalFile.PutStr(hFile1_f, GlobalDefinitions.SalDateToStrX((SalDate)DateTime.Now) + sText_p);
                 SalFile.Close(hFile1_f);
                 return 1L != 0;
             }
@@ -713,14 +726,14 @@ namespace NordeDex
             bool _FC_ReturnValue_p = false;
             // This looks up the slot for the right number and compares it with the number's text
             // form. Slots never filled stay empty and therefore never match.
-            if ((sRollen_i[(int)nRecht_p] == App.NSX(nRecht_p)))
+            if ((sRollen_i[(int)nRecht_p] == GlobalDefinitions.NSX(nRecht_p)))
                 return 1L != 0;
             return _FC_ReturnValue_p;
         }
         public virtual SalDecimal Reset()
         {
             SalDecimal _FC_ReturnValue_p = 0L;
-            cConfig_i.ResetRules();
+            cConfig_i.Reset();
             return _FC_ReturnValue_p;
         }
         public virtual SalDecimal TestArchivDB(SalDecimal nJahr_p)

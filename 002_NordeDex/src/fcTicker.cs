@@ -94,7 +94,7 @@ namespace NordeDex {
             ctx.sBez_f = string.Empty;
             ctx.cSql_f = new fcSqlHandle();
             
-            AppSessionState session = (AppSessionState)(object)GlobalSessionState.Get;
+            c session = (c)(object)GlobalSessionState.Get;
             // The statement text is stored in the session before it runs, so the session holds it
             // even if the prepare fails.
             session.sErrorSql = "SELECT\tID, BEZ\r\nFROM\tSYSADM.ST02_RECHERCHEN\r\nWHERE\tID < -1\r\nORDER BY BEZ\r\nINTO\t:nID_f, :sBez_f";
@@ -106,7 +106,7 @@ namespace NordeDex {
             } catch (SalSqlException) {
                 // After this error Init still goes on to the fetches, the area check and the
                 // disconnect.
-                AppFunctions.Fehler((SalDecimal)10014m);
+                GlobalDefinitions.Fehler((SalDecimal)10014m);
             }
             
             // Each call moves the cursor one row. The fourteen calls must stay in this order so
@@ -169,7 +169,7 @@ namespace NordeDex {
             }
             
             // The flag is true only when GetBereich returns a nonzero value.
-            bBereich_i = (decimal)session.cSystem_g.GetBereich() != decimal.Zero;
+            bBereich_i = (decimal)session.cSystem_g.RechtAlleBereiche() != decimal.Zero;
             // Disconnects only after all fetches, because every fetch uses this handle.
             ctx.cSql_f.Disconnect();
             return nReturn;
@@ -183,7 +183,7 @@ namespace NordeDex {
             try {
                 return Sql.FetchNext(ctx.cSql_f.GetHandle(), ref ctx.nInd_f, new SalContext(ctx), true);
             } catch (SalSqlException) {
-                AppFunctions.Fehler((SalDecimal)10014m);
+                GlobalDefinitions.Fehler((SalDecimal)10014m);
                 return false;
             }
         }

@@ -90,33 +90,33 @@ namespace NordeDex
             // days back, 10 days ahead). A given value is written back there, so it becomes the
             // default for the next call.
             if (nVon_i == SalDecimal.Null)
-                nVon_i = ((AppSessionState)GlobalSessionState.Get).cSystem_g.GetValue(
+                nVon_i = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
                    "STATISTIK",
-                   Dispatcher.NSX(nTickerID_i) + "DaysBefore",
+                   GlobalDefinitions.NSX(nTickerID_i) + "DaysBefore",
                    30,
                    "VUSER.INI",
                    1);
 
             else
-                ((AppSessionState)GlobalSessionState.Get).cSystem_g.PutValue(
+                ((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
                    "STATISTIK",
-                   Dispatcher.NSX(nTickerID_i) + "DaysBefore",
+                   GlobalDefinitions.NSX(nTickerID_i) + "DaysBefore",
                    nVon_i,
                    "VUSER.INI",
                    1);
 
             if (nBis_i == SalDecimal.Null)
-                nBis_i = ((AppSessionState)GlobalSessionState.Get).cSystem_g.GetValue(
+                nBis_i = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
                    "STATISTIK",
-                   Dispatcher.NSX(nTickerID_i) + "DaysAfter",
+                   GlobalDefinitions.NSX(nTickerID_i) + "DaysAfter",
                    10,
                    "VUSER.INI",
                    1);
 
             else
-                ((AppSessionState)GlobalSessionState.Get).cSystem_g.PutValue(
+                ((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
                    "STATISTIK",
-                   Dispatcher.NSX(nTickerID_i) + "DaysAfter",
+                   GlobalDefinitions.NSX(nTickerID_i) + "DaysAfter",
                    nBis_i,
                    "VUSER.INI",
                    1);
@@ -126,13 +126,13 @@ namespace NordeDex
             pCtx.dVon_f = (SalDate)DateTime.Now - nVon_i;
             pCtx.dBis_f = (SalDate)DateTime.Now + nBis_i;
             
-            ((AppSessionState)GlobalSessionState.Get).sErrorSql = "SELECT\tDATENAG, DATENAG_HIST, DATENAU_AKT, DATENBS_AKT\r\nFROM\tSYSADM.ST02_RECHERCHEN \r\nWHERE\tID = :nTickerID_i\r\nINTO\t:nAGakt_f, :nAGhist_f, :nAUakt_f, :nBSakt_f";
+            ((c)GlobalSessionState.Get).sErrorSql = "SELECT\tDATENAG, DATENAG_HIST, DATENAU_AKT, DATENBS_AKT\r\nFROM\tSYSADM.ST02_RECHERCHEN \r\nWHERE\tID = :nTickerID_i\r\nINTO\t:nAGakt_f, :nAGhist_f, :nAUakt_f, :nBSakt_f";
             
            
             try
             {
                 SqlStatement pStatement = new SqlStatement(true);
-                pStatement.SQLStatement = ((AppSessionState)GlobalSessionState.Get).sErrorSql;
+                pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
                 pSqlOk = Sql.PrepareAndExecute(
                                  pCtx.cSql_f.GetHandle(),
                                  pStatement,
@@ -142,7 +142,7 @@ namespace NordeDex
             catch (SalSqlException)
             {
             // Unerwarteter MPG-Fehler (beim SQL-Prepare MPG Fehler)
-                Dispatcher.Fehler(10010);
+                GlobalDefinitions.Fehler(10010);
             }
             
             
@@ -159,7 +159,7 @@ namespace NordeDex
             {
                 // Unerwarteter MPG-Fehler (beim SQL-Next MPG Fehler)
                 pSqlOk = false;
-                Dispatcher.Fehler(10010);
+                GlobalDefinitions.Fehler(10010);
             }
 
             // The checks run in order, so if several flags are non-zero the purchase order wins
@@ -169,7 +169,7 @@ namespace NordeDex
             {
                 // The first selected column is a constant document type number: 5 for quotes, 6
                 // for sales orders, 10 for purchase orders.
-                pCtx.sSelect_f = Dispatcher.NSX(5) + ", ERSTDAT, KUNDEN_MC";
+                pCtx.sSelect_f = GlobalDefinitions.NSX(5) + ", ERSTDAT, KUNDEN_MC";
                 pCtx.sTable_f = new SalString("SYSADM.A21ANGKOPF");
                 pCtx.sWhere_f = new SalString("ANGNR = :cTickerDokumente_i[nCount_f].nDokID_i");
                 pCtx.sInto_f = ":cTickerDokumente_i[nCount_f].nDokTyp_i,\r\n\t:cTickerDokumente_i[nCount_f].dDatum_i,\r\n\t:cTickerDokumente_i[nCount_f].sMcode_i";
@@ -178,7 +178,7 @@ namespace NordeDex
 
             if (pCtx.nAUakt_f != 0)
             {
-                pCtx.sSelect_f = Dispatcher.NSX(6) + ", L_TERMIN, KUNDEN_MC";
+                pCtx.sSelect_f = GlobalDefinitions.NSX(6) + ", L_TERMIN, KUNDEN_MC";
                 pCtx.sTable_f = new SalString("SYSADM.A21AUFTRAGKOPF");
                 pCtx.sWhere_f = new SalString("AUFNR = :cTickerDokumente_i[nCount_f].nDokID_i");
                 pCtx.sInto_f = ":cTickerDokumente_i[nCount_f].nDokTyp_i,\r\n\t:cTickerDokumente_i[nCount_f].dDatum_i,\r\n\t:cTickerDokumente_i[nCount_f].sMcode_i";
@@ -187,7 +187,7 @@ namespace NordeDex
 
             if (pCtx.nBSakt_f != 0)
             {
-                pCtx.sSelect_f = Dispatcher.NSX(10) + ", L_TERMIN, KUNDEN_MC";
+                pCtx.sSelect_f = GlobalDefinitions.NSX(10) + ", L_TERMIN, KUNDEN_MC";
                 pCtx.sTable_f = new SalString("SYSADM.B21AUFTRAGKOPF");
                 pCtx.sWhere_f = new SalString("AUFNR = :cTickerDokumente_i[nCount_f].nDokID_i");
                 pCtx.sInto_f = ":cTickerDokumente_i[nCount_f].nDokTyp_i,\r\n\t:cTickerDokumente_i[nCount_f].dDatum_i,\r\n\t:cTickerDokumente_i[nCount_f].sMcode_i";
@@ -198,7 +198,7 @@ namespace NordeDex
             // the same command as its positive counterpart. The window, Bereich and Bearbeiter are
             // bound as input, and four string columns are bound as output.
             Sql.SqlRetrieve(pCtx.cSql_f.GetHandle(), 
-                "C_STATIST_1_" + Dispatcher.NSX(SalNumber.AbsValue(nTickerID_i)), 
+                "C_STATIST_1_" + GlobalDefinitions.NSX(SalNumber.AbsValue(nTickerID_i)), 
                 ":dVon_f, :dBis_f, :sBereich_i, :sBearbeiter_i", 
                 ":sWert1_f, :sWert2_f, :sWert3_f, :sWert4_f");
 
@@ -211,7 +211,7 @@ namespace NordeDex
             catch (SalSqlException)
             {
             // Unerwarteter MPG-Fehler (beim SQL-Execute MPG Fehler)
-                Dispatcher.Fehler(10011);
+                GlobalDefinitions.Fehler(10011);
             }
 
             // One pass per row of the stored command. nCount_f is the array index, and rows are
@@ -230,7 +230,7 @@ namespace NordeDex
                 {
                     // Unerwarteter MPG-Fehler (beim SQL-Next MPG Fehler)
                     pSqlOk = false;
-                    Dispatcher.Fehler(10011);
+                    GlobalDefinitions.Fehler(10011);
                 }
 
                     if (!(pSqlOk))
@@ -242,12 +242,12 @@ namespace NordeDex
                 // The second output column holds the document number as text. It must be numeric,
                 // because it is bound as the key for the detail lookup.
                 cTickerDokumente_i[pCtx.nCount_f].nDokID_i = SalString.ToNumber(pCtx.sWert2_f);
-                ((AppSessionState)GlobalSessionState.Get).sErrorSql = "SELECT\t" + pCtx.sSelect_f + "\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\t" + pCtx.sWhere_f + "\r\nINTO\t" + pCtx.sInto_f;
+                ((c)GlobalSessionState.Get).sErrorSql = "SELECT\t" + pCtx.sSelect_f + "\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\t" + pCtx.sWhere_f + "\r\nINTO\t" + pCtx.sInto_f;
                 
                 try
                 {
                     SqlStatement pStatement = new SqlStatement(true);
-                    pStatement.SQLStatement = ((AppSessionState)GlobalSessionState.Get).sErrorSql;
+                    pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
                     // The detail query runs on a second handle, so the outer cursor on cSql_f
                     // stays open while the loop is running.
                     pSqlOk = Sql.PrepareAndExecute(
@@ -259,7 +259,7 @@ namespace NordeDex
                 catch (SalSqlException)
                 {
                 // Unerwarteter MPG-Fehler (beim SQL-Prepare MPG Fehler)
-                    Dispatcher.Fehler(10013);
+                    GlobalDefinitions.Fehler(10013);
                 }
                 
                 
@@ -273,11 +273,11 @@ namespace NordeDex
                 catch (SalSqlException)
                 {
                     // Unerwarteter MPG-Fehler (beim SQL-Next MPG Fehler)
-                    Dispatcher.Fehler(10013);
+                    GlobalDefinitions.Fehler(10013);
                 }
                 // The display date is formatted from dDatum_i, which the detail fetch has just
                 // filled in.
-                cTickerDokumente_i[pCtx.nCount_f].sDatum_i = Dispatcher.FmtDatum(cTickerDokumente_i[pCtx.nCount_f].dDatum_i);
+                cTickerDokumente_i[pCtx.nCount_f].sDatum_i = GlobalDefinitions.FmtDatum(cTickerDokumente_i[pCtx.nCount_f].dDatum_i);
 
                 pCtx.nCount_f = pCtx.nCount_f + 1;
 

@@ -73,7 +73,7 @@ namespace NordeDex
             bool pSqlOk = false;
             
             // Body
-            if (!(Dispatcher.Recht(170)))
+            if (!(GlobalDefinitions.Recht(170)))
             {
                 return retValue;
             }
@@ -94,13 +94,13 @@ namespace NordeDex
                     break;
                 
             }
-            ((AppSessionState)GlobalSessionState.Get).sErrorSql = "SELECT\t@YEAR(SYSDATE) + 1900, UMSATZ, UMSATZ_VJ, UMSATZ_VVJ, UMSATZ_ALL, WAEHRUNG\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\tIDENT = :nAdressID_p\r\nINTO\t:nJahr_f, :nUmsatzAktJahr_i, :nUmsatzVJahr_i, :nUmsatzVVJahr_i, :nUmsatzAlle_i, :sWaehrung_f";
+            ((c)GlobalSessionState.Get).sErrorSql = "SELECT\t@YEAR(SYSDATE) + 1900, UMSATZ, UMSATZ_VJ, UMSATZ_VVJ, UMSATZ_ALL, WAEHRUNG\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\tIDENT = :nAdressID_p\r\nINTO\t:nJahr_f, :nUmsatzAktJahr_i, :nUmsatzVJahr_i, :nUmsatzVVJahr_i, :nUmsatzAlle_i, :sWaehrung_f";
             
             
             try
             {
                 SqlStatement pStatement = new SqlStatement(true);
-                pStatement.SQLStatement = ((AppSessionState)GlobalSessionState.Get).sErrorSql;
+                pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
                 pSqlOk = Sql.PrepareAndExecute(
                                  pCtx.cSql_f.GetHandle(),
                                  pStatement,
@@ -110,7 +110,7 @@ namespace NordeDex
             catch (SalSqlException)
             {
             // Unerwarteter MPG-Fehler (beim SQL-Prepare MPG Fehler)
-                Dispatcher.Fehler(10032);
+                GlobalDefinitions.Fehler(10032);
             }
             
             
@@ -124,7 +124,7 @@ namespace NordeDex
             catch (SalSqlException)
             {
             // Unerwarteter MPG-Fehler (beim SQL-Next MPG Fehler)
-                Dispatcher.Fehler(10032);
+                GlobalDefinitions.Fehler(10032);
             }
             
             // Fields are filled only when exactly one address row matches. If no row or several
@@ -140,14 +140,14 @@ namespace NordeDex
 
                 cWaehrung_i = 
                     
-                    ((AppSessionState)GlobalSessionState.Get).cSystem_g.GetWaehrung(pCtx.sWaehrung_f);
+                    ((c)GlobalSessionState.Get).cSystem_g.GetWaehrung(pCtx.sWaehrung_f);
                 
                 // Each year label is set only when its amount is not null, so a missing amount
                 // leaves both the year and its text unchanged.
                 if (nUmsatzAktJahr_i != SalDecimal.Null) {
                     nAktJahr_i = pCtx.nJahr_f;
                     sUmsatzAktJahr_i = 
-                        Dispatcher.FmtWaehrung(nUmsatzAktJahr_i, cWaehrung_i);
+                        GlobalDefinitions.FmtWaehrung(nUmsatzAktJahr_i, cWaehrung_i);
                 }
                 
                 if(nUmsatzVJahr_i != SalDecimal.Null) {
@@ -155,20 +155,20 @@ namespace NordeDex
                     // here and 2023 for the year before that.
                     nVJahr_i = pCtx.nJahr_f - 1;
                     sUmsatzVJahr_i = 
-                        Dispatcher.FmtWaehrung(nUmsatzVJahr_i, cWaehrung_i);
+                        GlobalDefinitions.FmtWaehrung(nUmsatzVJahr_i, cWaehrung_i);
                 }
 
                 if(nUmsatzVVJahr_i != SalDecimal.Null) {
                     nVVJahr_i = pCtx.nJahr_f - 2;
                     sUmsatzVVJahr_i = 
-                        Dispatcher.FmtWaehrung(nUmsatzVVJahr_i, cWaehrung_i);
+                        GlobalDefinitions.FmtWaehrung(nUmsatzVVJahr_i, cWaehrung_i);
                 }
 
                 // The overall total is labelled and formatted even when it is null, unlike the
                 // yearly amounts.
                 sAlle_i = new SalString("Gesamt");
                 sUmsatzAlle_i = 
-                    Dispatcher.FmtWaehrung(nUmsatzAlle_i, cWaehrung_i);
+                    GlobalDefinitions.FmtWaehrung(nUmsatzAlle_i, cWaehrung_i);
             }
             
             

@@ -10,6 +10,9 @@ namespace NordeDex
     /// </summary>
     public class fcVorgang : SalFunctionalClass, IfcVorgang
     {
+		public virtual SalDecimal GetVorgang() { throw new System.NotImplementedException("written by the issue of job N10"); }
+		public virtual SalDecimal GetVorgänge(SalArray<fcVorgang> cVorgänge_p) { throw new System.NotImplementedException("written by the issue of job N10"); }
+
         #region Boilerplate: field and constructors
         /// <summary>Holds the delegating object for C# "this" references.</summary>
         private IfcVorgang root = null;
@@ -132,7 +135,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "IDENT = " + a.NSX(nID_i);
+                sResult_l = sResult_l + "IDENT = " + GlobalDefinitions.NSX(nID_i);
             }
 
             if (nAdressID_i != SalDecimal.Null)
@@ -140,7 +143,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "PNR = " + a.NSX(nAdressID_i);
+                sResult_l = sResult_l + "PNR = " + GlobalDefinitions.NSX(nAdressID_i);
             }
 
             if (nLfnr_i != SalDecimal.Null)
@@ -148,7 +151,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "LFNR= " + a.NSX(nLfnr_i);
+                sResult_l = sResult_l + "LFNR= " + GlobalDefinitions.NSX(nLfnr_i);
             }
 
             // Single quotes in the text are doubled so the value stays inside the SQL literal. The
@@ -167,7 +170,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "STATUS = " + a.NSX(nStatus_i);
+                sResult_l = sResult_l + "STATUS = " + GlobalDefinitions.NSX(nStatus_i);
             }
 
             if (nErledigt_i != SalDecimal.Null)
@@ -175,7 +178,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "KZ_ERLEDIGT = " + a.NSX(nErledigt_i);
+                sResult_l = sResult_l + "KZ_ERLEDIGT = " + GlobalDefinitions.NSX(nErledigt_i);
             }
 
             // This condition is added unless bAbgeschlossen_i is set. Because the flag starts
@@ -188,7 +191,7 @@ namespace NordeDex
                 if (sResult_l != "")
                     sResult_l = sResult_l + " AND " + "\r\n" + "\t";
 
-                sResult_l = sResult_l + "(@NULLVALUE(KZ_ERLEDIGT, 0) = 0 AND STATUS != " + a.NSX(6) + ")";
+                sResult_l = sResult_l + "(@NULLVALUE(KZ_ERLEDIGT, 0) = 0 AND STATUS != " + GlobalDefinitions.NSX(6) + ")";
             }
 
             return sResult_l;

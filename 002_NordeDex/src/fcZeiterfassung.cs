@@ -11,6 +11,10 @@ using Vallara.TD.Reporting;
 
 namespace NordeDex {
 	public class fcZeiterfassung : SalFunctionalClass, IfcZeiterfassung{
+		public virtual SalDecimal GetZeiten(SalArray<fcZeiterfassung> cZeiten_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
+		public virtual SalDecimal Save() { throw new System.NotImplementedException("written by the issue of job N12"); }
+		public virtual SalDecimal Save(SalDecimal nTyp_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
+
 		IfcZeiterfassung root;
 		public SalDecimal nID_i = (SalDecimal)0;
 		public SalDate dDatum_i = SalDate.Null;
@@ -71,7 +75,7 @@ namespace NordeDex {
 			fcZeiterfassung_o_old = (SalDecimal)0;
 			cLocals_f.cSql_f = new fcSqlHandle();
 			cLocals_f.nInd_f = default(SalDecimal);
-			GlobalSessionState.Get.sErrorSql =
+			GlobalSessionState.Get.Glb().sErrorSql =
 				@"SELECT	TYP
 FROM	SYSADM.S11FIRMA_MZEITERF_VG
 WHERE	DATUM = SYSDATE AND
@@ -81,14 +85,14 @@ ORDER BY START DESC, ID DESC
 INTO	:nTyp_i ";
 			try {
 				cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = GlobalSessionState.Get.sErrorSql;
+				cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
 				// A prepare failure is reported through Fehler but execution continues to the
 				// fetch.
 				bOk_f = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSql_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
 			}
 			catch (SalSqlException ) {
 				//catch
-				Funktionen.Fehler((SalDecimal)10066);
+				GlobalDefinitions.Fehler((SalDecimal)10066);
 			}  //try1-catch1
 			try {
 				// Only the first row is fetched, which is the latest one given the descending
@@ -97,9 +101,9 @@ INTO	:nTyp_i ";
 			}
 			catch (SalSqlException ) {
 				//catch
-				Funktionen.Fehler((SalDecimal)10066);
+				GlobalDefinitions.Fehler((SalDecimal)10066);
 			}  //try2-catch2
-			cLocals_f.cSql_f.Close();
+			cLocals_f.cSql_f.Disconnect();
 			return fcZeiterfassung_o_old;
 		}
 		
@@ -151,10 +155,10 @@ INTO	:nTyp_i ";
 			cLocals_f.nInd_f = default(SalDecimal);
 			cLocals_f.cSqlSelect_f = new fcSqlHandle();
 			cLocals_f.cSqlUpdate_f = new fcSqlHandle();
-			cLocals_f.cSqlSelect_f.OpenSqlStatement(true);  //OpenSqlStatement
+			cLocals_f.cSqlSelect_f.SetPreserve(true);  //OpenSqlStatement
 			// Separate handles keep the select cursor open while updates run on the second handle.
-			cLocals_f.cSqlUpdate_f.OpenUpdateStatement(true);
-			GlobalSessionState.Get.sErrorSql =
+			cLocals_f.cSqlUpdate_f.SetAutoCommit(true);
+			GlobalSessionState.Get.Glb().sErrorSql =
 				@"SELECT	ID, START
 FROM	SYSADM.S11FIRMA_MZEITERF_VG
 WHERE	DATUM = :dTag_p AND BEARBEITER_ID = :nBearbeiter_p
@@ -162,12 +166,12 @@ ORDER BY START DESC, ID DESC
 INTO	:nID_f, :dStart_f";
 			try {
 				cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = GlobalSessionState.Get.sErrorSql;
+				cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
 				bOk_f = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSqlSelect_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
 			}
 			catch (SalSqlException ) {
 				//catch
-				Funktionen.Fehler((SalDecimal)10067);
+				GlobalDefinitions.Fehler((SalDecimal)10067);
 			}  //try1-catch1
 			// Rows arrive newest first, so dStartTemp_f holds the start of the booking that
 			// follows the current one. Example: starts 08:00, 12:00 and 12:30 give 12:30 NULL,
@@ -179,47 +183,47 @@ INTO	:nID_f, :dStart_f";
 				catch (SalSqlException ) {
 					//catch
 					bOk_f = false;
-					Funktionen.Fehler((SalDecimal)10067);
+					GlobalDefinitions.Fehler((SalDecimal)10067);
 				}  //try2-catch2
 				if (bOk_f != true) break;  //if3
 				// Only true on the first fetched row, the latest of the day, which has no
 				// successor.
 				if (cLocals_f.dStartTemp_f == SalDate.Null) {  //if4
-					GlobalSessionState.Get.sErrorSql =
+					GlobalSessionState.Get.Glb().sErrorSql =
 						@"UPDATE	SYSADM.S11FIRMA_MZEITERF_VG
 SET	DAUER = NULL
 WHERE	ID = :nID_f";
 					try {
 						cStatement_f = new SqlStatement(true);
-						cStatement_f.SQLStatement = GlobalSessionState.Get.sErrorSql;
+						cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
 						bOk_f = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSqlUpdate_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
 					}
 					catch (SalSqlException ) {
 						//catch
-						Funktionen.Fehler((SalDecimal)10068);
+						GlobalDefinitions.Fehler((SalDecimal)10068);
 					}  //try3-catch3
 				}  //if4
 				else {  //if5
-					GlobalSessionState.Get.sErrorSql =
+					GlobalSessionState.Get.Glb().sErrorSql =
 						@"UPDATE	SYSADM.S11FIRMA_MZEITERF_VG
 SET	DAUER = :dStartTemp_f - START
 WHERE	ID = :nID_f";
 					try {
 						cStatement_f = new SqlStatement(true);
-						cStatement_f.SQLStatement = GlobalSessionState.Get.sErrorSql;
+						cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
 						bOk_f = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSqlUpdate_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
 					}
 					catch (SalSqlException ) {
 						//catch
-						Funktionen.Fehler((SalDecimal)10069);
+						GlobalDefinitions.Fehler((SalDecimal)10069);
 					}  //try5-catch5
 				}  //if5
 				// Must come after the update so the next, earlier row measures up to this row's
 				// start.
 				cLocals_f.dStartTemp_f = cLocals_f.dStart_f;
 			}  //while2
-			cLocals_f.cSqlUpdate_f.Close();
-			cLocals_f.cSqlSelect_f.Close();
+			cLocals_f.cSqlUpdate_f.Disconnect();
+			cLocals_f.cSqlSelect_f.Disconnect();
 			return fcZeiterfassung_o_old;
 		}
 		

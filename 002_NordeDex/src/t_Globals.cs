@@ -8,7 +8,7 @@ namespace NordeDex
 {
 [MobileState]
 [Serializable()]
-public class c
+public class c : GlobalSessionState
 {
 
 public string sErrorSql = "";
