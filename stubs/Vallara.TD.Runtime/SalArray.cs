@@ -68,6 +68,14 @@ namespace Vallara.TD.Runtime.SalSystem
             set { this[(int)index] = value; }
         }
 
+        /// <summary>Appends an element (the XML serializer of the service descriptions adds elements so).</summary>
+        public void Add(T item)
+        {
+            _items.Add(item);
+        }
+
+        public int Count => _items.Count;
+
         private void Grow(int index)
         {
             while (_items.Count <= index)

@@ -16,6 +16,13 @@ namespace Vallara.TD.Runtime.SalSystem
         private readonly DateTime _value;
         private readonly bool _hasValue;
 
+        /// <summary>Null; written out so that the script services can make proxies of the type.</summary>
+        public SalDate()
+        {
+            _value = default(DateTime);
+            _hasValue = false;
+        }
+
         public SalDate(DateTime value)
         {
             _value = value;

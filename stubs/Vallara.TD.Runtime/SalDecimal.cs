@@ -16,6 +16,13 @@ namespace Vallara.TD.Runtime.SalSystem
         private readonly decimal _value;
         private readonly bool _hasValue;
 
+        /// <summary>Null; written out so that the script services can make proxies of the type.</summary>
+        public SalDecimal()
+        {
+            _value = 0m;
+            _hasValue = false;
+        }
+
         public SalDecimal(decimal value)
         {
             _value = value;
