@@ -16,8 +16,23 @@ namespace NordeDex {
 	/// most once, until Reset clears the flags.
 	/// </summary>
 	public class fcConfig : SalFunctionalClass, IfcConfig, IVarLookupFunClass {
-		public virtual SalDecimal GetLaenderUndFormatierung(fcLaender cLaender_p, fcLand cFormatierungLand_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
-		public virtual SalDecimal SetFormatierungLand(fcLand cFormatierungLand_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
+		/// <summary>The country list and the formatting country, copied into the objects given.</summary>
+		public virtual SalDecimal GetLaenderUndFormatierung(fcLaender cLaender_p, fcLand cFormatierungLand_p) {
+			PopulateLaender();
+			cLaender_p.cLaender_i = cLaender_i.cLaender_i;
+			cFormatierungLand_p.Init(cFormatierungLand_i.nId_i, cFormatierungLand_i.sName_i, cFormatierungLand_i.sIsoCode_i);
+			return ((SalDecimal)(0));
+		}
+		/// <summary>
+		/// Makes the country of that id the formatting country and keeps it as the user's
+		/// MOBILE/FORMATIERUNG_LAND in VUSER.INI.
+		/// </summary>
+		public virtual SalDecimal SetFormatierungLand(fcLand cFormatierungLand_p) {
+			PopulateLaender();
+			cFormatierungLand_i = cLaender_i.GetLand(cFormatierungLand_p.nId_i);
+			GlobalSessionState.Get.Glb().cSystem_g.SetProfileNumberDB("MOBILE", "FORMATIERUNG_LAND", cFormatierungLand_i.nId_i, "VUSER.INI", ((SalDecimal)(1)));
+			return ((SalDecimal)(0));
+		}
 
 		
 		new protected IfcConfig _root;

@@ -10,8 +10,19 @@ namespace NordeDex
 	/// </summary>
 	public class fcDokumentConfig : SalFunctionalClass, IfcDokumentConfig, IVarLookupFunClass
 	{
-		public virtual SalDecimal Load() { throw new System.NotImplementedException("written by the issue of job N15"); }
-		public virtual SalDecimal SetPreiseShowStandard(bool bPreiseShowStandard_p) { throw new System.NotImplementedException("written by the issue of job N15"); }
+		/// <summary>
+		/// Loads the price display settings: prices need right 170; the standard comes from the
+		/// user's MOBILE/PREIS_SHOW_STANDARD in VUSER.INI and is what is shown at first.
+		/// </summary>
+		public virtual SalDecimal Load()
+		{
+			this.bPreiseRecht_i = ((c)GlobalSessionState.Get).cSystem_g.Recht(170);
+			bool bStandard_l = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", 0, "VUSER.INI", 1) != 0;
+			SetPreiseShowStandard(bStandard_l, false);
+			return SetPreiseShow(this.bPreiseShowStandard_i);
+		}
+		/// <summary>Sets the standard and keeps it in the user's settings.</summary>
+		public virtual SalDecimal SetPreiseShowStandard(bool bPreiseShowStandard_p) { return SetPreiseShowStandard(bPreiseShowStandard_p, true); }
 
 		IfcDokumentConfig root;
 		public bool bPreiseShow_i = false;

@@ -15,11 +15,16 @@ namespace NordeDex
 /// </summary>
 public class fcSqlHandle : SalFunctionalClass , IfcSqlHandle , IVarLookupFunClass 
 {
-		public virtual SqlHandle GetHandle() { throw new System.NotImplementedException("written by the issue of job N1"); }
-		public virtual bool SetDateiarchiv() { throw new System.NotImplementedException("written by the issue of job N1"); }
-		public virtual bool SetJahrgang(SalDecimal nJahrgang_p) { throw new System.NotImplementedException("written by the issue of job N1"); }
-		public virtual bool SetMemo() { throw new System.NotImplementedException("written by the issue of job N1"); }
-		public virtual bool SetProfile() { throw new System.NotImplementedException("written by the issue of job N1"); }
+		/// <summary>The handle, connected on first use.</summary>
+		public virtual SqlHandle GetHandle() { if (!bConnected_i) Connect(); return hSql_i; }
+		/// <summary>The next Connect goes to the file archive database.</summary>
+		public virtual bool SetDateiarchiv() { bDateiArchiv_i = true; return true; }
+		/// <summary>The next Connect goes to the archive database of that year.</summary>
+		public virtual bool SetJahrgang(SalDecimal nJahrgang_p) { nJahrgang_i = nJahrgang_p; return true; }
+		/// <summary>The next Connect goes to the memo database.</summary>
+		public virtual bool SetMemo() { bMemo_i = true; return true; }
+		/// <summary>The next Connect goes to the profile database.</summary>
+		public virtual bool SetProfile() { bProfile_i = true; return true; }
 
 
 const long nDbpAutoCommit = 1L;

@@ -32,7 +32,7 @@ namespace Vallara.TD.Runtime.Flat
             handle = handle ?? new SqlHandle();
             try
             {
-                DbProviderFactory factory = DbProviderFactories.GetFactory(providerInvariantName);
+                DbProviderFactory factory = Factory(providerInvariantName);
                 DbConnection connection = factory.CreateConnection();
                 connection.ConnectionString = connectionString;
                 connection.Open();
@@ -52,6 +52,21 @@ namespace Vallara.TD.Runtime.Flat
                     throw Fail(handle, ex);
                 return 0;
             }
+        }
+
+        /// <summary>
+        /// The provider of an invariant name: the one the setting DbProviderFactory:name of the
+        /// application names (a type with a static Instance field), else the one DbProviderFactories
+        /// knows. Mono keeps its built-in System.Data.SqlClient over an application's own
+        /// registration in system.data, so the setting is what maps that name.
+        /// </summary>
+        private static DbProviderFactory Factory(string providerInvariantName)
+        {
+            string typeName = global::System.Configuration.ConfigurationManager.AppSettings["DbProviderFactory:" + providerInvariantName];
+            if (string.IsNullOrEmpty(typeName))
+                return DbProviderFactories.GetFactory(providerInvariantName);
+            Type type = Type.GetType(typeName, true);
+            return (DbProviderFactory)type.GetField("Instance", global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.Static).GetValue(null);
         }
 
         /// <summary>1 autocommit, 3 cursors preserved over a commit.</summary>
