@@ -58,6 +58,16 @@ namespace Vallara.TD.Runtime.Web
             return (GlobalSessionState)Activator.CreateInstance(_sessionType);
         }
 
+        /// <summary>
+        /// The instance of an ASP.NET session where there is no request (at its end), made the
+        /// current one of this thread; null when the session has none.
+        /// </summary>
+        public static GlobalSessionState Attach(System.Web.SessionState.HttpSessionState session)
+        {
+            _threadInstance = session?[SessionKey] as GlobalSessionState;
+            return _threadInstance;
+        }
+
         /// <summary>Ends the current session's instance (the next Get makes a new one).</summary>
         internal static void Drop()
         {
