@@ -2685,6 +2685,39 @@ namespace NordeDex {
 		}
 
 		/// <summary>
+		/// Runs a SELECT ... INTO on the handle and fetches its rows into the INTO targets, which
+		/// are looked up in cContext_p; after each row aRow_p runs (it moves the list counter on).
+		/// At most nMax_p rows are fetched, 0 for all. Returns the number of rows; SQL errors are
+		/// reported with nFehler_p. The handle is disconnected at the end.
+		/// </summary>
+		public static Vallara.TD.Runtime.SalSystem.SalDecimal SelectInto(fcSqlHandle cSql_p, string sSql_p, Vallara.TD.Runtime.SalSystem.IVariableLookup cContext_p, decimal nFehler_p, int nMax_p = 0, System.Action aRow_p = null)
+		{
+			int nRows_l = 0;
+			Vallara.TD.Runtime.SalSystem.SalDecimal nInd_l = 0;
+			((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql = sSql_p;
+			try
+			{
+				Vallara.TD.Runtime.Database.SqlStatement cStatement_l = new Vallara.TD.Runtime.Database.SqlStatement(true);
+				cStatement_l.SQLStatement = sSql_p;
+				Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cSql_p.GetHandle(), cStatement_l, new Vallara.TD.Runtime.SalSystem.SalContext(cContext_p), true);
+				while ((nMax_p == 0 || nRows_l < nMax_p) && Vallara.TD.Runtime.Flat.Sql.FetchNext(cSql_p.GetHandle(), ref nInd_l, new Vallara.TD.Runtime.SalSystem.SalContext(cContext_p), true))
+				{
+					nRows_l++;
+					aRow_p?.Invoke();
+				}
+			}
+			catch (Vallara.TD.Runtime.Database.SalSqlException)
+			{
+				Fehler(nFehler_p);
+			}
+			finally
+			{
+				cSql_p.Disconnect();
+			}
+			return nRows_l;
+		}
+
+		/// <summary>
 		/// Two-digit day and month, four-digit year, separated by points.
 		/// </summary>
 		public static string FmtDatum(Vallara.TD.Runtime.SalSystem.SalDate dDate_p)

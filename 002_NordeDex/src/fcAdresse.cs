@@ -16,8 +16,56 @@ namespace NordeDex {
 	/// bind targets for GetIntoInstance.
 	/// </summary>
 	public class fcAdresse : SalFunctionalClass, IfcAdresse, IVarLookupFunClass {
-		public virtual SalDecimal GetAdresse() { throw new System.NotImplementedException("written by the issue of job N6"); }
-		public virtual SalDecimal GetAdressen(SalArray<fcAdresse> cAdressen_p) { throw new System.NotImplementedException("written by the issue of job N5"); }
+		/// <summary>The table of an address type: 1 customers, 2 suppliers, 3 partners; "" for any other.</summary>
+		public static string GetTable(SalDecimal nAdressTyp_p) {
+			switch ((long)nAdressTyp_p) {
+			case 1: return "SYSADM.S42KUNDEN";
+			case 2: return "SYSADM.S43LIEFER";
+			case 3: return "SYSADM.S43PARTNER";
+			default: return "";
+			}
+		}
+
+		/// <summary>
+		/// Reads the address its fields describe (in practice type and id) into this object, with
+		/// its map link and mail subject; returns 1 when found, else 0.
+		/// </summary>
+		public virtual SalDecimal GetAdresse() {
+			f ctx = new f(this);
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sTable_f = GetTable(nAdressTyp_i);
+			ctx.sWhere_f = GetWhere();
+			if (ctx.sTable_f == "")
+				return 0;
+			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +
+				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(), ctx, 10020, 1);
+			if (ctx.nAnzahl_f > 0) {
+				MakeGoogleMaps();
+				MakeMailBetreff();
+			}
+			return ctx.nAnzahl_f;
+		}
+		/// <summary>
+		/// Searches the addresses its fields describe, of its type or, without one, of all three
+		/// types, into cAdressen_p ordered by match code; returns their number.
+		/// </summary>
+		public virtual SalDecimal GetAdressen(SalArray<fcAdresse> cAdressen_p) {
+			g ctx = new g(this);
+			ctx.cAdressen_p = cAdressen_p;
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sWhere_f = GetWhere();
+			for (long nTyp_l = 1; nTyp_l <= 3; nTyp_l++) {
+				if (nAdressTyp_i > 0 && nAdressTyp_i != nTyp_l)
+					continue;
+				ctx.sTable_f = GetTable(nTyp_l);
+				GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +
+					(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY MCODE\r\nINTO\t" + GetIntoLocalArray(), ctx, 10021, 0, () => {
+						cAdressen_p[(int)ctx.nCount_f].nAdressTyp_i = nTyp_l;
+						ctx.nCount_f = ctx.nCount_f + 1;
+					});
+			}
+			return ctx.nCount_f;
+		}
 
 		
 		new protected IfcAdresse _root;

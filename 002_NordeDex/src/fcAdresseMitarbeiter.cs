@@ -14,8 +14,46 @@ namespace NordeDex {
 	/// Contact person of an address, linked through PNR to the address id.
 	/// </summary>
 	public class fcAdresseMitarbeiter : SalFunctionalClass, IfcAdresseMitarbeiter, IVarLookupFunClass {
-		public virtual SalDecimal GetMitarbeiter() { throw new System.NotImplementedException("written by the issue of job N6"); }
-		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcAdresseMitarbeiter> cAdresseMitarbeiterListe_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+		/// <summary>The contact tables of the address types (customers, suppliers, partners).</summary>
+		private string GetTable() {
+			string sAdresse_l = fcAdresse.GetTable(nAdressTyp_i);
+			return sAdresse_l == "" ? "" : sAdresse_l + "_ASP";
+		}
+
+		/// <summary>Reads the contact its fields describe into this object; 1 when found, else 0.</summary>
+		public virtual SalDecimal GetMitarbeiter() {
+			h ctx = new h(this);
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sTable_f = GetTable();
+			ctx.sWhere_f = GetWhere();
+			if (ctx.sTable_f == "")
+				return 0;
+			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f + "\r\nWHERE\t" + ctx.sWhere_f +
+				"\r\nINTO\t" + GetIntoInstance(), ctx, 10022, 1);
+			return ctx.nAnzahl_f;
+		}
+		/// <summary>
+		/// Lists the address's contacts that its fields describe (with bAll_p all of them) into
+		/// the list, ordered by name; returns their number.
+		/// </summary>
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcAdresseMitarbeiter> cAdresseMitarbeiterListe_p, bool bAll_p) {
+			i ctx = new i(this);
+			ctx.cAdresseMitarbeiterListe_p = cAdresseMitarbeiterListe_p;
+			ctx.bAll_p = bAll_p;
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sTable_f = GetTable();
+			if (ctx.bAll_p)
+				Clear();
+			ctx.sWhere_f = GetWhere();
+			if (ctx.sTable_f == "")
+				return 0;
+			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f + "\r\nWHERE\t" + ctx.sWhere_f +
+				"\r\nORDER BY NAME1, NAME2\r\nINTO\t" + GetIntoParameterArray(), ctx, 10023, 0, () => {
+					cAdresseMitarbeiterListe_p[(int)ctx.nCount_f].nAdressTyp_i = nAdressTyp_i;
+					ctx.nCount_f = ctx.nCount_f + 1;
+				});
+			return ctx.nCount_f;
+		}
 
 		
 		new protected IfcAdresseMitarbeiter _root;

@@ -11,8 +11,30 @@ namespace NordeDex
 	/// </summary>
 	public class fcBereich : SalFunctionalClass, IfcBereich, IVarLookupFunClass
 	{
-		public virtual SalDecimal GetBereich() { throw new System.NotImplementedException("written by the issue of job N13"); }
-		public virtual SalDecimal GetBereiche(SalArray<fcBereich> cBereiche_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N13"); }
+		/// <summary>Reads the area its fields describe into this object; 1 when found, else 0.</summary>
+		public virtual SalDecimal GetBereich()
+		{
+			CountContext ctx = new CountContext(this);
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sWhere_f = GetWhere();
+			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S41_AVBEREICH" +
+				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(), ctx, 10039, 1);
+			return ctx.nAnzahl_f;
+		}
+		/// <summary>Lists the areas its fields describe (with bAll_p all of them), by name; returns their number.</summary>
+		public virtual SalDecimal GetBereiche(SalArray<fcBereich> cBereiche_p, bool bAll_p)
+		{
+			ListContext ctx = new ListContext(this);
+			ctx.cBereiche_p = cBereiche_p;
+			ctx.bAll_p = bAll_p;
+			ctx.cSql_f = new fcSqlHandle();
+			if (ctx.bAll_p)
+				Clear();
+			ctx.sWhere_f = GetWhere();
+			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S41_AVBEREICH" +
+				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY 2\r\nINTO\t" + GetIntoParameterArray(), ctx, 10040, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
+			return ctx.nCount_f;
+		}
 
 		IfcBereich root;
 		private class CountContext : SalFunctionContext

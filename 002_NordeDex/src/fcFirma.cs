@@ -26,7 +26,15 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcFirma : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcFirma, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
-		public virtual SalDecimal GetFirma() { throw new System.NotImplementedException("written by the issue of job N14"); }
+		/// <summary>Reads the own company (the one row of its table) into this object; 1 when found, else 0.</summary>
+		public virtual SalDecimal GetFirma()
+		{
+			SelectContext ctx = new SelectContext(this);
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sTable_f = "SYSADM.S11FIRMA";
+			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f + "\r\nINTO\t" + GetIntoInstance(), ctx, 10028, 1);
+			return ctx.nAnzahl_f;
+		}
 
 		#region Parameters
 

@@ -27,9 +27,36 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcFirmaMitarbeiter : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcFirmaMitarbeiter, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
-		public virtual SalDecimal GetMitarbeiter() { throw new System.NotImplementedException("written by the issue of job N14"); }
-		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p) { throw new System.NotImplementedException("written by the issue of job N14"); }
-		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p, string sWhere_p) { throw new System.NotImplementedException("written by the issue of job N14"); }
+		/// <summary>Reads the employee its fields describe into this object; 1 when found, else 0.</summary>
+		public virtual SalDecimal GetMitarbeiter()
+		{
+			SelectContext ctx = new SelectContext(this);
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sTable_f = "SYSADM.S11FIRMA_MITARB";
+			ctx.sWhere_f = GetWhere("");
+			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f + "\r\nWHERE\t" + ctx.sWhere_f +
+				"\r\nINTO\t" + GetIntoInstance(), ctx, 10029, 1);
+			return ctx.nAnzahl_f;
+		}
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p) { return GetMitarbeiterListe(cMitarbeiterListe_p, bAll_p, ""); }
+		/// <summary>
+		/// Lists the employees its fields and sWhere_p describe (with bAll_p all of them) into
+		/// the list, ordered by name; returns their number.
+		/// </summary>
+		public virtual SalDecimal GetMitarbeiterListe(SalArray<fcFirmaMitarbeiter> cMitarbeiterListe_p, bool bAll_p, string sWhere_p)
+		{
+			ListContext ctx = new ListContext(this);
+			ctx.cMitarbeiterListe_p = cMitarbeiterListe_p;
+			ctx.bAll_p = bAll_p;
+			ctx.sWhere_p = sWhere_p;
+			ctx.cSql_f = new fcSqlHandle();
+			if (ctx.bAll_p)
+				Clear();
+			ctx.sWhere_f = GetWhere(ctx.sWhere_p);
+			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S11FIRMA_MITARB\r\nWHERE\t" + ctx.sWhere_f +
+				"\r\nORDER BY NAME, VORNAME\r\nINTO\t" + GetIntoParameterArray(), ctx, 10030, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
+			return ctx.nCount_f;
+		}
 
 		#region Parameters
 

@@ -9,7 +9,22 @@ namespace NordeDex
 	/// </summary>
 	public class fcKlassifikator : SalFunctionalClass, IfcKlassifikator, IVarLookupFunClass
 	{
-		public virtual SalDecimal GetKlassifikatoren(SalArray<fcKlassifikator> cKlassifikatoren_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+		/// <summary>
+		/// Lists the classifiers of its module with their values for its keys; a classifier
+		/// without a value row shows its default. Returns their number.
+		/// </summary>
+		public virtual SalDecimal GetKlassifikatoren(SalArray<fcKlassifikator> cKlassifikatoren_p)
+		{
+			KlassifikatorenContext ctx = new KlassifikatorenContext(this);
+			ctx.cKlassifikatoren_p = cKlassifikatoren_p;
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sWhere_f = GetWhere();
+			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S11KLASSIFIKATOR K\r\nLEFT OUTER JOIN SYSADM.S11KLASSIFIKATOR_WERT W ON W.NAME = K.NAME" +
+				(ctx.sWhere_f != "" ? " AND\r\n\t" + ctx.sWhere_f : "") +
+				(nModul_i != SalDecimal.Null ? "\r\nWHERE\tK.MODUL = " + GlobalDefinitions.NSX(nModul_i) : "") +
+				"\r\nORDER BY 1\r\nINTO\t" + GetIntoParameterArray(), ctx, 10024, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
+			return ctx.nCount_f;
+		}
 
 		public string sKlassifikator_i = string.Empty;
 		

@@ -8,7 +8,17 @@ namespace NordeDex
 	/// </summary>
 	public class fcKundenModul : SalFunctionalClass, IfcKundenModul, IVarLookupFunClass
 	{
-		public virtual SalDecimal GetModule(SalArray<fcKundenModul> cModule_p) { throw new System.NotImplementedException("written by the issue of job N6"); }
+		/// <summary>Lists the modules the address has booked, with their names; returns their number.</summary>
+		public virtual SalDecimal GetModule(SalArray<fcKundenModul> cModule_p)
+		{
+			ModuleContext ctx = new ModuleContext(this);
+			ctx.cModule_p = cModule_p;
+			ctx.cSql_f = new fcSqlHandle();
+			ctx.sWhere_f = GetWhere();
+			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S42KUNDEN_MODULE KM\r\nJOIN SYSADM.S41MODULE M ON M.ID = KM.MODUL" +
+				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY 1\r\nINTO\t" + GetIntoParameterArray(), ctx, 10025, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
+			return ctx.nCount_f;
+		}
 
 		public string sModul_i = string.Empty;
 		

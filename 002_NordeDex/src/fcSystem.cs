@@ -164,7 +164,7 @@ namespace NordeDex
 				return 6L;
 			try
 			{
-				CurrentSession.sErrorSql = "SELECT\tID, @NULLVALUE( KZ_GESPERRT, 0 )\r\nFROM\tSYSADM.S11FIRMA_MITARB\r\nWHERE\t@UPPER( MCODE ) = :sAnmeldename_p\r\nINTO\t:nID_f, :nReturn_f";
+				CurrentSession.sErrorSql = "SELECT\tID, @NULLVALUE( KZ_GESPERRT, 0 ), AV_BEREICH\r\nFROM\tSYSADM.S11FIRMA_MITARB\r\nWHERE\t@UPPER( MCODE ) = :sAnmeldename_p\r\nINTO\t:nID_f, :nReturn_f, :sBearbeiterBereich_i";
 				ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10003L);
 				ctx.bReturn_f = FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10003L);
 				if (!ctx.bReturn_f || ctx.nReturn_f != 0L)

@@ -10,8 +10,55 @@ namespace NordeDex
     /// </summary>
     public class fcVorgang : SalFunctionalClass, IfcVorgang
     {
-		public virtual SalDecimal GetVorgang() { throw new System.NotImplementedException("written by the issue of job N10"); }
-		public virtual SalDecimal GetVorgänge(SalArray<fcVorgang> cVorgänge_p) { throw new System.NotImplementedException("written by the issue of job N10"); }
+        /// <summary>The case table of an address type: the address table's with _VOR.</summary>
+        private string GetTable()
+        {
+            string sAdresse_l = fcAdresse.GetTable(nAdressTyp_i);
+            return sAdresse_l == "" ? "" : sAdresse_l + "_VOR";
+        }
+
+        /// <summary>Reads the case its fields describe into this object, with its status text; 1 when found, else 0.</summary>
+        public virtual SalDecimal GetVorgang()
+        {
+            WhereContext ctx = new WhereContext(this);
+            ctx.cSql_f = new fcSqlHandle();
+            ctx.sTable_f = GetTable();
+            ctx.sWhere_f = GetWhere();
+            if (ctx.sTable_f == "")
+                return 0;
+            ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +
+                (ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(), ctx, 10026, 1);
+            if (ctx.nAnzahl_f > 0)
+                Finish(this);
+            return ctx.nAnzahl_f;
+        }
+
+        /// <summary>Status text, delivery date text and closed flag of a case read from the table.</summary>
+        private void Finish(fcVorgang cVorgang_p)
+        {
+            cVorgang_p.sStatus_i = GetStatus(cVorgang_p.nStatus_i);
+            cVorgang_p.sLiefertermin_i = GlobalDefinitions.FmtDatum(cVorgang_p.dLiefertermin_i);
+            SetAbgeschlossen(cVorgang_p);
+        }
+        /// <summary>Lists the cases its fields describe (open ones unless bAbgeschlossen_i), newest first; returns their number.</summary>
+        public virtual SalDecimal GetVorgänge(SalArray<fcVorgang> cVorgänge_p)
+        {
+            ArrayReadContext ctx = new ArrayReadContext(this);
+            ctx.cVorgänge_p = cVorgänge_p;
+            ctx.cSql_f = new fcSqlHandle();
+            ctx.sTable_f = GetTable();
+            ctx.sWhere_f = GetWhere();
+            if (ctx.sTable_f == "")
+                return 0;
+            GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +
+                (ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY IDENT DESC\r\nINTO\t" + GetIntoParameterArray(), ctx, 10027, 0, () =>
+                {
+                    cVorgänge_p[(int)ctx.nCount_f].nAdressTyp_i = nAdressTyp_i;
+                    Finish(cVorgänge_p[(int)ctx.nCount_f]);
+                    ctx.nCount_f = ctx.nCount_f + 1;
+                });
+            return ctx.nCount_f;
+        }
 
         #region Boilerplate: field and constructors
         /// <summary>Holds the delegating object for C# "this" references.</summary>

@@ -114,8 +114,8 @@ namespace SQLBaseServer
                         continue;
                     }
                     bool qualified = i > 0 && sql[i - 1] == '.';
-                    if (word.Equals("CONSTRAINT", StringComparison.OrdinalIgnoreCase) && (qualified || PreviousWord(text) == "AS"))
-                        text.Append('"').Append(word.ToUpperInvariant()).Append('"');    // a column name in SQLBase, a keyword in SQLite
+                    if ((word.Equals("CONSTRAINT", StringComparison.OrdinalIgnoreCase) || word.Equals("DEFAULT", StringComparison.OrdinalIgnoreCase)) && (qualified || PreviousWord(text) == "AS"))
+                        text.Append('"').Append(word.ToUpperInvariant()).Append('"');    // column names in SQLBase, keywords in SQLite
                     else
                         text.Append(!qualified && SystemValues.TryGetValue(word, out string call) ? call : word);
                     i = end;

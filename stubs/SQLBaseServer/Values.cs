@@ -97,11 +97,11 @@ namespace SQLBaseServer
             }
         }
 
-        /// <summary>A number's bytes less the zero padding of its 12-byte buffer.</summary>
+        /// <summary>A number's bytes less the zero padding of its 12-byte buffer (a zero keeps one digit byte).</summary>
         public static byte[] Significant(byte[] buffer)
         {
             int length = buffer.Length;
-            while (length > 1 && buffer[length - 1] == 0)
+            while (length > 2 && buffer[length - 1] == 0)
                 length--;
             byte[] result = new byte[length];
             Array.Copy(buffer, result, length);
