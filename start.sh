@@ -21,11 +21,12 @@ trap stop INT TERM EXIT
 
 sql=$root/002_NordeDex/sql
 dotnet "$root/stubs/SQLBaseServer/bin/Debug/net10.0/SQLBaseServer.dll" --port "$db_port" --data "$run/db" \
-    --users SYSADM/SYSADM,DEMO/demo --create "NORDEDEX=$sql/schema.sql+$sql/data.sql" > "$run/sqlbase.log" 2>&1 &
+    --users "SYSADM/<standard-sql-password>,DEMO/demo" --create "NORDEDEX=$sql/schema.sql+$sql/data.sql" > "$run/sqlbase.log" 2>&1 &
 pids+=($!)
 
 export MONO_IOMAP=all
-fastcgi-mono-server4 --applications=/:"$root/002_NordeDex" --socket=tcp:127.0.0.1:"$fcgi_port" \
+# It runs in bin/, where NordeDex finds the programs it starts (ToolsMobile.exe).
+(cd "$root/002_NordeDex/bin" && exec fastcgi-mono-server4 --applications=/:"$root/002_NordeDex" --socket=tcp:127.0.0.1:"$fcgi_port") \
     > "$run/fastcgi.log" 2>&1 &
 pids+=($!)
 

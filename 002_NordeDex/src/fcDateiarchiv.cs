@@ -9,10 +9,61 @@ namespace NordeDex
 {
 	public class fcDateiarchiv : SalFunctionalClass, IfcDateiarchiv, IVarLookupFunClass
 	{
-		public virtual SalDecimal GetDateienAdressen(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
-		public virtual SalDecimal GetDateienByRefId(SalDecimal nRefID_p, bool bExport_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
-		public virtual SalDecimal GetDateienDokumente(SalDecimal nDokTyp_p, SalDecimal nDokID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
-		public virtual SalDecimal GetDateienVorgänge(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalDecimal nVorgangID_p, SalArray<fcDateiarchiv> cDateien_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+		/// <summary>The files of an address (reference: module = address type, Ref1 = address).</summary>
+		public virtual SalDecimal GetDateienAdressen(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalArray<fcDateiarchiv> cDateien_p)
+		{
+			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
+			cRef_l.Init();
+			cRef_l.nModul_i = nAdressTyp_p;
+			cRef_l.nRef1_i = nAdressID_p;
+			return GetDateien(cRef_l, cDateien_p, false);
+		}
+		/// <summary>
+		/// Reads the file of an archive reference into this object, and with bExport_p writes its
+		/// content to the session folder for download. Returns 1 when found, else 0.
+		/// </summary>
+		public virtual SalDecimal GetDateienByRefId(SalDecimal nRefID_p, bool bExport_p)
+		{
+			GetDateienByRefContext JAR_l = new GetDateienByRefContext(this);
+			JAR_l.nRefID_p = nRefID_p;
+			JAR_l.bExport_p = bExport_p;
+			JAR_l.cSqlDateiarchiv_f = new fcSqlHandle();
+			JAR_l.cSqlJahrgang_f = new fcSqlHandle();
+			JAR_l.cSqlDateiarchiv_f.SetDateiarchiv();
+			JAR_l.nCount_f = GlobalDefinitions.SelectInto(JAR_l.cSqlDateiarchiv_f, "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nJOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID = :nRefID_p\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f", JAR_l, 10058, 1);
+			if (JAR_l.nCount_f == 0)
+				return 0;
+			nID_i = JAR_l.nID_f;
+			sAlias_i = JAR_l.sAlias_f == "" ? JAR_l.sDateiname_f : JAR_l.sAlias_f;
+			sTyp_i = JAR_l.sTyp_f;
+			nItemID_i = JAR_l.nItemID_f;
+			nJahrgang_i = JAR_l.nJahrgang_f;
+			sName_i = JAR_l.sDateiname_f;
+			if (JAR_l.bExport_p)
+				Export(JAR_l.cSqlJahrgang_f);
+			JAR_l.cSqlJahrgang_f.Disconnect();
+			return 1;
+		}
+		/// <summary>The files of a document (reference: module = document type, Ref1 = document).</summary>
+		public virtual SalDecimal GetDateienDokumente(SalDecimal nDokTyp_p, SalDecimal nDokID_p, SalArray<fcDateiarchiv> cDateien_p)
+		{
+			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
+			cRef_l.Init();
+			cRef_l.nModul_i = nDokTyp_p;
+			cRef_l.nRef1_i = nDokID_p;
+			return GetDateien(cRef_l, cDateien_p, false);
+		}
+		/// <summary>The files of a case (reference: module 80, Ref1 = address type, Ref2 = address, Ref5 = case).</summary>
+		public virtual SalDecimal GetDateienVorgänge(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalDecimal nVorgangID_p, SalArray<fcDateiarchiv> cDateien_p)
+		{
+			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
+			cRef_l.Init();
+			cRef_l.nModul_i = 80;
+			cRef_l.nRef1_i = nAdressTyp_p;
+			cRef_l.nRef2_i = nAdressID_p;
+			cRef_l.nRef5_i = nVorgangID_p;
+			return GetDateien(cRef_l, cDateien_p, false);
+		}
 
 		private const long OF_Write = 1;
 		private const long OF_Create = 4096;
@@ -100,9 +151,9 @@ namespace NordeDex
 		{
 			try
 			{
-				// The trailing separator keeps a sibling such as "abc2" from matching the base
-				// "abc".
-				string sBase_l = System.IO.Path.GetFullPath(sFolder_p).TrimEnd('\\', '/') + "\\";
+				// The trailing separator (the system's: the full path is written with it) keeps a
+				// sibling such as "abc2" from matching the base "abc".
+				string sBase_l = System.IO.Path.GetFullPath(sFolder_p).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
 				string sFull_l = System.IO.Path.GetFullPath(sPfad_p);
 				return sFull_l.Length > sBase_l.Length && sFull_l.StartsWith(sBase_l, StringComparison.OrdinalIgnoreCase);
 			}

@@ -11,7 +11,15 @@ namespace NordeDex
 	/// </summary>
 	public class fcDateiarchivRegisterList : SalFunctionalClass, IfcDateiarchivRegisterList, IVarLookupFunClass
 	{
-		public virtual fcDateiarchivRegister IsRegister(string sRegister_p) { throw new System.NotImplementedException("written by the issue of job N9"); }
+		/// <summary>The register of that name (loading the list first), or null when there is none.</summary>
+		public virtual fcDateiarchivRegister IsRegister(string sRegister_p)
+		{
+			Populate();
+			for (int nInd_l = 0; nInd_l < nCount_i; nInd_l++)
+				if (cRegister[nInd_l].sName_i == sRegister_p)
+					return cRegister[nInd_l];
+			return null;
+		}
 
 		class fcPopulate : SalFunctionContext
 		{

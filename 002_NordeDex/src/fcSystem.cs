@@ -203,7 +203,47 @@ namespace NordeDex
 			return sSqlServer_i + ";Database=" + sDatabase_p + ";User=" + sSqlUser_i + ";Password=" + sSqlPasswort_i +
 				(sSqlBaseClientName_i != "" ? ";Client Name=" + sSqlBaseClientName_i : "");
 		}
-		public virtual SalDecimal LoginFree(fcLoginFree cLogin_p) { throw new System.NotImplementedException("written by the issue of job N2"); }
+		/// <summary>
+		/// Logs a customer in by an access code (nModus_i 1: the code of an order): connects as
+		/// the standard database user to the database named (or the only one) and checks that
+		/// the code belongs to an order not yet invoiced. 0 done, 6 the database refused the
+		/// connection, 7 the code is unknown or its order invoiced. The web session is not signed
+		/// in: the free user reaches only the access-code list.
+		/// </summary>
+		public virtual SalDecimal LoginFree(fcLoginFree cLogin_p)
+		{
+			LoginFreeContext ctx = new LoginFreeContext(this);
+			ctx.cLogin_p = cLogin_p;
+			ctx.cSql_f = new fcSqlHandle();
+			if (!bInitialized)
+				Init();
+			bFreeUser_i = false;
+			sSqlDatabase_i = cLogin_p.sDatabase_i != "" ? Flat.Sal.StrUpperX(cLogin_p.sDatabase_i) : GetOneDatabase();
+			sSqlUser_i = "SYSADM";
+			sSqlPasswort_i = GetSqlPasswortStandard();
+			sConnectionString_i = ConnectionString(sSqlDatabase_i);
+			try
+			{
+				ctx.cSql_f.GetHandle();
+			}
+			catch (SalSqlException)
+			{
+				return 6L;
+			}
+			try
+			{
+				CurrentSession.sErrorSql = "SELECT\tC.TYP, C.ID, A.DAT_RECHNUNG\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON A.AUFNR = C.ID\r\nWHERE\tC.CODE = :cLogin_p.sCode_i\r\nINTO\t:nTyp_f, :nId_f, :dRechnung_f";
+				ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10082L);
+				if (cLogin_p.nModus_i != 1 || !FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10082L) || ctx.nTyp_f != 6 || ctx.dRechnung_f != SalDate.Null)
+					return 7L;
+			}
+			finally
+			{
+				ctx.cSql_f.Disconnect();
+			}
+			bFreeUser_i = true;
+			return 0L;
+		}
 		/// <summary>1 when the user sees the addresses of all field services (right 176), else 0.</summary>
 		public virtual SalDecimal RechtAlleADienste() { return bAlleADienste_i ? 1L : 0L; }
 		/// <summary>1 when the user sees all areas (right 175), else 0.</summary>

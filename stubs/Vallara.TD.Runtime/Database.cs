@@ -45,6 +45,7 @@ namespace Vallara.TD.Runtime.Database
         internal int BufferedNext;
         internal List<string> Intos = new List<string>();
         internal List<string> Binds = new List<string>();
+        internal HashSet<int> LongBinary = new HashSet<int>();
         internal bool IsQuery;
         internal bool Ended;
         internal bool AutoCommit;

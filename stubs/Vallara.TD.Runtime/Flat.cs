@@ -25,7 +25,9 @@ namespace Vallara.TD.Runtime.Flat
     /// </summary>
     public static class Sql
     {
-        private static readonly HashSet<int> _longBinary = new HashSet<int>();
+        /// <summary>The long binary marks for the next statement this thread executes.</summary>
+        [ThreadStatic]
+        private static HashSet<int> _longBinary;
 
         public static SalDecimal ConnectDotNet(ref SqlHandle handle, string connectionString, string providerInvariantName, long dbType, bool throwOnError)
         {
@@ -170,6 +172,8 @@ namespace Vallara.TD.Runtime.Flat
                 handle.Reader = null;
                 handle.Buffered = null;
                 handle.Ended = false;
+                handle.LongBinary = _longBinary ?? new HashSet<int>();
+                _longBinary = null;
                 command.Parameters.Clear();
                 bool stored = command.CommandType == CommandType.StoredProcedure;
                 for (int i = 0; i < handle.Binds.Count; i++)
@@ -199,13 +203,11 @@ namespace Vallara.TD.Runtime.Flat
         /// <summary>Marks the fetch target of that number (1 first) as long binary.</summary>
         public static bool SetLongBindDatatype(int bindNumber, int type)
         {
-            lock (_longBinary)
-            {
-                if (type == 23)
-                    _longBinary.Add(bindNumber);
-                else
-                    _longBinary.Remove(bindNumber);
-            }
+            _longBinary = _longBinary ?? new HashSet<int>();
+            if (type == 23)
+                _longBinary.Add(bindNumber);
+            else
+                _longBinary.Remove(bindNumber);
             return true;
         }
 
@@ -225,11 +227,8 @@ namespace Vallara.TD.Runtime.Flat
             for (int i = 0; i < handle.Intos.Count && i < row.Length; i++)
             {
                 object value = row[i];
-                lock (_longBinary)
-                {
-                    if (_longBinary.Contains(i + 1) && value is string text)
-                        value = Vallara.SQLBase.Data.MessageLayer.DataConverter.Encoding.Default.GetBytes(text);
-                }
+                if (handle.LongBinary.Contains(i + 1) && value is string text)
+                    value = Vallara.SQLBase.Data.MessageLayer.DataConverter.Encoding.Default.GetBytes(text);
                 context.Set(handle.Intos[i], value);
             }
             indicator = 0;
@@ -367,9 +366,16 @@ namespace Vallara.TD.Runtime.Flat
                 program = space < 0 ? commandLine : commandLine.Substring(0, space);
                 arguments = space < 0 ? string.Empty : commandLine.Substring(space + 1);
             }
+            program = SalFile.LocalPath(program);
+            if (global::System.IO.Path.DirectorySeparatorChar != '\\' && program.EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
+            {
+                // Off Windows a .NET program runs under Mono; the program is found in the working directory.
+                arguments = "\"" + global::System.IO.Path.GetFullPath(program) + "\" " + arguments;
+                program = "mono";
+            }
             try
             {
-                using (Process process = Process.Start(new ProcessStartInfo(SalFile.LocalPath(program), arguments) { UseShellExecute = false }))
+                using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false }))
                 {
                     process.WaitForExit();
                     ret = process.ExitCode;

@@ -66,6 +66,9 @@ namespace NordeDex.Tests
             Assert.Equal(2, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetVorgang", new { nAdressID_p = 1, nAdressTyp_p = 1, bAbgeschlossen_p = true }).result.GetArrayLength());
             Assert.Equal(new[] { "", "Nord", "Süd" }, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetSpezifikationen").result.GetProperty("sBereich_i").EnumerateArray().Select(e => e.GetString()));
             Assert.Equal(1, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetDateiarchivRef", address).result.GetProperty("nRef1_i").GetDecimal());
+            foreach (var (list, numbers) in new[] { ("oGetAG", new[] { 4001m }), ("oGetAU", new[] { 5003m, 5002m, 5001m }), ("oGetBA", new decimal[0]), ("oGetBS", new decimal[0]) })
+                Assert.Equal(numbers, NordeDexHost.Call(client, "AdressenKopf.asmx/" + list, address).result.EnumerateArray().Select(d => d.GetProperty("nDokID_i").GetDecimal()));
+            Assert.Equal(new[] { 8001m }, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetBS", new { nAdressID_p = 1, nAdressTyp_p = 2 }).result.EnumerateArray().Select(d => d.GetProperty("nDokID_i").GetDecimal()));
         }
 
         [Fact]

@@ -24,6 +24,8 @@ namespace NordeDex.Tests
         private readonly Server _database;
         private readonly List<Process> _processes = new List<Process>();
         public readonly Uri Address;
+        /// <summary>SYSADM's password: the standard one, as NordeDex's access-code log-in and ToolsMobile connect with it.</summary>
+        public const string StandardPassword = "<standard-sql-password>";
 
         public NordeDexHost()
         {
@@ -33,12 +35,12 @@ namespace NordeDex.Tests
             string app = Path.Combine(root, "002_NordeDex");
             Directory.CreateDirectory(_run);
 
-            _database = new Server("SERVER1", 2155, Path.Combine(_run, "db"), new Dictionary<string, string> { ["SYSADM"] = "SYSADM", ["DEMO"] = "demo" });
+            _database = new Server("SERVER1", 2155, Path.Combine(_run, "db"), new Dictionary<string, string> { ["SYSADM"] = StandardPassword, ["DEMO"] = "demo" });
             _database.CreateDatabase("NORDEDEX", new[] { Path.Combine(app, "sql", "schema.sql"), Path.Combine(app, "sql", "data.sql") });
             _database.Start();
 
             int fastcgi = FreePort(), http = FreePort();
-            Start("fastcgi-mono-server4", $"--applications=/:{app} --socket=tcp:127.0.0.1:{fastcgi}");
+            Start("fastcgi-mono-server4", $"--applications=/:{app} --socket=tcp:127.0.0.1:{fastcgi}", Path.Combine(app, "bin"));
             File.WriteAllText(Path.Combine(_run, "nginx.conf"), File.ReadAllText(Path.Combine(app, "host", "nginx.conf"))
                 .Replace("@RUN@", _run).Replace("@APP@", app).Replace("@PORT@", http.ToString()).Replace("@FCGI@", fastcgi.ToString()));
             Start("nginx", $"-c {_run}/nginx.conf -p {_run}");
@@ -89,7 +91,7 @@ namespace NordeDex.Tests
         /// <summary>Runs a statement on the database as SYSADM (to set up a case).</summary>
         public void Sql(string statement)
         {
-            using (var connection = new Vallara.SQLBase.Data.SQLBaseConnection("Data Source=127.0.0.1;Port=2155;Database=NORDEDEX;User=SYSADM;Password=SYSADM"))
+            using (var connection = new Vallara.SQLBase.Data.SQLBaseConnection("Data Source=127.0.0.1;Port=2155;Database=NORDEDEX;User=SYSADM;Password=" + StandardPassword))
             {
                 connection.Open();
                 using (var command = new Vallara.SQLBase.Data.SQLBaseCommand(statement, connection))
@@ -98,9 +100,9 @@ namespace NordeDex.Tests
             }
         }
 
-        private void Start(string program, string arguments)
+        private void Start(string program, string arguments, string folder = null)
         {
-            var start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+            var start = new ProcessStartInfo(program, arguments) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = folder ?? "" };
             start.Environment["MONO_IOMAP"] = "all";
             Process process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { };
