@@ -18,9 +18,25 @@ namespace NordeDex
     [WebService(Namespace = "NordeDex")]
     public class Kalender : SalWebService, IKalender
     {
-		public virtual fcKalenderZeitraum oGetZeitraumInit(SalDecimal nMonat_p, SalDate dTag_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
-		public virtual fcKalenderZeitraum oGetZeitraumNext(SalDecimal nMonat_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
-		public virtual fcKalenderZeitraum oGetZeitraumPrevious(SalDecimal nMonat_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
+		/// <summary>The period (nMonat_p not 0: the month) of the day given, or of today.</summary>
+		[WebMethod(EnableSession = true)]
+		[ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+		public virtual fcKalenderZeitraum oGetZeitraumInit(SalDecimal nMonat_p, SalDate dTag_p)
+		{
+			CheckSecurity();
+			if (dTag_p == SalDate.Null)
+				return GetZeitraum(0, nMonat_p);
+			cZeitraum.Init(nMonat_p != 0, dTag_p);
+			return cZeitraum;
+		}
+		/// <summary>The period after the one shown last in this session.</summary>
+		[WebMethod(EnableSession = true)]
+		[ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+		public virtual fcKalenderZeitraum oGetZeitraumNext(SalDecimal nMonat_p) { CheckSecurity(); return GetZeitraum(1, nMonat_p); }
+		/// <summary>The period before the one shown last in this session.</summary>
+		[WebMethod(EnableSession = true)]
+		[ScriptMethod(ResponseFormat = ResponseFormat.Json)]
+		public virtual fcKalenderZeitraum oGetZeitraumPrevious(SalDecimal nMonat_p) { CheckSecurity(); return GetZeitraum(2, nMonat_p); }
 
         private IKalender root;
 
@@ -33,7 +49,8 @@ namespace NordeDex
             root = alternateRoot;
         }
 
-        public static fcKalenderZeitraum cZeitraum = new fcKalenderZeitraum();
+        /// <summary>The period shown last, one for each session.</summary>
+        public fcKalenderZeitraum cZeitraum => (fcKalenderZeitraum)(Session["cZeitraum"] ?? (Session["cZeitraum"] = new fcKalenderZeitraum()));
 
         public virtual fcKalenderZeitraum GetZeitraum(SalDecimal nTyp_p, SalDecimal nMonat_p)
         {

@@ -27,7 +27,52 @@ using Vallara.TD.Runtime.Web.Communication;
 namespace NordeDex
 {
  	public class fcKalenderFilter : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcKalenderFilter, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass	{
-		public virtual SalDecimal Populate() { throw new System.NotImplementedException("written by the issue of job N11"); }
+		/// <summary>
+		/// Loads the user's calendar filter from the user's settings (section KALENDER of
+		/// VUSER.INI): which kinds of appointment are shown (all by default), the type lists of
+		/// leave and documents, and whose appointments (all staff, or the employees whose IDs
+		/// MITARBEITER lists, by default the user alone).
+		/// </summary>
+		public virtual SalDecimal Populate()
+		{
+			FilterContext ctx = new FilterContext(this);
+			fcSystem cSystem_l = ((c)GlobalSessionState.Get).cSystem_g;
+			nID_i = cSystem_l.nSqlBearbeiterID_i;
+			sName_i = cSystem_l.sSqlBearbeiter_i;
+			bAlleTemintypen_i = cSystem_l.GetProfileNumberDB("KALENDER", "ALLE_TERMINTYPEN", 1, "VUSER.INI", 1) != 0;
+			bAlleMitarbeiter_i = cSystem_l.GetProfileNumberDB("KALENDER", "ALLE_MITARBEITER", 0, "VUSER.INI", 1) != 0;
+			bFrei_i = cSystem_l.GetProfileNumberDB("KALENDER", "FREI", 0, "VUSER.INI", 1) != 0;
+			bVorgangKunde_i = cSystem_l.GetProfileNumberDB("KALENDER", "VORGANG_KUNDE", 0, "VUSER.INI", 1) != 0;
+			bVorgangLieferant_i = cSystem_l.GetProfileNumberDB("KALENDER", "VORGANG_LIEFERANT", 0, "VUSER.INI", 1) != 0;
+			bVorgangPartner_i = cSystem_l.GetProfileNumberDB("KALENDER", "VORGANG_PARTNER", 0, "VUSER.INI", 1) != 0;
+			bGeburtstag_i = cSystem_l.GetProfileNumberDB("KALENDER", "GEBURTSTAG", 0, "VUSER.INI", 1) != 0;
+			sUKF_i = cSystem_l.GetProfileStringDB("KALENDER", "UKF", "", "VUSER.INI", 1);
+			sAngebot_i = cSystem_l.GetProfileStringDB("KALENDER", "ANGEBOT", "", "VUSER.INI", 1);
+			sAuftrag_i = cSystem_l.GetProfileStringDB("KALENDER", "AUFTRAG", "", "VUSER.INI", 1);
+			sBestellanfrage_i = cSystem_l.GetProfileStringDB("KALENDER", "BESTELLANFRAGE", "", "VUSER.INI", 1);
+			sBestellung_i = cSystem_l.GetProfileStringDB("KALENDER", "BESTELLUNG", "", "VUSER.INI", 1);
+			ctx.cMitarbeiterSuche_f = new fcFirmaMitarbeiter();
+			ctx.cMitarbeiterSuche_f.GetMitarbeiterListe(cMitarbeiterAll_i, true);
+			Vallara.TD.Runtime.Flat.Sal.ArrayGetUpperBound(cMitarbeiterAll_i, 1L, ref ctx.nCountMax_f);
+			ctx.sMitarbeiter_f = cSystem_l.GetProfileStringDB("KALENDER", "MITARBEITER", GlobalDefinitions.NSX(nID_i), "VUSER.INI", 1);
+			ctx.sArray_f = new SalArray<string>(new Bounds(0, 2147483648));
+			SalString.Tokenize(ctx.sMitarbeiter_f, "", ",", ctx.sArray_f);
+			Vallara.TD.Runtime.Flat.Sal.ArraySetUpperBound(sMitarbeiter_i, 1L, -1L);
+			Vallara.TD.Runtime.Flat.Sal.ArraySetUpperBound(cMitarbeiter_i, 1L, -1L);
+			ctx.nInd_f = 0;
+			foreach (string sID_l in ctx.sArray_f)
+			{
+				ctx.nValue_f = SalString.ToNumber(sID_l.Trim());
+				for (ctx.nCount_f = 0; ctx.nCount_f <= ctx.nCountMax_f; ctx.nCount_f = ctx.nCount_f + 1)
+					if (cMitarbeiterAll_i[(int)ctx.nCount_f].nID_i == ctx.nValue_f && ctx.nValue_f > 0)
+					{
+						sMitarbeiter_i[(int)ctx.nInd_f] = GlobalDefinitions.NSX(ctx.nValue_f);
+						cMitarbeiter_i[(int)ctx.nInd_f] = cMitarbeiterAll_i[(int)ctx.nCount_f];
+						ctx.nInd_f = ctx.nInd_f + 1;
+					}
+			}
+			return 0;
+		}
 
 		#region Parameters
 
@@ -205,8 +250,7 @@ namespace NordeDex
 		else
 		{
 			nInd = 0;
-			Vallara.TD.Runtime.Flat.Sal.ArrayGetUpperBound(cMitarbeiterAll_i,1L,ref nMax);
-			// The loop is bounded by cMitarbeiterAll_i but indexes cMitarbeiter_i.
+			Vallara.TD.Runtime.Flat.Sal.ArrayGetUpperBound(cMitarbeiter_i,1L,ref nMax);
 			while ((nInd <= nMax))
 			{
 				if (cMitarbeiter_i[ (int)nInd].IsKlarName(sMitarbeiter_rp))

@@ -18,14 +18,61 @@ namespace NordeDex
 			dVon_i = dVon_p;
 			dBis_i = dBis_p;
 			sText_i = sText_p;
+			sMitarbeiter_i = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
+			MakeBetreff();
+			MakeZeit();
+			return 0;
+		}
+		/// <summary>A free appointment: its kind and subkind, time, subject, text and the staff (#M&lt;id&gt;# list) shown by short names.</summary>
+		public virtual SalDecimal InitTermin(SalDecimal nID_p, SalDecimal nTyp_p, SalDecimal nSubTyp_p, SalDate dVon_p, SalDate dBis_p, string sBetreff_p, string sText_p, string sMitarbeiter_p)
+		{
+			nID_i = nID_p;
+			nTyp_i = nTyp_p;
+			nSubTyp_i = nSubTyp_p;
+			dVon_i = dVon_p;
+			dBis_i = dBis_p;
+			sBetreff_i = sBetreff_p;
+			sText_i = sText_p;
+			sMitarbeiter_i = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
+			MakeBetreff();
+			MakeZeit();
+			return 0;
+		}
+		/// <summary>
+		/// An appointment of a case of an address type (1 customer, 2 supplier, 3 partner): its
+		/// kind is 2, 3 or 4, and the subject names the case.
+		/// </summary>
+		public virtual SalDecimal InitVorgang(SalDecimal nID_p, SalDecimal nTyp_p, SalDecimal nVorgangID_p, SalDate dVon_p, SalDate dBis_p, string sBetreff_p, string sMitarbeiter_p)
+		{
+			nID_i = nID_p;
+			nTyp_i = nTyp_p + 1;
+			nVorgangID_i = nVorgangID_p;
+			dVon_i = dVon_p;
+			dBis_i = dBis_p;
+			sBetreff_i = sBetreff_p;
 			sMitarbeiter_i = sMitarbeiter_p;
 			MakeBetreff();
 			MakeZeit();
 			return 0;
 		}
-		public virtual SalDecimal InitTermin(SalDecimal nID_p, SalDecimal nTyp_p, SalDecimal nSubTyp_p, SalDate dVon_p, SalDate dBis_p, string sBetreff_p, string sText_p, string sMitarbeiter_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
-		public virtual SalDecimal InitVorgang(SalDecimal nID_p, SalDecimal nTyp_p, SalDecimal nVorgangID_p, SalDate dVon_p, SalDate dBis_p, string sBetreff_p, string sMitarbeiter_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
-		public virtual bool Populate(SalDate dTag_p, SalArray<fcKalenderTermin> cTermine_rp) { throw new System.NotImplementedException("written by the issue of job N11"); }
+		/// <summary>
+		/// All appointments of a day that the user's calendar filter shows: leave, sickness and
+		/// time off, those of quotes, orders, purchase inquiries and purchase orders, the free
+		/// ones and those of cases, sorted by their start. True when there is one.
+		/// </summary>
+		public virtual bool Populate(SalDate dTag_p, SalArray<fcKalenderTermin> cTermine_rp)
+		{
+			SalDecimal nTermin_l = 0;
+			SalDate dBis_l = dTag_p + 1;
+			PopulateUKF(dTag_p, ref nTermin_l, cTermine_rp);
+			foreach (int nDokTyp_l in new[] { 5, 6, 9, 10 })
+				PopulateDokument(nDokTyp_l, dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
+			PopulateFrei(dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
+			for (int nTyp_l = 1; nTyp_l <= 3; nTyp_l++)
+				PopulateVorgang(nTyp_l, dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
+			Sort(ref nTermin_l, cTermine_rp);
+			return nTermin_l > 0;
+		}
 		/// <summary>The appointments of a document type in a period, added from nTermin_rp on.</summary>
 		public virtual SalDecimal PopulateDokument(SalDecimal nDokTyp_p, SalDate dTagVon_p, SalDate dTagBis_p, ref SalDecimal nTermin_rp, SalArray<fcKalenderTermin> cTermine_rp)
 		{

@@ -339,7 +339,7 @@ namespace NordeDex
 	D.KZ_ADRESSTYP, D.KNR, D.KUNDEN_MC
 FROM	" + PopulateDokument_ctx.sTableTermin_f + @" T
 JOIN	" + PopulateDokument_ctx.sTableDokument_f + " D ON D." + PopulateDokument_ctx.sDokNr_f + " = T." + PopulateDokument_ctx.sDokNr_f + @"
-WHERE	" + PopulateDokument_ctx.sWhere_f + PopulateDokument_ctx.sMitarbeiter_f + @"
+WHERE	" + PopulateDokument_ctx.sWhere_f + " " + PopulateDokument_ctx.sWhereMitarbeiter_f + @"
 ORDER BY 2,3
 INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 	:nAdressTyp_f, :nAdressID_f, :sMcode_f ";

@@ -8,8 +8,44 @@ namespace NordeDex
 	/// </summary>
 	public class fcKalenderZeitraum : SalFunctionalClass, IfcKalenderZeitraum, IVarLookupFunClass
 	{
-		public virtual SalDecimal Init(bool bMonat_p, SalDate dHeute_p) { throw new System.NotImplementedException("written by the issue of job N11"); }
-		public virtual SalDecimal Populate() { throw new System.NotImplementedException("written by the issue of job N11"); }
+		/// <summary>
+		/// Sets the period that holds the day: its month, or its week from Monday to Sunday;
+		/// bounds, week, month, year, name and day count; then fills the cells.
+		/// </summary>
+		public virtual SalDecimal Init(bool bMonat_p, SalDate dHeute_p)
+		{
+			System.DateTime dTag_l = dHeute_p.Value.Date;
+			bMonat_i = bMonat_p;
+			if (bMonat_p)
+			{
+				dTag_l = new System.DateTime(dTag_l.Year, dTag_l.Month, 1);
+				nTage_i = System.DateTime.DaysInMonth(dTag_l.Year, dTag_l.Month);
+			}
+			else
+			{
+				dTag_l = dTag_l.AddDays(-(((int)dTag_l.DayOfWeek + 6) % 7));
+				nTage_i = 7;
+			}
+			dVon_i = dTag_l;
+			dBis_i = dTag_l.AddDays((double)(decimal)nTage_i - 1);
+			nWoche_i = System.Globalization.CultureInfo.GetCultureInfo("de-DE").Calendar.GetWeekOfYear(dTag_l, System.Globalization.CalendarWeekRule.FirstFourDayWeek, System.DayOfWeek.Monday);
+			nMonat_i = dTag_l.Month;
+			nJahr_i = dTag_l.Year;
+			sName_i = bMonat_p ? dTag_l.ToString("MMMM yyyy", System.Globalization.CultureInfo.GetCultureInfo("de-DE")) : "KW " + GlobalDefinitions.NSX(nWoche_i) + " " + GlobalDefinitions.NSX(nJahr_i);
+			return Populate();
+		}
+		/// <summary>Shows the period's days in the first cells, one a day, and hides the rest.</summary>
+		public virtual SalDecimal Populate()
+		{
+			for (int nTag_l = 1; nTag_l <= 42; nTag_l++)
+			{
+				if (nTag_l <= nTage_i)
+					InitTag(nTag_l, dVon_i + (nTag_l - 1));
+				else
+					HideTag(nTag_l);
+			}
+			return 0;
+		}
 
 		/// <summary>
 		/// Set when the period is a whole month rather than a week; the cell fields below are used

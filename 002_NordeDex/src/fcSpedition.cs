@@ -10,7 +10,19 @@ namespace NordeDex
     /// </summary>
     public class fcSpedition : SalFunctionalClass, IfcSpedition
     {
-		public virtual SalDecimal GetSpeditionen(SalArray<fcSpedition> sSpeditionen_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
+        /// <summary>Lists the carriers its fields describe, by name; returns their number.</summary>
+        public virtual SalDecimal GetSpeditionen(SalArray<fcSpedition> sSpeditionen_p)
+        {
+            SpeditionArrayContext ctx = new SpeditionArrayContext(this);
+            ctx.sSpeditionen_p = sSpeditionen_p;
+            ctx.nCount_f = 0;
+            ctx.cSql_f = new fcSqlHandle();
+            ctx.sTable_f = "SYSADM.S41SPEDITIONEN";
+            ctx.sWhere_f = GetWhere();
+            GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +
+                (ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY NAME1\r\nINTO\t" + GetIntoLocalArray(), ctx, 10073, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
+            return ctx.nCount_f;
+        }
 
         #region Boilerplate: field and constructors
         /// <summary>Holds the delegating object for C# "this" references.</summary>

@@ -188,6 +188,7 @@ namespace NordeDex
 			bAlleADienste_i = Recht(176L);
 			cDateiarchivRegister_i.Populate();
 			cConfig_i.Reset();
+			cKalenderFilter_i.Populate();
 			// The rights go to the web session too: the services' Authorize attributes read them there.
 			System.Collections.Generic.List<string> sRechte_l = new System.Collections.Generic.List<string>();
 			foreach (string sRecht_l in sRollen_i)

@@ -11,9 +11,49 @@ using Vallara.TD.Reporting;
 
 namespace NordeDex {
 	public class fcZeiterfassung : SalFunctionalClass, IfcZeiterfassung{
-		public virtual SalDecimal GetZeiten(SalArray<fcZeiterfassung> cZeiten_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
-		public virtual SalDecimal Save() { throw new System.NotImplementedException("written by the issue of job N12"); }
-		public virtual SalDecimal Save(SalDecimal nTyp_p) { throw new System.NotImplementedException("written by the issue of job N12"); }
+		/// <summary>The bookings of the employee nBearbeiter_i on the day dDatum_i, in the order they started; returns their number.</summary>
+		public virtual SalDecimal GetZeiten(SalArray<fcZeiterfassung> cZeiten_p) {
+			ZeitenLocals cLocals_f = new ZeitenLocals(this);
+			cLocals_f.cZeiten_p = cZeiten_p;
+			cLocals_f.nCount_f = 0;
+			cLocals_f.cSql_f = new fcSqlHandle();
+			GlobalDefinitions.SelectInto(cLocals_f.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S11FIRMA_MZEITERF_VG Z\r\nLEFT OUTER JOIN SYSADM.S11FIRMA_MZEITERF_ART A ON A.ID = Z.TYP\r\nWHERE\tZ.DATUM = :dDatum_i AND Z.BEARBEITER_ID = :nBearbeiter_i\r\nORDER BY Z.START, Z.ID\r\nINTO\t" + GetIntoLocalArray(), cLocals_f, 10070, 0, () => {
+				cZeiten_p[(int)cLocals_f.nCount_f].MakeComplete();
+				cLocals_f.nCount_f = cLocals_f.nCount_f + 1;
+			});
+			return cLocals_f.nCount_f;
+		}
+		/// <summary>
+		/// Books this activity (type, text, document) for the user now; the durations of the
+		/// day's bookings are computed again. Returns 0, or -1 when it was not stored.
+		/// </summary>
+		public virtual SalDecimal Save() {
+			TypLocals cLocals_f = new TypLocals(this);
+			cLocals_f.cSql_f = new fcSqlHandle();
+			cLocals_f.cSql_f.SetAutoCommit(true);
+			nBearbeiter_i = GlobalSessionState.Get.Glb().cSystem_g.nSqlBearbeiterID_i;
+			GlobalDefinitions.SelectInto(cLocals_f.cSql_f, "SELECT\t@NULLVALUE(MAX(ID), 0) + 1, SYSDATE\r\nFROM\tSYSADM.S11FIRMA_MZEITERF_VG\r\nINTO\t:nID_i, :dDatum_i", cLocals_f, 10071, 1);
+			GlobalSessionState.Get.Glb().sErrorSql = "INSERT INTO SYSADM.S11FIRMA_MZEITERF_VG ( ID, BEARBEITER_ID, TYP, DOK_TYP, DOK_ID, DATUM, START, WAS )\r\nVALUES\t( :nID_i, :nBearbeiter_i, :nTyp_i, :nDokTyp_i, :nDokID_i, :dDatum_i, SYSTIME, :sText_i )";
+			try {
+				SqlStatement cStatement_f = new SqlStatement(true);
+				cStatement_f.SQLStatement = GlobalSessionState.Get.Glb().sErrorSql;
+				Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(cLocals_f.cSql_f.GetHandle(), cStatement_f, new SalContext((IVariableLookup)cLocals_f), true);
+			}
+			catch (SalSqlException) {
+				GlobalDefinitions.Fehler((SalDecimal)10072);
+				return -1;
+			}
+			finally {
+				cLocals_f.cSql_f.Disconnect();
+			}
+			Überrechnen(dDatum_i, nBearbeiter_i);
+			return 0;
+		}
+		/// <summary>Books an activity of that type (-11 arrive, -12 leave, -9 break, -14 trip).</summary>
+		public virtual SalDecimal Save(SalDecimal nTyp_p) {
+			nTyp_i = nTyp_p;
+			return Save();
+		}
 
 		IfcZeiterfassung root;
 		public SalDecimal nID_i = (SalDecimal)0;

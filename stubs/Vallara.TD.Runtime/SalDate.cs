@@ -41,7 +41,7 @@ namespace Vallara.TD.Runtime.SalSystem
         public static bool operator !=(SalDate a, SalDate b) => !(a == b);
         public static bool operator <(SalDate a, SalDate b) => a._hasValue && b._hasValue && a._value < b._value;
         public static bool operator >(SalDate a, SalDate b) => a._hasValue && b._hasValue && a._value > b._value;
-        public static SalDate operator +(SalDate d, SalDecimal days) => d._hasValue ? new SalDate(d._value.AddTicks((long)(days.Value * TimeSpan.TicksPerDay))) : d;
+        public static SalDate operator +(SalDate d, SalDecimal days) => d._hasValue ? new SalDate(d._value.AddTicks((long)global::System.Math.Round(days.Value * TimeSpan.TicksPerDay))) : d;
         public static SalDate operator -(SalDate d, SalDecimal days) => d + new SalDecimal(-days.Value);
 
         public static int Year(SalDate d) => d._hasValue ? d._value.Year : 0;

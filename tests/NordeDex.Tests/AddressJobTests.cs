@@ -89,7 +89,7 @@ namespace NordeDex.Tests
         {
             var client = _host.LoggedIn();
             Assert.Equal("Norde Fensterbau GmbH", NordeDexHost.Call(client, "Firma.asmx/oGetFirma").result.GetProperty("sName1_i").GetString());
-            Assert.Equal(new[] { "Dora Demo" }, Texts(NordeDexHost.Call(client, "Firma.asmx/oGetMitarbeiter").result, "sKlarname_i"));
+            Assert.Equal(new[] { "Dora Demo", "Max Muster" }, Texts(NordeDexHost.Call(client, "Firma.asmx/oGetMitarbeiter").result, "sKlarname_i"));
         }
     }
 }
