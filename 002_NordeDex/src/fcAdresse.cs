@@ -16,12 +16,15 @@ namespace NordeDex {
 	/// bind targets for GetIntoInstance.
 	/// </summary>
 	public class fcAdresse : SalFunctionalClass, IfcAdresse, IVarLookupFunClass {
-		/// <summary>The table of an address type: 1 customers, 2 suppliers, 3 partners; "" for any other.</summary>
-		public static string GetTable(SalDecimal nAdressTyp_p) {
+		/// <summary>
+		/// The table of an address type (1 customers, 2 suppliers, 3 partners), or with a suffix
+		/// its table of that kind ("_ASP" contacts, "_VOR" cases); "" for any other type.
+		/// </summary>
+		public static string GetTable(SalDecimal nAdressTyp_p, string sSuffix_p = "") {
 			switch ((long)nAdressTyp_p) {
-			case 1: return "SYSADM.S42KUNDEN";
-			case 2: return "SYSADM.S43LIEFER";
-			case 3: return "SYSADM.S43PARTNER";
+			case 1: return "SYSADM.S42KUNDEN" + sSuffix_p;
+			case 2: return "SYSADM.S43LIEFER" + sSuffix_p;
+			case 3: return "SYSADM.S43PARTNER" + sSuffix_p;
 			default: return "";
 			}
 		}

@@ -14,17 +14,11 @@ namespace NordeDex {
 	/// Contact person of an address, linked through PNR to the address id.
 	/// </summary>
 	public class fcAdresseMitarbeiter : SalFunctionalClass, IfcAdresseMitarbeiter, IVarLookupFunClass {
-		/// <summary>The contact tables of the address types (customers, suppliers, partners).</summary>
-		private string GetTable() {
-			string sAdresse_l = fcAdresse.GetTable(nAdressTyp_i);
-			return sAdresse_l == "" ? "" : sAdresse_l + "_ASP";
-		}
-
 		/// <summary>Reads the contact its fields describe into this object; 1 when found, else 0.</summary>
 		public virtual SalDecimal GetMitarbeiter() {
 			h ctx = new h(this);
 			ctx.cSql_f = new fcSqlHandle();
-			ctx.sTable_f = GetTable();
+			ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_ASP");
 			ctx.sWhere_f = GetWhere();
 			if (ctx.sTable_f == "")
 				return 0;
@@ -41,7 +35,7 @@ namespace NordeDex {
 			ctx.cAdresseMitarbeiterListe_p = cAdresseMitarbeiterListe_p;
 			ctx.bAll_p = bAll_p;
 			ctx.cSql_f = new fcSqlHandle();
-			ctx.sTable_f = GetTable();
+			ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_ASP");
 			if (ctx.bAll_p)
 				Clear();
 			ctx.sWhere_f = GetWhere();

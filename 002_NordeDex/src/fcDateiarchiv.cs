@@ -12,10 +12,17 @@ namespace NordeDex
 		/// <summary>The files of an address (reference: module = address type, Ref1 = address).</summary>
 		public virtual SalDecimal GetDateienAdressen(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalArray<fcDateiarchiv> cDateien_p)
 		{
+			return GetDateienReferenz(nAdressTyp_p, nAdressID_p, 0, 0, cDateien_p);
+		}
+		/// <summary>The files of the reference of that layout (the other references 0), listed by GetDateien.</summary>
+		private SalDecimal GetDateienReferenz(SalDecimal nModul_p, SalDecimal nRef1_p, SalDecimal nRef2_p, SalDecimal nRef5_p, SalArray<fcDateiarchiv> cDateien_p)
+		{
 			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
 			cRef_l.Init();
-			cRef_l.nModul_i = nAdressTyp_p;
-			cRef_l.nRef1_i = nAdressID_p;
+			cRef_l.nModul_i = nModul_p;
+			cRef_l.nRef1_i = nRef1_p;
+			cRef_l.nRef2_i = nRef2_p;
+			cRef_l.nRef5_i = nRef5_p;
 			return GetDateien(cRef_l, cDateien_p, false);
 		}
 		/// <summary>
@@ -47,22 +54,12 @@ namespace NordeDex
 		/// <summary>The files of a document (reference: module = document type, Ref1 = document).</summary>
 		public virtual SalDecimal GetDateienDokumente(SalDecimal nDokTyp_p, SalDecimal nDokID_p, SalArray<fcDateiarchiv> cDateien_p)
 		{
-			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
-			cRef_l.Init();
-			cRef_l.nModul_i = nDokTyp_p;
-			cRef_l.nRef1_i = nDokID_p;
-			return GetDateien(cRef_l, cDateien_p, false);
+			return GetDateienReferenz(nDokTyp_p, nDokID_p, 0, 0, cDateien_p);
 		}
 		/// <summary>The files of a case (reference: module 80, Ref1 = address type, Ref2 = address, Ref5 = case).</summary>
 		public virtual SalDecimal GetDateienVorgänge(SalDecimal nAdressTyp_p, SalDecimal nAdressID_p, SalDecimal nVorgangID_p, SalArray<fcDateiarchiv> cDateien_p)
 		{
-			fcDateiarchivRef cRef_l = new fcDateiarchivRef();
-			cRef_l.Init();
-			cRef_l.nModul_i = 80;
-			cRef_l.nRef1_i = nAdressTyp_p;
-			cRef_l.nRef2_i = nAdressID_p;
-			cRef_l.nRef5_i = nVorgangID_p;
-			return GetDateien(cRef_l, cDateien_p, false);
+			return GetDateienReferenz(80, nAdressTyp_p, nAdressID_p, nVorgangID_p, cDateien_p);
 		}
 
 		private const long OF_Write = 1;

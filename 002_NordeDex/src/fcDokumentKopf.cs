@@ -62,17 +62,20 @@ namespace NordeDex {
 			GetTables(ref ctx.sTable1_f, ref ctx.sTable2_f);
 			if (ctx.sTable1_f == "")
 				return 0;
+			// The type in the select list and the key column follow nDokTyp_i, so it is set before each read.
+			SalDecimal Read(string sTable_p)
+			{
+				ctx.sWhere_f = GetWhere(null);
+				return GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(null) + "\r\nFROM\t" + sTable_p +
+					(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(null), ctx, 10080, 1);
+			}
 			if (nDokTyp_i == 11 || nDokTyp_i == 12)
 				nDokTyp_i = nDokTyp_i == 11 ? 6 : 10;
-			ctx.sWhere_f = GetWhere(null);
-			ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(null) + "\r\nFROM\t" + ctx.sTable1_f +
-				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(null), ctx, 10080, 1);
+			ctx.nAnzahl_f = Read(ctx.sTable1_f);
 			if (ctx.nAnzahl_f == 0 && ctx.sTable2_f != "" && nArchiviertSuche_i != 0)
 			{
 				nDokTyp_i = nDokTyp_i == 6 ? 11 : 12;
-				ctx.sWhere_f = GetWhere(null);
-				ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(null) + "\r\nFROM\t" + ctx.sTable2_f +
-					(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(null), ctx, 10080, 1);
+				ctx.nAnzahl_f = Read(ctx.sTable2_f);
 			}
 			if (ctx.nAnzahl_f > 0)
 				Finish();

@@ -10,19 +10,12 @@ namespace NordeDex
     /// </summary>
     public class fcVorgang : SalFunctionalClass, IfcVorgang
     {
-        /// <summary>The case table of an address type: the address table's with _VOR.</summary>
-        private string GetTable()
-        {
-            string sAdresse_l = fcAdresse.GetTable(nAdressTyp_i);
-            return sAdresse_l == "" ? "" : sAdresse_l + "_VOR";
-        }
-
         /// <summary>Reads the case its fields describe into this object, with its status text; 1 when found, else 0.</summary>
         public virtual SalDecimal GetVorgang()
         {
             WhereContext ctx = new WhereContext(this);
             ctx.cSql_f = new fcSqlHandle();
-            ctx.sTable_f = GetTable();
+            ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_VOR");
             ctx.sWhere_f = GetWhere();
             if (ctx.sTable_f == "")
                 return 0;
@@ -46,7 +39,7 @@ namespace NordeDex
             ArrayReadContext ctx = new ArrayReadContext(this);
             ctx.cVorgänge_p = cVorgänge_p;
             ctx.cSql_f = new fcSqlHandle();
-            ctx.sTable_f = GetTable();
+            ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_VOR");
             ctx.sWhere_f = GetWhere();
             if (ctx.sTable_f == "")
                 return 0;

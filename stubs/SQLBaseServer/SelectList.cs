@@ -148,9 +148,14 @@ namespace SQLBaseServer
             return depth == 0 && !quoted;
         }
 
-        private static bool Splits(string e, string op) => SplitTop(e, op).Count > 1;
+        private static bool Splits(string e, string op) =>
+            SplitTop(e, i => string.CompareOrdinal(e, i, op, 0, op.Length) == 0 ? op.Length : 0).Count > 1;
 
-        private static List<string> SplitTop(string e, params char[] separators)
+        private static List<string> SplitTop(string e, params char[] separators) =>
+            SplitTop(e, i => Array.IndexOf(separators, e[i]) >= 0 && i > 0 && (separators[0] == ',' || !IsSign(e, i)) ? 1 : 0);
+
+        /// <summary>Splits outside quotes and parentheses where separator(i) gives a separator's length (0: none).</summary>
+        private static List<string> SplitTop(string e, Func<int, int> separator)
         {
             var parts = new List<string>();
             int depth = 0, start = 0;
@@ -158,14 +163,16 @@ namespace SQLBaseServer
             for (int i = 0; i < e.Length; i++)
             {
                 char c = e[i];
+                int length;
                 if (c == '\'') quoted = !quoted;
                 else if (quoted) continue;
                 else if (c == '(') depth++;
                 else if (c == ')') depth--;
-                else if (depth == 0 && Array.IndexOf(separators, c) >= 0 && i > 0 && (separators[0] == ',' || !IsSign(e, i)))
+                else if (depth == 0 && (length = separator(i)) > 0)
                 {
                     parts.Add(e.Substring(start, i - start));
-                    start = i + 1;
+                    start = i + length;
+                    i += length - 1;
                 }
             }
             parts.Add(e.Substring(start));
@@ -178,29 +185,6 @@ namespace SQLBaseServer
             int j = i - 1;
             while (j >= 0 && char.IsWhiteSpace(e[j])) j--;
             return j < 0 || "(*/+-,".IndexOf(e[j]) >= 0 || (char.ToUpperInvariant(e[j]) == 'E' && j > 0 && char.IsDigit(e[j - 1]));
-        }
-
-        private static List<string> SplitTop(string e, string op)
-        {
-            var parts = new List<string>();
-            int depth = 0, start = 0;
-            bool quoted = false;
-            for (int i = 0; i < e.Length; i++)
-            {
-                char c = e[i];
-                if (c == '\'') quoted = !quoted;
-                else if (quoted) continue;
-                else if (c == '(') depth++;
-                else if (c == ')') depth--;
-                else if (depth == 0 && string.CompareOrdinal(e, i, op, 0, op.Length) == 0)
-                {
-                    parts.Add(e.Substring(start, i - start));
-                    start = i + op.Length;
-                    i += op.Length - 1;
-                }
-            }
-            parts.Add(e.Substring(start));
-            return parts;
         }
     }
 }

@@ -16,16 +16,13 @@ namespace NordeDex.Tests
             _host = host;
         }
 
-        private static string[] Texts(JsonElement list, string field) =>
-            list.EnumerateArray().Select(e => e.GetProperty(field).GetString()).ToArray();
-
         [Fact]
         public void N5_SearchFindsTheAddressesOfTheUsersArea()
         {
             var client = _host.LoggedIn();
             // Muster Süd OHG matches the name too, but lies outside the demo user's area.
             Assert.Equal(new[] { "Muster Bau GmbH", "Mustermann KG" },
-                Texts(NordeDexHost.Call(client, "AdressenUebersicht.asmx/oGetAdressen", new { cAdresse_p = new { sName1_i = "muster" } }).result, "sName1_i"));
+                NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenUebersicht.asmx/oGetAdressen", new { cAdresse_p = new { sName1_i = "muster" } }).result, "sName1_i"));
             Assert.Equal(0, NordeDexHost.Call(client, "AdressenUebersicht.asmx/oGetAdressen", new { cAdresse_p = new { sName1_i = "xyz" } }).result.GetArrayLength());
         }
 
@@ -55,14 +52,14 @@ namespace NordeDex.Tests
             Assert.Equal("MUSTER", NordeDexHost.Call(client, "AdressenKopf.asmx/oGetAdresse", new { cAdresse_p = new { nID_i = 1, nAdressTyp_i = 1 } }).result.GetProperty("sMcode_i").GetString());
             Assert.Equal("Glaswerk Süd AG", NordeDexHost.Call(client, "AdressenKopf.asmx/oGetAdresseByID", new { nID_p = 1, nAdressTyp_p = 2 }).result.GetProperty("sName1_i").GetString());
             // The blocked contact is left out; a classifier without a value shows its default.
-            Assert.Equal(new[] { "Anna Berg" }, Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetMitarbeiter", address).result, "sKlarname_i"));
-            Assert.Equal(new[] { "A", "Nord" }, Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetKlassifikatoren", address).result, "sWert_i"));
-            Assert.Equal(new[] { "Adressen" }, Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetModule", new { nAdressID_p = 1 }).result, "sModul_i"));
+            Assert.Equal(new[] { "Anna Berg" }, NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetMitarbeiter", address).result, "sKlarname_i"));
+            Assert.Equal(new[] { "A", "Nord" }, NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetKlassifikatoren", address).result, "sWert_i"));
+            Assert.Equal(new[] { "Adressen" }, NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetModule", new { nAdressID_p = 1 }).result, "sModul_i"));
             var turnover = NordeDexHost.Call(client, "AdressenKopf.asmx/oGetUmsätze", address).result;
             Assert.Equal(1200.5m, turnover.GetProperty("nUmsatzAktJahr_i").GetDecimal());
             Assert.EndsWith("50 €", turnover.GetProperty("sUmsatzAktJahr_i").GetString());
-            Assert.Equal("G-17", Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetGestelle", address).result, "sGestellNr_i").Single());
-            Assert.Equal(new[] { "Fenster Neubau" }, Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetVorgang", new { nAdressID_p = 1, nAdressTyp_p = 1, bAbgeschlossen_p = false }).result, "sBetreff_i"));
+            Assert.Equal("G-17", NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetGestelle", address).result, "sGestellNr_i").Single());
+            Assert.Equal(new[] { "Fenster Neubau" }, NordeDexHost.Texts(NordeDexHost.Call(client, "AdressenKopf.asmx/oGetVorgang", new { nAdressID_p = 1, nAdressTyp_p = 1, bAbgeschlossen_p = false }).result, "sBetreff_i"));
             Assert.Equal(2, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetVorgang", new { nAdressID_p = 1, nAdressTyp_p = 1, bAbgeschlossen_p = true }).result.GetArrayLength());
             Assert.Equal(new[] { "", "Nord", "Süd" }, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetSpezifikationen").result.GetProperty("sBereich_i").EnumerateArray().Select(e => e.GetString()));
             Assert.Equal(1, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetDateiarchivRef", address).result.GetProperty("nRef1_i").GetDecimal());
@@ -89,7 +86,7 @@ namespace NordeDex.Tests
         {
             var client = _host.LoggedIn();
             Assert.Equal("Norde Fensterbau GmbH", NordeDexHost.Call(client, "Firma.asmx/oGetFirma").result.GetProperty("sName1_i").GetString());
-            Assert.Equal(new[] { "Dora Demo", "Max Muster" }, Texts(NordeDexHost.Call(client, "Firma.asmx/oGetMitarbeiter").result, "sKlarname_i"));
+            Assert.Equal(new[] { "Dora Demo", "Max Muster" }, NordeDexHost.Texts(NordeDexHost.Call(client, "Firma.asmx/oGetMitarbeiter").result, "sKlarname_i"));
         }
     }
 }

@@ -16,9 +16,6 @@ namespace NordeDex.Tests
             _host = host;
         }
 
-        private static string[] Texts(JsonElement list, string field) =>
-            list.EnumerateArray().Select(e => e.GetProperty(field).GetString()).ToArray();
-
         [Fact]
         public void N11_PeriodsAcrossTheYearEndEachSessionItsOwn()
         {
@@ -44,8 +41,8 @@ namespace NordeDex.Tests
             var client = _host.LoggedIn();
             var day = NordeDexHost.Call(client, "Kalender.asmx/oGetTermine", new { dTag_p = "2026-12-10" }).result;
             // Leave first (no time), then by start; Max Muster's own appointments are left out.
-            Assert.Equal(new[] { "Urlaub DEMO", "Aufmaß AU: 5001", "Vorgang 1 Fenster Neubau", "Teamrunde" }, Texts(day, "sBetreff_i"));
-            Assert.Equal(new[] { "", "09:00 - 10:30", "11:00 - 12:00", "14:00 - 15:00" }, Texts(day, "sZeit_i"));
+            Assert.Equal(new[] { "Urlaub DEMO", "Aufmaß AU: 5001", "Vorgang 1 Fenster Neubau", "Teamrunde" }, NordeDexHost.Texts(day, "sBetreff_i"));
+            Assert.Equal(new[] { "", "09:00 - 10:30", "11:00 - 12:00", "14:00 - 15:00" }, NordeDexHost.Texts(day, "sZeit_i"));
             Assert.Equal("DEMO, MAX", day[3].GetProperty("sMitarbeiter_i").GetString());
 
             Assert.True(NordeDexHost.Call(client, "dlgKalenderConfig.asmx/oChangeKalenderAnsicht", new { nMonat_p = 0 }).result.GetBoolean());
@@ -63,13 +60,13 @@ namespace NordeDex.Tests
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oProjektStart", new { cProjekt_p = new { nTyp_i = 1, sText_i = "Montage Lindenweg", nDokTyp_i = 6, nDokID_i = 5001 } });
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oProjektStop");
             var carriers = NordeDexHost.Call(client, "Zeiterfassung.asmx/oGetSpeditionen").result;
-            Assert.Equal(new[] { "Eigener LKW 1", "Eigener LKW 2" }, Texts(carriers, "sName1_i"));
+            Assert.Equal(new[] { "Eigener LKW 1", "Eigener LKW 2" }, NordeDexHost.Texts(carriers, "sName1_i"));
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oFahrtStart", new { cSpedition_p = new { nID_i = 1, sName1_i = "Eigener LKW 1" } });
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oFahrtStop");
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oGehen");
 
             var times = NordeDexHost.Call(client, "Zeiterfassung.asmx/oGetZeiten").result;
-            Assert.Equal(new[] { "Kommen", "Pause", "Arbeit", "Projekt", "Arbeit", "Fahrt", "Arbeit", "Gehen" }, Texts(times, "sTyp_i"));
+            Assert.Equal(new[] { "Kommen", "Pause", "Arbeit", "Projekt", "Arbeit", "Fahrt", "Arbeit", "Gehen" }, NordeDexHost.Texts(times, "sTyp_i"));
             Assert.Equal("Auftrag", times[3].GetProperty("sDokTyp_i").GetString());
             Assert.Equal("Eigener LKW 1", times[5].GetProperty("sText_i").GetString());
         }
@@ -79,12 +76,12 @@ namespace NordeDex.Tests
         {
             var client = _host.LoggedIn();
             Assert.Equal("Aufträge", NordeDexHost.Call(client, "DokumentTickerAuswahl.asmx/oInitTicker", new { cMitarbeiter_p = new { } }).result.GetProperty("sTicker1").GetString());
-            Assert.Equal(new[] { "Nord", "Süd" }, Texts(NordeDexHost.Call(client, "DokumentTickerAuswahl.asmx/oInitBereich").result, "sBereich_i"));
-            Assert.Equal(new[] { "Dora Demo" }, Texts(NordeDexHost.Call(client, "DokumentTickerAuswahl.asmx/oInitMitarbeiter").result, "sKlarname_i"));
+            Assert.Equal(new[] { "Nord", "Süd" }, NordeDexHost.Texts(NordeDexHost.Call(client, "DokumentTickerAuswahl.asmx/oInitBereich").result, "sBereich_i"));
+            Assert.Equal(new[] { "Dora Demo" }, NordeDexHost.Texts(NordeDexHost.Call(client, "DokumentTickerAuswahl.asmx/oInitMitarbeiter").result, "sKlarname_i"));
             _host.Sql("INSERT INTO SYSADM.S11FIRMA_MRECHTE (MITARB, RECHT) VALUES (1, 157)");
             try
             {
-                Assert.Equal(new[] { "Dora Demo", "Max Muster" }, Texts(NordeDexHost.Call(_host.LoggedIn(), "DokumentTickerAuswahl.asmx/oInitMitarbeiter").result, "sKlarname_i"));
+                Assert.Equal(new[] { "Dora Demo", "Max Muster" }, NordeDexHost.Texts(NordeDexHost.Call(_host.LoggedIn(), "DokumentTickerAuswahl.asmx/oInitMitarbeiter").result, "sKlarname_i"));
             }
             finally
             {

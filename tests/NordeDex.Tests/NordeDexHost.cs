@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -79,6 +80,10 @@ namespace NordeDex.Tests
             JsonElement body = JsonDocument.Parse(response.Content.ReadAsStringAsync().Result).RootElement;
             return (response.StatusCode, body.TryGetProperty("d", out JsonElement d) ? d : body);
         }
+
+        /// <summary>One text field of each element of a list answer.</summary>
+        public static string[] Texts(JsonElement list, string field) =>
+            list.EnumerateArray().Select(e => e.GetProperty(field).GetString()).ToArray();
 
         /// <summary>Logs a new client in as the demo user.</summary>
         public HttpClient LoggedIn()
