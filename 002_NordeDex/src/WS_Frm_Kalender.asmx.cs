@@ -92,6 +92,9 @@ namespace NordeDex
 
                     break;
             }
+            // In week view next and previous step a week from the one shown.
+            if (nMonat_p == 0 && nTyp_p != 0)
+                dDatumAnzeige_l = cZeitraum.dVon_i + (nTyp_p == 1 ? 7 : -7);
             cZeitraum.Init(!((decimal)nMonat_p == decimal.Zero), dDatumAnzeige_l);
             cResult_l = cZeitraum;
 

@@ -75,7 +75,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Save();
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-13));
 
             return nResult_l;
         }
@@ -111,7 +111,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Save();
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-13));
 
             return nResult_l;
         }
@@ -137,7 +137,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcZeiterfassung cZeiterfassungLocal = new fcZeiterfassung();
-            nResult_l = cZeiterfassungLocal.Save();
+            nResult_l = cZeiterfassungLocal.Save(new SalDecimal(-13));
 
             return nResult_l;
         }

@@ -36,6 +36,9 @@ namespace NordeDex
 			JAR_l.bExport_p = bExport_p;
 			JAR_l.cSqlDateiarchiv_f = new fcSqlHandle();
 			JAR_l.cSqlJahrgang_f = new fcSqlHandle();
+			// Like GetDateien: nothing is read unless archive module 28 is licensed.
+			if (!((c)GlobalSessionState.Get).cSystem_g.Modul(28))
+				return 0;
 			JAR_l.cSqlDateiarchiv_f.SetDateiarchiv();
 			JAR_l.nCount_f = GlobalDefinitions.SelectInto(JAR_l.cSqlDateiarchiv_f, "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nJOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID = :nRefID_p\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f", JAR_l, 10058, 1);
 			if (JAR_l.nCount_f == 0)

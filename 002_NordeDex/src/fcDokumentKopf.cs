@@ -12,99 +12,104 @@ namespace NordeDex {
     /// and builds the SELECT, INTO and WHERE parts used to read it.
     /// </summary>
     public 	class fcDokumentKopf : Vallara.TD.Runtime.SalSystem.SalFunctionalClass, IfcDokumentKopf, Vallara.TD.Runtime.SalSystem.IVarLookupFunClass {
-		/// <summary>
-		/// Completes a head read from the table: status flags, type name, date and amount texts,
-		/// currency, the archive flag (the history types 11 and 12) and the mail subject.
-		/// </summary>
-		public virtual SalDecimal Finish()
-		{
-			FinishStatus();
-			SetDokTyp();
-			SetWaehrung(sWaehrung_i);
-			sErstellt_i = GlobalDefinitions.FmtDatum(dErstellt_i);
-			sAU_i = GlobalDefinitions.FmtDatum(dAU_i);
-			sLS_i = GlobalDefinitions.FmtDatum(dLS_i);
-			sRG_i = GlobalDefinitions.FmtDatum(dRG_i);
-			sFertig_i = GlobalDefinitions.FmtDatum(dFertig_i);
-			sVersand_i = GlobalDefinitions.FmtDatum(dVersand_i);
-			sDisponiert_i = GlobalDefinitions.FmtDatum(dDisponiert_i);
-			sFS_i = GlobalDefinitions.FmtDatum(dFS_i);
-			sLiefertermin_i = GlobalDefinitions.FmtDatum(dLiefertermin_i);
-			sNetto_i = GlobalDefinitions.FmtWaehrung(nNetto_i, cWaehrung_i);
-			sBrutto_i = GlobalDefinitions.FmtWaehrung(nBrutto_i, cWaehrung_i);
-			bArchiviert_i = nDokTyp_i == 11 || nDokTyp_i == 12;
-			sArchiviert_i = bArchiviert_i ? "archiviert" : "";
-			MakeMailBetreff();
-			return 0;
-		}
-		/// <summary>The head table of a document type, and that of its history (orders and purchase orders only).</summary>
-		private void GetTables(ref string sTable1_p, ref string sTable2_p)
-		{
-			switch ((long)(decimal)nDokTyp_i)
-			{
-			case 5: sTable1_p = "SYSADM.A21ANGKOPF"; break;
-			case 9: sTable1_p = "SYSADM.B21ANGKOPF"; break;
-			case 6: case 11: sTable1_p = "SYSADM.A21AUFTRAGKOPF"; sTable2_p = "SYSADM.H21AUFTRAGKOPF"; break;
-			case 10: case 12: sTable1_p = "SYSADM.B21AUFTRAGKOPF"; sTable2_p = "SYSADM.H21BESTKOPF"; break;
-			}
-		}
-		/// <summary>
-		/// Reads the document its fields describe; when it is not among the current ones and
-		/// archived documents are searched too (nArchiviertSuche_i not 0), from the history.
-		/// Returns 1 when found, else 0.
-		/// </summary>
-		public virtual SalDecimal GetDokument()
-		{
-			CountContext ctx = new CountContext(this);
-			ctx.cSql_f = new fcSqlHandle();
-			ctx.sTable1_f = "";
-			ctx.sTable2_f = "";
-			GetTables(ref ctx.sTable1_f, ref ctx.sTable2_f);
-			if (ctx.sTable1_f == "")
-				return 0;
-			// The type in the select list and the key column follow nDokTyp_i, so it is set before each read.
-			SalDecimal Read(string sTable_p)
-			{
-				ctx.sWhere_f = GetWhere(null);
-				return GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(null) + "\r\nFROM\t" + sTable_p +
-					(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(null), ctx, 10080, 1);
-			}
-			if (nDokTyp_i == 11 || nDokTyp_i == 12)
-				nDokTyp_i = nDokTyp_i == 11 ? 6 : 10;
-			ctx.nAnzahl_f = Read(ctx.sTable1_f);
-			if (ctx.nAnzahl_f == 0 && ctx.sTable2_f != "" && nArchiviertSuche_i != 0)
-			{
-				nDokTyp_i = nDokTyp_i == 6 ? 11 : 12;
-				ctx.nAnzahl_f = Read(ctx.sTable2_f);
-			}
-			if (ctx.nAnzahl_f > 0)
-				Finish();
-			return ctx.nAnzahl_f;
-		}
-		/// <summary>
-		/// Lists the documents its fields describe, newest first; with an access code
-		/// (cLogin_p) the open orders of that code's customer. Returns their number.
-		/// </summary>
-		public virtual SalDecimal GetDokumente(SalArray<fcDokumentKopf> cDok_p, fcLoginFree cLogin_p)
-		{
-			ListContext ctx = new ListContext(this);
-			ctx.cDok_p = cDok_p;
-			ctx.cLogin_p = cLogin_p;
-			ctx.cSql_f = new fcSqlHandle();
-			ctx.sTable1_f = "";
-			ctx.sTable2_f = "";
-			ctx.sWhere_f = GetWhere(ctx.cLogin_p);
-			GetTables(ref ctx.sTable1_f, ref ctx.sTable2_f);
-			if (ctx.sTable1_f == "")
-				return 0;
-			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(ctx.cLogin_p) + "\r\nFROM\t" + ctx.sTable1_f +
-				(ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY 1 DESC\r\nINTO\t" + GetIntoLocalArray(ctx.cLogin_p), ctx, 10081, 0, () =>
-				{
-					cDok_p[(int)ctx.nCount_f].Finish();
-					ctx.nCount_f = ctx.nCount_f + 1;
-				});
-			return ctx.nCount_f;
-		}
+        /// <summary>
+        /// Completes a head read from the table: status flags, type name, date and amount texts,
+        /// currency, the archive flag (the history types 11 and 12) and the mail subject.
+        /// </summary>
+        public virtual SalDecimal Finish()
+        {
+            FinishStatus();
+            SetDokTyp();
+            SetWaehrung(sWaehrung_i);
+            sErstellt_i = GlobalDefinitions.FmtDatum(dErstellt_i);
+            sAU_i = GlobalDefinitions.FmtDatum(dAU_i);
+            sLS_i = GlobalDefinitions.FmtDatum(dLS_i);
+            sRG_i = GlobalDefinitions.FmtDatum(dRG_i);
+            sFertig_i = GlobalDefinitions.FmtDatum(dFertig_i);
+            sVersand_i = GlobalDefinitions.FmtDatum(dVersand_i);
+            sDisponiert_i = GlobalDefinitions.FmtDatum(dDisponiert_i);
+            sFS_i = GlobalDefinitions.FmtDatum(dFS_i);
+            sLiefertermin_i = GlobalDefinitions.FmtDatum(dLiefertermin_i);
+            // The amounts are formatted only when prices are shown, as for the positions.
+            bool bPreis_l = ((c)GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis();
+            sNetto_i = bPreis_l ? GlobalDefinitions.FmtWaehrung(nNetto_i, cWaehrung_i) : "";
+            sBrutto_i = bPreis_l ? GlobalDefinitions.FmtWaehrung(nBrutto_i, cWaehrung_i) : "";
+            bArchiviert_i = nDokTyp_i == 11 || nDokTyp_i == 12;
+            sArchiviert_i = bArchiviert_i ? "archiviert" : "";
+            MakeMailBetreff();
+            return 0;
+        }
+        /// <summary>The head table of a document type, and that of its history (orders and purchase orders only).</summary>
+        private void GetTables(ref string sTable1_p, ref string sTable2_p)
+        {
+            switch ((long)(decimal)nDokTyp_i)
+            {
+            case 5: sTable1_p = "SYSADM.A21ANGKOPF"; break;
+            case 9: sTable1_p = "SYSADM.B21ANGKOPF"; break;
+            case 6: case 11: sTable1_p = "SYSADM.A21AUFTRAGKOPF"; sTable2_p = "SYSADM.H21AUFTRAGKOPF"; break;
+            case 10: case 12: sTable1_p = "SYSADM.B21AUFTRAGKOPF"; sTable2_p = "SYSADM.H21BESTKOPF"; break;
+            }
+        }
+        /// <summary>
+        /// Reads the document its fields describe; when it is not among the current ones and
+        /// archived documents are searched too (nArchiviertSuche_i not 0), from the history.
+        /// Returns 1 when found, else 0.
+        /// </summary>
+        public virtual SalDecimal GetDokument()
+        {
+            CountContext ctx = new CountContext(this);
+            ctx.cSql_f = new fcSqlHandle();
+            ctx.sTable1_f = "";
+            ctx.sTable2_f = "";
+            GetTables(ref ctx.sTable1_f, ref ctx.sTable2_f);
+            if (ctx.sTable1_f == "")
+                return 0;
+            // The type in the select list and the key column follow nDokTyp_i, so it is set before each read.
+            SalDecimal Read(string sTable_p)
+            {
+                ctx.sWhere_f = GetWhere(null);
+                return GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(null) + "\r\nFROM\t" + sTable_p +
+                    (ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nINTO\t" + GetIntoInstance(null), ctx, 10080, 1);
+            }
+            if (nDokTyp_i == 11 || nDokTyp_i == 12)
+                nDokTyp_i = nDokTyp_i == 11 ? 6 : 10;
+            ctx.nAnzahl_f = Read(ctx.sTable1_f);
+            if (ctx.nAnzahl_f == 0 && ctx.sTable2_f != "" && nArchiviertSuche_i != 0)
+            {
+                nDokTyp_i = nDokTyp_i == 6 ? 11 : 12;
+                ctx.nAnzahl_f = Read(ctx.sTable2_f);
+            }
+            if (ctx.nAnzahl_f > 0)
+                Finish();
+            return ctx.nAnzahl_f;
+        }
+        /// <summary>
+        /// Lists the documents its fields describe, newest first; with an access code
+        /// (cLogin_p) the open orders of that code's customer. Returns their number.
+        /// </summary>
+        public virtual SalDecimal GetDokumente(SalArray<fcDokumentKopf> cDok_p, fcLoginFree cLogin_p)
+        {
+            ListContext ctx = new ListContext(this);
+            ctx.cDok_p = cDok_p;
+            ctx.cLogin_p = cLogin_p;
+            ctx.cSql_f = new fcSqlHandle();
+            ctx.sTable1_f = "";
+            ctx.sTable2_f = "";
+            ctx.sWhere_f = GetWhere(ctx.cLogin_p);
+            GetTables(ref ctx.sTable1_f, ref ctx.sTable2_f);
+            if (ctx.sTable1_f == "")
+                return 0;
+            // The history types 11 and 12 are read from the history table.
+            if (nDokTyp_i == 11 || nDokTyp_i == 12)
+                ctx.sTable1_f = ctx.sTable2_f;
+            GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom(ctx.cLogin_p) + "\r\nFROM\t" + ctx.sTable1_f +
+                (ctx.sWhere_f != "" ? "\r\nWHERE\t" + ctx.sWhere_f : "") + "\r\nORDER BY 1 DESC\r\nINTO\t" + GetIntoLocalArray(ctx.cLogin_p), ctx, 10081, 0, () =>
+                {
+                    cDok_p[(int)ctx.nCount_f].Finish();
+                    ctx.nCount_f = ctx.nCount_f + 1;
+                });
+            return ctx.nCount_f;
+        }
 
         private IfcDokumentKopf root;
         private sealed class CountContext : Vallara.TD.Runtime.SalSystem.SalFunctionContext{

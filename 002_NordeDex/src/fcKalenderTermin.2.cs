@@ -39,13 +39,13 @@ namespace NordeDex
 			return 0;
 		}
 		/// <summary>
-		/// An appointment of a case of an address type (1 customer, 2 supplier, 3 partner): its
-		/// kind is 2, 3 or 4, and the subject names the case.
+		/// An appointment of a case of a kind (2 customer, 3 supplier, 4 partner); the subject
+		/// names the case.
 		/// </summary>
 		public virtual SalDecimal InitVorgang(SalDecimal nID_p, SalDecimal nTyp_p, SalDecimal nVorgangID_p, SalDate dVon_p, SalDate dBis_p, string sBetreff_p, string sMitarbeiter_p)
 		{
 			nID_i = nID_p;
-			nTyp_i = nTyp_p + 1;
+			nTyp_i = nTyp_p;
 			nVorgangID_i = nVorgangID_p;
 			dVon_i = dVon_p;
 			dBis_i = dBis_p;
@@ -68,7 +68,7 @@ namespace NordeDex
 			foreach (int nDokTyp_l in new[] { 5, 6, 9, 10 })
 				PopulateDokument(nDokTyp_l, dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
 			PopulateFrei(dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
-			for (int nTyp_l = 1; nTyp_l <= 3; nTyp_l++)
+			for (int nTyp_l = 2; nTyp_l <= 4; nTyp_l++)
 				PopulateVorgang(nTyp_l, dTag_p, dBis_l, ref nTermin_l, cTermine_rp);
 			Sort(ref nTermin_l, cTermine_rp);
 			return nTermin_l > 0;

@@ -21,7 +21,7 @@ namespace NordeDex
 			ctx.sWhere_f = GetWhere();
 			GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\tSYSADM.S11KLASSIFIKATOR K\r\nLEFT OUTER JOIN SYSADM.S11KLASSIFIKATOR_WERT W ON W.NAME = K.NAME" +
 				(ctx.sWhere_f != "" ? " AND\r\n\t" + ctx.sWhere_f : "") +
-				(nModul_i != SalDecimal.Null ? "\r\nWHERE\tK.MODUL = " + GlobalDefinitions.NSX(nModul_i) : "") +
+				(nModul_i != SalDecimal.Null ? "\r\nWHERE\tK.MODUL = :nModul_i" : "") +
 				"\r\nORDER BY 1\r\nINTO\t" + GetIntoParameterArray(), ctx, 10024, 0, () => ctx.nCount_f = ctx.nCount_f + 1);
 			return ctx.nCount_f;
 		}

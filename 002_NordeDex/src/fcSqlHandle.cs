@@ -15,16 +15,16 @@ namespace NordeDex
 /// </summary>
 public class fcSqlHandle : SalFunctionalClass , IfcSqlHandle , IVarLookupFunClass 
 {
-		/// <summary>The handle, connected on first use.</summary>
-		public virtual SqlHandle GetHandle() { if (!bConnected_i) Connect(); return hSql_i; }
-		/// <summary>The next Connect goes to the file archive database.</summary>
-		public virtual bool SetDateiarchiv() { bDateiArchiv_i = true; return true; }
-		/// <summary>The next Connect goes to the archive database of that year.</summary>
-		public virtual bool SetJahrgang(SalDecimal nJahrgang_p) { nJahrgang_i = nJahrgang_p; return true; }
-		/// <summary>The next Connect goes to the memo database.</summary>
-		public virtual bool SetMemo() { bMemo_i = true; return true; }
-		/// <summary>The next Connect goes to the profile database.</summary>
-		public virtual bool SetProfile() { bProfile_i = true; return true; }
+/// <summary>The handle, connected on first use.</summary>
+public virtual SqlHandle GetHandle() { if (!bConnected_i) Connect(); return hSql_i; }
+/// <summary>The next Connect goes to the file archive database.</summary>
+public virtual bool SetDateiarchiv() { bDateiArchiv_i = true; return true; }
+/// <summary>The next Connect goes to the archive database of that year.</summary>
+public virtual bool SetJahrgang(SalDecimal nJahrgang_p) { nJahrgang_i = nJahrgang_p; return true; }
+/// <summary>The next Connect goes to the memo database.</summary>
+public virtual bool SetMemo() { bMemo_i = true; return true; }
+/// <summary>The next Connect goes to the profile database.</summary>
+public virtual bool SetProfile() { bProfile_i = true; return true; }
 
 
 const long nDbpAutoCommit = 1L;

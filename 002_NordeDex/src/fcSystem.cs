@@ -10,284 +10,284 @@ namespace NordeDex
 {
     public class fcSystem : SalFunctionalClass, IfcSystem, IVarLookupFunClass
     {
-		/// <summary>
-		/// Gives every SERVERPATH line of the sql.ini that lists sWhenDatabase_p the databases in
-		/// sNewDatabases_p instead; 1 when a line changed, 0 otherwise.
-		/// </summary>
-		public virtual SalDecimal ChangeSqlIni(SalArray<String> sNewDatabases_p, String sWhenDatabase_p)
-		{
-			string sFile_l = sSqlIni_i.Replace('\\', System.IO.Path.DirectorySeparatorChar);
-			if (sSqlIni_i == "" || !System.IO.File.Exists(sFile_l))
-				return 0L;
-			string sList_l = string.Join(",", System.Linq.Enumerable.Where(sNewDatabases_p, d => d != ""));
-			string[] sLines_l = System.IO.File.ReadAllLines(sFile_l);
-			bool bChanged_l = false;
-			for (int i = 0; i < sLines_l.Length; i++)
-			{
-				string sLine_l = sLines_l[i].Trim();
-				int nSlash_l = sLine_l.IndexOf('/');
-				if (!sLine_l.StartsWith("SERVERPATH", StringComparison.OrdinalIgnoreCase) || nSlash_l < 0)
-					continue;
-				if (System.Array.Exists(sLine_l.Substring(nSlash_l + 1).Split(','), d => string.Equals(d.Trim(), sWhenDatabase_p, StringComparison.OrdinalIgnoreCase)))
-				{
-					sLines_l[i] = sLine_l.Substring(0, nSlash_l + 1) + sList_l;
-					bChanged_l = true;
-				}
-			}
-			if (bChanged_l)
-				System.IO.File.WriteAllLines(sFile_l, sLines_l);
-			return bChanged_l ? 1L : 0L;
-		}
-		/// <summary>
-		/// Takes the name under which the connections show on the server: at most 12 letters,
-		/// digits or '_'; 0 when taken, 1 when the name cannot be one.
-		/// </summary>
-		public virtual SalDecimal CheckSqlBaseClientName(String sSqlBaseClientName_p)
-		{
-			ClientNameContext ctx = new ClientNameContext(this);
-			ctx.sSqlBaseClientName_p = Flat.Sal.StrUpperX(sSqlBaseClientName_p);
-			ctx.sSqlBaseClientName_f = SalString.LeftX(ctx.sSqlBaseClientName_p, 12);
-			if (ctx.sSqlBaseClientName_f == "" || !System.Linq.Enumerable.All(ctx.sSqlBaseClientName_f, ch => char.IsLetterOrDigit(ch) || ch == '_'))
-				return 1L;
-			sSqlBaseClientName_i = ctx.sSqlBaseClientName_f;
-			return 0L;
-		}
-		/// <summary>The database to log in to when the user names none: the one of the settings.</summary>
-		public virtual String GetOneDatabase()
-		{
-			if (!bInitialized)
-				Init();
-			return sSqlDatabase_i;
-		}
-		public virtual SalDecimal GetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nDefault_p, String sFileName_p, SalDecimal nHKey_p)
-		{
-			// The value is kept as text; one that is no number gives the default.
-			SalDecimal nValue_l = SalString.ToNumber(GetProfileStringDB(sSection_p, sEntry_p, GlobalDefinitions.NSX(nDefault_p), sFileName_p, nHKey_p));
-			return nValue_l.IsNull ? nDefault_p : nValue_l;
-		}
-		/// <summary>The currency of that symbol, else the standard one (the first), else an empty one.</summary>
-		public virtual fcWaehrung GetWaehrung(String sZeichen_p)
-		{
-			SalDecimal nMax_l = default(SalDecimal);
-			PopulateWaehrungen();
-			Flat.Sal.ArrayGetUpperBound(cWaehrungen_i, 1L, ref nMax_l);
-			for (SalDecimal nInd_l = 0L; nInd_l <= nMax_l; nInd_l = nInd_l + 1L)
-			{
-				if (cWaehrungen_i[(int)nInd_l].sZeichen_i == sZeichen_p || cWaehrungen_i[(int)nInd_l].sIsoCode_i == sZeichen_p)
-					return cWaehrungen_i[(int)nInd_l];
-			}
-			return nMax_l >= 0L ? cWaehrungen_i[0] : new fcWaehrung();
-		}
-		/// <summary>
-		/// Reads the settings (Web.config): the server and the databases the connections go to,
-		/// the folders, the company's name and the mail subjects.
-		/// </summary>
-		public virtual bool Init()
-		{
-			System.Collections.Specialized.NameValueCollection cSettings_l = System.Configuration.ConfigurationManager.AppSettings;
-			sSqlServer_i = cSettings_l["SqlServer"] ?? "";
-			sSqlDatabase_i = cSettings_l["SqlDatabase"] ?? "";
-			sSqlProfileDatabase_i = cSettings_l["SqlDatabaseProfile"] ?? sSqlDatabase_i;
-			sSqlDateiarchivDatabase_i = cSettings_l["SqlDatabaseDateiarchiv"] ?? sSqlDatabase_i;
-			sSqlMemoDatabase_i = cSettings_l["SqlDatabaseMemo"] ?? sSqlDatabase_i;
-			sSqlArchivDatabases_i = cSettings_l["SqlArchivDatabases"] ?? "";
-			sSqlIni_i = cSettings_l["SqlIni"] ?? "";
-			sDir_i = cSettings_l["Dir"] ?? "";
-			if (sDir_i != "" && !System.IO.Path.IsPathRooted(sDir_i.Replace('\\', System.IO.Path.DirectorySeparatorChar)) && System.Web.HttpRuntime.AppDomainAppPath != null)
-				sDir_i = System.IO.Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, sDir_i);
-			SalFile.CreateDirectory(sDir_i);
-			sDateiarchivServer_i = cSettings_l["DateiarchivServer"] ?? "";
-			sDateiarchivClient_i = cSettings_l["DateiarchivClient"] ?? "";
-			sFirmaName1_i = cSettings_l["FirmaName1"] ?? "";
-			sFirmaName2_i = cSettings_l["FirmaName2"] ?? "";
-			sFirmaName3_i = cSettings_l["FirmaName3"] ?? "";
-			sFirmaStrasse_i = cSettings_l["FirmaStrasse"] ?? "";
-			sFirmaPLZ_i = cSettings_l["FirmaPLZ"] ?? "";
-			sFirmaOrt_i = cSettings_l["FirmaOrt"] ?? "";
-			sMailBetreffVk_i = cSettings_l["MailBetreffVk"] ?? "";
-			sMailBetreffEk_i = cSettings_l["MailBetreffEk"] ?? "";
-			sMailBetreffVgIntern_i = cSettings_l["MailBetreffVgIntern"] ?? "";
-			sMailBetreffVgExtern_i = cSettings_l["MailBetreffVgExtern"] ?? "";
-			bInitialized = true;
-			return true;
-		}
-		/// <summary>
-		/// Logs the user in: 0 done, 1 no password, 6 the database refused the user and password,
-		/// 7 no employee of that name (or a blocked one), 14 outside the activity time. The user
-		/// connects as the database user of the name given; the employee is the one whose MCODE
-		/// is that name. On success the rights, licensed modules, field services and registers
-		/// are loaded and the web session is signed in.
-		/// </summary>
-		public virtual SalDecimal Login(String sDatenbank_p, String sAnmeldename_p, String sPasswort_p)
-		{
-			LoginContext ctx = new LoginContext(this);
-			ctx.sDatenbank_p = sDatenbank_p;
-			ctx.sAnmeldename_p = Flat.Sal.StrUpperX(sAnmeldename_p);
-			ctx.sPasswort_p = sPasswort_p;
-			ctx.cSql_f = new fcSqlHandle();
-			if (!bInitialized)
-				Init();
-			if (Flat.Sal.StrLength(ctx.sPasswort_p) == 0)
-				return 1L;
-			ctx.sDatabase_f = ctx.sDatenbank_p != "" ? Flat.Sal.StrUpperX(ctx.sDatenbank_p) : GetOneDatabase();
-			CheckSqlBaseClientName("ND_" + ctx.sAnmeldename_p);
-			sSqlDatabase_i = ctx.sDatabase_f;
-			sSqlUser_i = ctx.sAnmeldename_p;
-			sSqlPasswort_i = ctx.sPasswort_p;
-			sConnectionString_i = ConnectionString(sSqlDatabase_i);
-			sConnectionStringProfile_i = ConnectionString(sSqlProfileDatabase_i);
-			sConnectionStringDateiarchiv_i = ConnectionString(sSqlDateiarchivDatabase_i);
-			sConnectionStringMemo_i = ConnectionString(sSqlMemoDatabase_i);
-			// The yearly archive databases: "year:database" pairs separated by ','.
-			Flat.Sal.ArraySetUpperBound(cArchivDatabases_i, 1L, -1L);
-			foreach (string sLine_l in sSqlArchivDatabases_i.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				ctx.sLine_f = sLine_l.Trim();
-				ctx.nZeichen_f = SalString.Scan(ctx.sLine_f, ":");
-				if (ctx.nZeichen_f <= 0L)
-					continue;
-				cArchivDatabases_i[(int)ctx.nCount_f].nID_i = ctx.nCount_f;
-				cArchivDatabases_i[(int)ctx.nCount_f].nJahrgang_i = SalString.ToNumber(SalString.LeftX(ctx.sLine_f, (long)ctx.nZeichen_f));
-				cArchivDatabases_i[(int)ctx.nCount_f].sName_i = SalString.MidX(ctx.sLine_f, (long)ctx.nZeichen_f + 1L, 1000L);
-				cArchivDatabases_i[(int)ctx.nCount_f].sConnectionString_i = ConnectionString(cArchivDatabases_i[(int)ctx.nCount_f].sName_i);
-				ctx.nCount_f = ctx.nCount_f + 1L;
-			}
-			try
-			{
-				ctx.cSql_f.GetHandle();
-			}
-			catch (SalSqlException)
-			{
-				return 6L;
-			}
-			if (!SqlHandle.IsConnectedHandle(ctx.cSql_f.hSql_i))
-				return 6L;
-			try
-			{
-				CurrentSession.sErrorSql = "SELECT\tID, @NULLVALUE( KZ_GESPERRT, 0 ), AV_BEREICH\r\nFROM\tSYSADM.S11FIRMA_MITARB\r\nWHERE\t@UPPER( MCODE ) = :sAnmeldename_p\r\nINTO\t:nID_f, :nReturn_f, :sBearbeiterBereich_i";
-				ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10003L);
-				ctx.bReturn_f = FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10003L);
-				if (!ctx.bReturn_f || ctx.nReturn_f != 0L)
-					return 7L;
-				nSqlBearbeiterID_i = ctx.nID_f;
-				if (!CheckTime(ctx.cSql_f))
-				{
-					nSqlBearbeiterID_i = SalDecimal.Null;
-					return 14L;
-				}
-				sSqlBearbeiter_i = ctx.sAnmeldename_p;
-				sRollen_i = GetRollen(ctx.cSql_f);
-				GetModule(ctx.cSql_f);
-			}
-			finally
-			{
-				ctx.cSql_f.Disconnect();
-			}
-			PopulateBearbieterADienste();
-			bAlleBereiche_i = Recht(175L);
-			bAlleADienste_i = Recht(176L);
-			cDateiarchivRegister_i.Populate();
-			cConfig_i.Reset();
-			cKalenderFilter_i.Populate();
-			// The rights go to the web session too: the services' Authorize attributes read them there.
-			System.Collections.Generic.List<string> sRechte_l = new System.Collections.Generic.List<string>();
-			foreach (string sRecht_l in sRollen_i)
-				if (sRecht_l != "")
-					sRechte_l.Add(sRecht_l);
-			GlobalSessionState.Get.SignIn(sSqlBearbeiter_i, sRechte_l);
-			return 0L;
-		}
+        /// <summary>
+        /// Gives every SERVERPATH line of the sql.ini that lists sWhenDatabase_p the databases in
+        /// sNewDatabases_p instead; 1 when a line changed, 0 otherwise.
+        /// </summary>
+        public virtual SalDecimal ChangeSqlIni(SalArray<String> sNewDatabases_p, String sWhenDatabase_p)
+        {
+            string sFile_l = sSqlIni_i.Replace('\\', System.IO.Path.DirectorySeparatorChar);
+            if (sSqlIni_i == "" || !System.IO.File.Exists(sFile_l))
+                return 0L;
+            string sList_l = string.Join(",", System.Linq.Enumerable.Where(sNewDatabases_p, d => d != ""));
+            string[] sLines_l = System.IO.File.ReadAllLines(sFile_l);
+            bool bChanged_l = false;
+            for (int i = 0; i < sLines_l.Length; i++)
+            {
+                string sLine_l = sLines_l[i].Trim();
+                int nSlash_l = sLine_l.IndexOf('/');
+                if (!sLine_l.StartsWith("SERVERPATH", StringComparison.OrdinalIgnoreCase) || nSlash_l < 0)
+                    continue;
+                if (System.Array.Exists(sLine_l.Substring(nSlash_l + 1).Split(','), d => string.Equals(d.Trim(), sWhenDatabase_p, StringComparison.OrdinalIgnoreCase)))
+                {
+                    sLines_l[i] = sLine_l.Substring(0, nSlash_l + 1) + sList_l;
+                    bChanged_l = true;
+                }
+            }
+            if (bChanged_l)
+                System.IO.File.WriteAllLines(sFile_l, sLines_l);
+            return bChanged_l ? 1L : 0L;
+        }
+        /// <summary>
+        /// Takes the name under which the connections show on the server: at most 12 letters,
+        /// digits or '_'; 0 when taken, 1 when the name cannot be one.
+        /// </summary>
+        public virtual SalDecimal CheckSqlBaseClientName(String sSqlBaseClientName_p)
+        {
+            ClientNameContext ctx = new ClientNameContext(this);
+            ctx.sSqlBaseClientName_p = Flat.Sal.StrUpperX(sSqlBaseClientName_p);
+            ctx.sSqlBaseClientName_f = SalString.LeftX(ctx.sSqlBaseClientName_p, 12);
+            if (ctx.sSqlBaseClientName_f == "" || !System.Linq.Enumerable.All(ctx.sSqlBaseClientName_f, ch => char.IsLetterOrDigit(ch) || ch == '_'))
+                return 1L;
+            sSqlBaseClientName_i = ctx.sSqlBaseClientName_f;
+            return 0L;
+        }
+        /// <summary>The database to log in to when the user names none: the one of the settings.</summary>
+        public virtual String GetOneDatabase()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["SqlDatabase"] ?? "";
+        }
+        public virtual SalDecimal GetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nDefault_p, String sFileName_p, SalDecimal nHKey_p)
+        {
+            // The value is kept as text; one that is no number gives the default.
+            SalDecimal nValue_l = SalString.ToNumber(GetProfileStringDB(sSection_p, sEntry_p, GlobalDefinitions.NSX(nDefault_p), sFileName_p, nHKey_p));
+            return nValue_l.IsNull ? nDefault_p : nValue_l;
+        }
+        /// <summary>The currency of that symbol, else the standard one (the first), else an empty one.</summary>
+        public virtual fcWaehrung GetWaehrung(String sZeichen_p)
+        {
+            SalDecimal nMax_l = default(SalDecimal);
+            PopulateWaehrungen();
+            Flat.Sal.ArrayGetUpperBound(cWaehrungen_i, 1L, ref nMax_l);
+            for (SalDecimal nInd_l = 0L; nInd_l <= nMax_l; nInd_l = nInd_l + 1L)
+            {
+                if (cWaehrungen_i[(int)nInd_l].sZeichen_i == sZeichen_p || cWaehrungen_i[(int)nInd_l].sIsoCode_i == sZeichen_p)
+                    return cWaehrungen_i[(int)nInd_l];
+            }
+            return nMax_l >= 0L ? cWaehrungen_i[0] : new fcWaehrung();
+        }
+        /// <summary>
+        /// Reads the settings (Web.config): the server and the databases the connections go to,
+        /// the folders, the company's name and the mail subjects.
+        /// </summary>
+        public virtual bool Init()
+        {
+            System.Collections.Specialized.NameValueCollection cSettings_l = System.Configuration.ConfigurationManager.AppSettings;
+            sSqlServer_i = cSettings_l["SqlServer"] ?? "";
+            sSqlDatabase_i = GetOneDatabase();
+            sSqlProfileDatabase_i = cSettings_l["SqlDatabaseProfile"] ?? sSqlDatabase_i;
+            sSqlDateiarchivDatabase_i = cSettings_l["SqlDatabaseDateiarchiv"] ?? sSqlDatabase_i;
+            sSqlMemoDatabase_i = cSettings_l["SqlDatabaseMemo"] ?? sSqlDatabase_i;
+            sSqlArchivDatabases_i = cSettings_l["SqlArchivDatabases"] ?? "";
+            sSqlIni_i = cSettings_l["SqlIni"] ?? "";
+            sDir_i = cSettings_l["Dir"] ?? "";
+            if (sDir_i != "" && !System.IO.Path.IsPathRooted(sDir_i.Replace('\\', System.IO.Path.DirectorySeparatorChar)) && System.Web.HttpRuntime.AppDomainAppPath != null)
+                sDir_i = System.IO.Path.Combine(System.Web.HttpRuntime.AppDomainAppPath, sDir_i);
+            SalFile.CreateDirectory(sDir_i);
+            sDateiarchivServer_i = cSettings_l["DateiarchivServer"] ?? "";
+            sDateiarchivClient_i = cSettings_l["DateiarchivClient"] ?? "";
+            sFirmaName1_i = cSettings_l["FirmaName1"] ?? "";
+            sFirmaName2_i = cSettings_l["FirmaName2"] ?? "";
+            sFirmaName3_i = cSettings_l["FirmaName3"] ?? "";
+            sFirmaStrasse_i = cSettings_l["FirmaStrasse"] ?? "";
+            sFirmaPLZ_i = cSettings_l["FirmaPLZ"] ?? "";
+            sFirmaOrt_i = cSettings_l["FirmaOrt"] ?? "";
+            sMailBetreffVk_i = cSettings_l["MailBetreffVk"] ?? "";
+            sMailBetreffEk_i = cSettings_l["MailBetreffEk"] ?? "";
+            sMailBetreffVgIntern_i = cSettings_l["MailBetreffVgIntern"] ?? "";
+            sMailBetreffVgExtern_i = cSettings_l["MailBetreffVgExtern"] ?? "";
+            bInitialized = true;
+            return true;
+        }
+        /// <summary>
+        /// Logs the user in: 0 done, 1 no password, 6 the database refused the user and password,
+        /// 7 no employee of that name (or a blocked one), 14 outside the activity time. The user
+        /// connects as the database user of the name given; the employee is the one whose MCODE
+        /// is that name. On success the rights, licensed modules, field services and registers
+        /// are loaded and the web session is signed in.
+        /// </summary>
+        public virtual SalDecimal Login(String sDatenbank_p, String sAnmeldename_p, String sPasswort_p)
+        {
+            LoginContext ctx = new LoginContext(this);
+            ctx.sDatenbank_p = sDatenbank_p;
+            ctx.sAnmeldename_p = Flat.Sal.StrUpperX(sAnmeldename_p);
+            ctx.sPasswort_p = sPasswort_p;
+            ctx.cSql_f = new fcSqlHandle();
+            if (!bInitialized)
+                Init();
+            // Until the log-in succeeds the session is not signed in.
+            GlobalSessionState.Get.SignIn(null, null);
+            if (Flat.Sal.StrLength(ctx.sPasswort_p) == 0)
+                return 1L;
+            ctx.sDatabase_f = ctx.sDatenbank_p != "" ? Flat.Sal.StrUpperX(ctx.sDatenbank_p) : GetOneDatabase();
+            CheckSqlBaseClientName("ND_" + ctx.sAnmeldename_p);
+            sSqlDatabase_i = ctx.sDatabase_f;
+            sSqlUser_i = ctx.sAnmeldename_p;
+            sSqlPasswort_i = ctx.sPasswort_p;
+            sConnectionString_i = ConnectionString(sSqlDatabase_i);
+            sConnectionStringProfile_i = ConnectionString(sSqlProfileDatabase_i);
+            sConnectionStringDateiarchiv_i = ConnectionString(sSqlDateiarchivDatabase_i);
+            sConnectionStringMemo_i = ConnectionString(sSqlMemoDatabase_i);
+            // The yearly archive databases: "year:database" pairs separated by ','.
+            Flat.Sal.ArraySetUpperBound(cArchivDatabases_i, 1L, -1L);
+            foreach (string sLine_l in sSqlArchivDatabases_i.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                ctx.sLine_f = sLine_l.Trim();
+                ctx.nZeichen_f = SalString.Scan(ctx.sLine_f, ":");
+                if (ctx.nZeichen_f <= 0L)
+                    continue;
+                cArchivDatabases_i[(int)ctx.nCount_f].nID_i = ctx.nCount_f;
+                cArchivDatabases_i[(int)ctx.nCount_f].nJahrgang_i = SalString.ToNumber(SalString.LeftX(ctx.sLine_f, (long)ctx.nZeichen_f));
+                cArchivDatabases_i[(int)ctx.nCount_f].sName_i = SalString.MidX(ctx.sLine_f, (long)ctx.nZeichen_f + 1L, 1000L);
+                cArchivDatabases_i[(int)ctx.nCount_f].sConnectionString_i = ConnectionString(cArchivDatabases_i[(int)ctx.nCount_f].sName_i);
+                ctx.nCount_f = ctx.nCount_f + 1L;
+            }
+            try
+            {
+                ctx.cSql_f.GetHandle();
+            }
+            catch (SalSqlException)
+            {
+                return 6L;
+            }
+            if (!SqlHandle.IsConnectedHandle(ctx.cSql_f.hSql_i))
+                return 6L;
+            try
+            {
+                CurrentSession.sErrorSql = "SELECT\tID, @NULLVALUE( KZ_GESPERRT, 0 ), AV_BEREICH\r\nFROM\tSYSADM.S11FIRMA_MITARB\r\nWHERE\t@UPPER( MCODE ) = :sAnmeldename_p\r\nINTO\t:nID_f, :nReturn_f, :sBearbeiterBereich_i";
+                ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10003L);
+                ctx.bReturn_f = FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10003L);
+                if (!ctx.bReturn_f || ctx.nReturn_f != 0L)
+                    return 7L;
+                nSqlBearbeiterID_i = ctx.nID_f;
+                if (!CheckTime(ctx.cSql_f))
+                {
+                    nSqlBearbeiterID_i = SalDecimal.Null;
+                    return 14L;
+                }
+                sSqlBearbeiter_i = ctx.sAnmeldename_p;
+                sRollen_i = GetRollen(ctx.cSql_f);
+                GetModule(ctx.cSql_f);
+            }
+            finally
+            {
+                ctx.cSql_f.Disconnect();
+            }
+            PopulateBearbieterADienste();
+            bAlleBereiche_i = Recht(175L);
+            bAlleADienste_i = Recht(176L);
+            cDateiarchivRegister_i.Populate();
+            cConfig_i.Reset();
+            cKalenderFilter_i.Populate();
+            // The rights go to the web session too: the services' Authorize attributes read them there.
+            System.Collections.Generic.List<string> sRechte_l = new System.Collections.Generic.List<string>();
+            foreach (string sRecht_l in sRollen_i)
+                if (sRecht_l != "")
+                    sRechte_l.Add(sRecht_l);
+            GlobalSessionState.Get.SignIn(sSqlBearbeiter_i, sRechte_l);
+            return 0L;
+        }
 
-		/// <summary>The connection string of the logged-in user to a database of the server.</summary>
-		private string ConnectionString(string sDatabase_p)
-		{
-			return sSqlServer_i + ";Database=" + sDatabase_p + ";User=" + sSqlUser_i + ";Password=" + sSqlPasswort_i +
-				(sSqlBaseClientName_i != "" ? ";Client Name=" + sSqlBaseClientName_i : "");
-		}
-		/// <summary>
-		/// Logs a customer in by an access code (nModus_i 1: the code of an order): connects as
-		/// the standard database user to the database named (or the only one) and checks that
-		/// the code belongs to an order not yet invoiced. 0 done, 6 the database refused the
-		/// connection, 7 the code is unknown or its order invoiced. The web session is not signed
-		/// in: the free user reaches only the access-code list.
-		/// </summary>
-		public virtual SalDecimal LoginFree(fcLoginFree cLogin_p)
-		{
-			LoginFreeContext ctx = new LoginFreeContext(this);
-			ctx.cLogin_p = cLogin_p;
-			ctx.cSql_f = new fcSqlHandle();
-			if (!bInitialized)
-				Init();
-			bFreeUser_i = false;
-			sSqlDatabase_i = cLogin_p.sDatabase_i != "" ? Flat.Sal.StrUpperX(cLogin_p.sDatabase_i) : GetOneDatabase();
-			sSqlUser_i = "SYSADM";
-			sSqlPasswort_i = GetSqlPasswortStandard();
-			sConnectionString_i = ConnectionString(sSqlDatabase_i);
-			try
-			{
-				ctx.cSql_f.GetHandle();
-			}
-			catch (SalSqlException)
-			{
-				return 6L;
-			}
-			try
-			{
-				CurrentSession.sErrorSql = "SELECT\tC.TYP, C.ID, A.DAT_RECHNUNG\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON A.AUFNR = C.ID\r\nWHERE\tC.CODE = :cLogin_p.sCode_i\r\nINTO\t:nTyp_f, :nId_f, :dRechnung_f";
-				ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10082L);
-				if (cLogin_p.nModus_i != 1 || !FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10082L) || ctx.nTyp_f != 6 || ctx.dRechnung_f != SalDate.Null)
-					return 7L;
-			}
-			finally
-			{
-				ctx.cSql_f.Disconnect();
-			}
-			bFreeUser_i = true;
-			return 0L;
-		}
-		/// <summary>1 when the user sees the addresses of all field services (right 176), else 0.</summary>
-		public virtual SalDecimal RechtAlleADienste() { return bAlleADienste_i ? 1L : 0L; }
-		/// <summary>1 when the user sees all areas (right 175), else 0.</summary>
-		public virtual SalDecimal RechtAlleBereiche() { return bAlleBereiche_i ? 1L : 0L; }
-		public virtual bool SetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nValue_p, String sFileName_p, SalDecimal nHKey_p)
-		{
-			return SetProfileStringDB(sSection_p, sEntry_p, GlobalDefinitions.NSX(nValue_p), sFileName_p, nHKey_p);
-		}
-		/// <summary>
-		/// Keeps a setting of the user in the profile database (the counterpart of
-		/// GetProfileStringDB, with its preconditions): the entry is replaced and committed.
-		/// </summary>
-		public virtual bool SetProfileStringDB(String sSection_p, String sEntry_p, String sValue_p, String sFileName_p, SalDecimal nHKey_p)
-		{
-			ProfileWriteContext ctx = new ProfileWriteContext(this);
-			ctx.sSection_p = Flat.Sal.StrUpperX(sSection_p);
-			ctx.sEntry_p = Flat.Sal.StrUpperX(sEntry_p);
-			ctx.sValue_p = sValue_p;
-			ctx.sFileName_p = Flat.Sal.StrUpperX(sFileName_p);
-			ctx.nHKey_p = nHKey_p;
-			ctx.cSqlProfile_f = new fcSqlHandle();
-			ctx.cSqlProfile_f.SetProfile();
-			if (nSqlBearbeiterID_i == SalDecimal.Null || ctx.sSection_p == "" || ctx.sEntry_p == "" || ctx.sFileName_p == "" || (long)ctx.nHKey_p != 1L)
-				return false;
-			ctx.nUserID_f = nSqlBearbeiterID_i;
-			string sKey_l = "HKEY = " + GlobalDefinitions.NSX(ctx.nHKey_p) + " AND\r\n\tUSER_ID = " + GlobalDefinitions.NSX(ctx.nUserID_f) +
-				" AND\r\n\tSECTION = :sSection_p AND\r\n\tENTRY = :sEntry_p AND\r\n\tFILENAME = :sFileName_p";
-			CurrentSession.sErrorSql = "DELETE FROM\tSYSADM.S11FIRMA_PROFILE\r\nWHERE\t" + sKey_l;
-			bool bOk_l = ExecuteSql(ctx.cSqlProfile_f, CurrentSession.sErrorSql, ctx, 10004L);
-			CurrentSession.sErrorSql = "INSERT INTO\tSYSADM.S11FIRMA_PROFILE\r\n\t( HKEY, USER_ID, SECTION, ENTRY, FILENAME, VALUE )\r\nVALUES\t( :nHKey_p, :nUserID_f, :sSection_p, :sEntry_p, :sFileName_p, :sValue_p )";
-			bOk_l = bOk_l && ExecuteSql(ctx.cSqlProfile_f, CurrentSession.sErrorSql, ctx, 10004L);
-			try
-			{
-				Flat.Sql.Commit(ctx.cSqlProfile_f.GetHandle(), true);
-			}
-			catch (SalSqlException)
-			{
-				GlobalDefinitions.Fehler(10004L);
-				bOk_l = false;
-			}
-			ctx.cSqlProfile_f.Disconnect();
-			return bOk_l;
-		}
+        /// <summary>The connection string of the logged-in user to a database of the server.</summary>
+        private string ConnectionString(string sDatabase_p)
+        {
+            return sSqlServer_i + ";Database=" + sDatabase_p + ";User=" + sSqlUser_i + ";Password=" + sSqlPasswort_i +
+                (sSqlBaseClientName_i != "" ? ";Client Name=" + sSqlBaseClientName_i : "");
+        }
+        /// <summary>
+        /// Logs a customer in by an access code (nModus_i 1: the code of an order): connects as
+        /// the standard database user to the database named (or the only one) and checks that
+        /// the code belongs to an order not yet invoiced. 0 done, 6 the database refused the
+        /// connection, 7 the code is unknown or its order invoiced. The web session is not signed
+        /// in: the free user reaches only the access-code list.
+        /// </summary>
+        public virtual SalDecimal LoginFree(fcLoginFree cLogin_p)
+        {
+            LoginFreeContext ctx = new LoginFreeContext(this);
+            ctx.cLogin_p = cLogin_p;
+            ctx.cSql_f = new fcSqlHandle();
+            if (!bInitialized)
+                Init();
+            bFreeUser_i = false;
+            sSqlDatabase_i = cLogin_p.sDatabase_i != "" ? Flat.Sal.StrUpperX(cLogin_p.sDatabase_i) : GetOneDatabase();
+            sSqlUser_i = "SYSADM";
+            sSqlPasswort_i = GetSqlPasswortStandard();
+            sConnectionString_i = ConnectionString(sSqlDatabase_i);
+            try
+            {
+                ctx.cSql_f.GetHandle();
+            }
+            catch (SalSqlException)
+            {
+                return 6L;
+            }
+            try
+            {
+                CurrentSession.sErrorSql = "SELECT\tC.TYP, C.ID, A.DAT_RECHNUNG\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON A.AUFNR = C.ID\r\nWHERE\tC.CODE = :cLogin_p.sCode_i\r\nINTO\t:nTyp_f, :nId_f, :dRechnung_f";
+                ExecuteSql(ctx.cSql_f, CurrentSession.sErrorSql, ctx, 10082L);
+                if (cLogin_p.nModus_i != 1 || !FetchSql(ctx.cSql_f, ref ctx.nInd_f, ctx, 10082L) || ctx.nTyp_f != 6 || ctx.dRechnung_f != SalDate.Null)
+                    return 7L;
+            }
+            finally
+            {
+                ctx.cSql_f.Disconnect();
+            }
+            bFreeUser_i = true;
+            return 0L;
+        }
+        /// <summary>1 when the user sees the addresses of all field services (right 176), else 0.</summary>
+        public virtual SalDecimal RechtAlleADienste() { return bAlleADienste_i ? 1L : 0L; }
+        /// <summary>1 when the user sees all areas (right 175), else 0.</summary>
+        public virtual SalDecimal RechtAlleBereiche() { return bAlleBereiche_i ? 1L : 0L; }
+        public virtual bool SetProfileNumberDB(String sSection_p, String sEntry_p, SalDecimal nValue_p, String sFileName_p, SalDecimal nHKey_p)
+        {
+            return SetProfileStringDB(sSection_p, sEntry_p, GlobalDefinitions.NSX(nValue_p), sFileName_p, nHKey_p);
+        }
+        /// <summary>
+        /// Keeps a setting of the user in the profile database (the counterpart of
+        /// GetProfileStringDB, with its preconditions): the entry is replaced and committed.
+        /// </summary>
+        public virtual bool SetProfileStringDB(String sSection_p, String sEntry_p, String sValue_p, String sFileName_p, SalDecimal nHKey_p)
+        {
+            ProfileWriteContext ctx = new ProfileWriteContext(this);
+            ctx.sSection_p = Flat.Sal.StrUpperX(sSection_p);
+            ctx.sEntry_p = Flat.Sal.StrUpperX(sEntry_p);
+            ctx.sValue_p = sValue_p;
+            ctx.sFileName_p = Flat.Sal.StrUpperX(sFileName_p);
+            ctx.nHKey_p = nHKey_p;
+            ctx.cSqlProfile_f = new fcSqlHandle();
+            ctx.cSqlProfile_f.SetProfile();
+            if (nSqlBearbeiterID_i == SalDecimal.Null || ctx.sSection_p == "" || ctx.sEntry_p == "" || ctx.sFileName_p == "" || (long)ctx.nHKey_p != 1L)
+                return false;
+            ctx.nUserID_f = nSqlBearbeiterID_i;
+            string sKey_l = "HKEY = :nHKey_p AND\r\n\tUSER_ID = :nUserID_f" +
+                " AND\r\n\tSECTION = :sSection_p AND\r\n\tENTRY = :sEntry_p AND\r\n\tFILENAME = :sFileName_p";
+            CurrentSession.sErrorSql = "DELETE FROM\tSYSADM.S11FIRMA_PROFILE\r\nWHERE\t" + sKey_l;
+            bool bOk_l = ExecuteSql(ctx.cSqlProfile_f, CurrentSession.sErrorSql, ctx, 10004L);
+            CurrentSession.sErrorSql = "INSERT INTO\tSYSADM.S11FIRMA_PROFILE\r\n\t( HKEY, USER_ID, SECTION, ENTRY, FILENAME, VALUE )\r\nVALUES\t( :nHKey_p, :nUserID_f, :sSection_p, :sEntry_p, :sFileName_p, :sValue_p )";
+            bOk_l = bOk_l && ExecuteSql(ctx.cSqlProfile_f, CurrentSession.sErrorSql, ctx, 10004L);
+            try
+            {
+                Flat.Sql.Commit(ctx.cSqlProfile_f.GetHandle(), true);
+            }
+            catch (SalSqlException)
+            {
+                GlobalDefinitions.Fehler(10004L);
+                bOk_l = false;
+            }
+            ctx.cSqlProfile_f.Disconnect();
+            return bOk_l;
+        }
 
         private const long OF_Write = 1L;
         private const long OF_Append = 3L;

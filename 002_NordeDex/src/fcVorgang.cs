@@ -16,7 +16,10 @@ namespace NordeDex
             WhereContext ctx = new WhereContext(this);
             ctx.cSql_f = new fcSqlHandle();
             ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_VOR");
+            // One case is found whether it is open or closed; Finish sets the flag from its row.
+            bAbgeschlossen_i = true;
             ctx.sWhere_f = GetWhere();
+            bAbgeschlossen_i = false;
             if (ctx.sTable_f == "")
                 return 0;
             ctx.nAnzahl_f = GlobalDefinitions.SelectInto(ctx.cSql_f, "SELECT\t" + GetFrom() + "\r\nFROM\t" + ctx.sTable_f +

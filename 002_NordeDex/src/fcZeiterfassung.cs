@@ -49,7 +49,7 @@ namespace NordeDex {
 			Überrechnen(dDatum_i, nBearbeiter_i);
 			return 0;
 		}
-		/// <summary>Books an activity of that type (-11 arrive, -12 leave, -9 break, -14 trip).</summary>
+		/// <summary>Books an activity of that type (-11 arrive, -12 leave, -9 break, -14 trip, -13 back at work after a stop).</summary>
 		public virtual SalDecimal Save(SalDecimal nTyp_p) {
 			nTyp_i = nTyp_p;
 			return Save();

@@ -77,6 +77,10 @@ namespace NordeDex.Tests
             var found = NordeDexHost.Call(client, "Vorgang.asmx/oPopulate", new { nID_p = 1, nAdressID_p = 1, nAdressTyp_p = 1 }).result;
             Assert.Equal("Fenster Neubau", found.GetProperty("sBetreff_i").GetString());
             Assert.Equal("15.01.2027", found.GetProperty("sLiefertermin_i").GetString());
+            // A closed case is read by its ID too.
+            var closed = NordeDexHost.Call(client, "Vorgang.asmx/oPopulate", new { nID_p = 2, nAdressID_p = 1, nAdressTyp_p = 1 }).result;
+            Assert.Equal("Reparatur Tür", closed.GetProperty("sBetreff_i").GetString());
+            Assert.True(closed.GetProperty("bAbgeschlossen_i").GetBoolean());
             Assert.Equal("Hamburg", NordeDexHost.Call(client, "Vorgang.asmx/oGetAdresse", new { nAdressTyp_p = 1, nAdressID_p = 1 }).result.GetProperty("sOrt_i").GetString());
             Assert.Equal(80, NordeDexHost.Call(client, "Vorgang.asmx/oGetDateiarchivRef", new { cVorgang_p = new { nID_i = 1, nAdressID_i = 1, nAdressTyp_i = 1 } }).result.GetProperty("nModul_i").GetDecimal());
         }

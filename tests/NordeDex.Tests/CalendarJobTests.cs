@@ -33,6 +33,8 @@ namespace NordeDex.Tests
             Assert.Equal("KW 53 2026", week.GetProperty("sName_i").GetString());
             Assert.Equal("28.12.2026", week.GetProperty("cTag1_i").GetProperty("sTitle_i").GetString());
             Assert.Equal("03.01.2027", week.GetProperty("cTag7_i").GetProperty("sTitle_i").GetString());
+            Assert.Equal("KW 1 2027", NordeDexHost.Call(client, "Kalender.asmx/oGetZeitraumNext", new { nMonat_p = 0 }).result.GetProperty("sName_i").GetString());
+            Assert.Equal("KW 53 2026", NordeDexHost.Call(client, "Kalender.asmx/oGetZeitraumPrevious", new { nMonat_p = 0 }).result.GetProperty("sName_i").GetString());
         }
 
         [Fact]
@@ -44,6 +46,7 @@ namespace NordeDex.Tests
             Assert.Equal(new[] { "Urlaub DEMO", "Aufmaß AU: 5001", "Vorgang 1 Fenster Neubau", "Teamrunde" }, NordeDexHost.Texts(day, "sBetreff_i"));
             Assert.Equal(new[] { "", "09:00 - 10:30", "11:00 - 12:00", "14:00 - 15:00" }, NordeDexHost.Texts(day, "sZeit_i"));
             Assert.Equal("DEMO, MAX", day[3].GetProperty("sMitarbeiter_i").GetString());
+            Assert.Equal(2, day[2].GetProperty("nTyp_i").GetDecimal());
 
             Assert.True(NordeDexHost.Call(client, "dlgKalenderConfig.asmx/oChangeKalenderAnsicht", new { nMonat_p = 0 }).result.GetBoolean());
             Assert.Equal(0, NordeDexHost.Call(client, "Kalender.asmx/oGetConfig").result.GetProperty("nMonat_i").GetDecimal());
@@ -57,7 +60,10 @@ namespace NordeDex.Tests
             Assert.Equal(1, NordeDexHost.Call(client, "Zeiterfassung.asmx/oInit").result.GetProperty("nEnableKommen").GetDecimal());
             foreach (string booking in new[] { "oKommen", "oPauseStart", "oPauseStop" })
                 Assert.Equal(0, NordeDexHost.Call(client, "Zeiterfassung.asmx/" + booking).result.GetDecimal());
-            NordeDexHost.Call(client, "Zeiterfassung.asmx/oProjektStart", new { cProjekt_p = new { nTyp_i = 1, sText_i = "Montage Lindenweg", nDokTyp_i = 6, nDokID_i = 5001 } });
+            // After a stop the user is back at work: the four actions are offered again.
+            var page = NordeDexHost.Call(client, "Zeiterfassung.asmx/oInit").result;
+            Assert.Equal(new[] { 0m, 1m }, new[] { "nEnableKommen", "nEnableProjektStart" }.Select(f => page.GetProperty(f).GetDecimal()));
+            NordeDexHost.Call(client, "Zeiterfassung.asmx/oProjektStart", new { cProjekt_p = new { nTyp_i = -1, sText_i = "Montage Lindenweg", nDokTyp_i = 6, nDokID_i = 5001 } });
             NordeDexHost.Call(client, "Zeiterfassung.asmx/oProjektStop");
             var carriers = NordeDexHost.Call(client, "Zeiterfassung.asmx/oGetSpeditionen").result;
             Assert.Equal(new[] { "Eigener LKW 1", "Eigener LKW 2" }, NordeDexHost.Texts(carriers, "sName1_i"));

@@ -25,7 +25,10 @@ namespace NordeDex.Tests
             var client = _host.Client();
             var login = new { cLogin_p = new { nModus_i = 1, sDatabase_i = "NORDEDEX", sCode_i = "ABC123" } };
             // The invoiced order 5003 is not listed; the free user is not signed in.
-            Assert.Equal(new[] { 5002m, 5001m }, Numbers(NordeDexHost.Call(client, "DokumentUebersichtFree.asmx/oLogin", login).result));
+            var open = NordeDexHost.Call(client, "DokumentUebersichtFree.asmx/oLogin", login).result;
+            Assert.Equal(new[] { 5002m, 5001m }, Numbers(open));
+            // Prices are never shown to the free user.
+            Assert.Equal("", open[0].GetProperty("sNetto_i").GetString());
             Assert.NotEqual(HttpStatusCode.OK, NordeDexHost.Call(client, "Main.asmx/oGetToday").status);
             Assert.Equal(0, NordeDexHost.Call(_host.Client(), "DokumentUebersichtFree.asmx/oLogin", new { cLogin_p = new { nModus_i = 1, sDatabase_i = "NORDEDEX", sCode_i = "NOPE" } }).result.GetArrayLength());
             // A code whose order is invoiced lets no one in.
@@ -40,6 +43,8 @@ namespace NordeDex.Tests
             Assert.Equal("Auftrag", found.GetProperty("sDokTyp_i").GetString());
             Assert.Equal("15.01.2027", found.GetProperty("sLiefertermin_i").GetString());
             Assert.Equal(new[] { 5003m, 5002m, 5001m }, Numbers(NordeDexHost.Call(client, "DokumentUebersicht.asmx/oGetDokumente", new { cDokument_p = new { nDokTyp_i = 6, cHauptadresse_i = new { sMcode_i = "mus" } } }).result));
+            // The orders' history (type 11) is read from the history table.
+            Assert.Equal(new[] { 4500m }, Numbers(NordeDexHost.Call(client, "DokumentUebersicht.asmx/oGetDokumente", new { cDokument_p = new { nDokTyp_i = 11, nArchiviertSuche_i = 1 } }).result));
         }
 
         [Fact]
@@ -68,18 +73,15 @@ namespace NordeDex.Tests
         }
 
         [Fact]
-        public void N9_UploadedFileIsFoundByItsReferenceWhileTheUnlicensedListsStayEmpty()
+        public void N9_UploadIsStoredWhileTheUnlicensedArchiveReadsNothing()
         {
             var client = _host.LoggedIn();
             var reference = new { nModul_i = 6, nRef1_i = 5002, nRef2_i = 0, nRef3_i = 0, nRef4_i = 0, nRef5_i = 0, nRef6_i = 0, nRef7_i = 0 };
-            NordeDexHost.Call(client, "DateiarchivUpload.asmx/oUpload", new { binFile_p = new[] { 72, 97, 108, 108, 111 }, sFileName_p = "skizze", sFileType_p = ".txt", cRef_p = reference });
-            // The demo data holds reference 1; the upload is the second.
-            var file = NordeDexHost.Call(client, "DateiarchivEinzeln.asmx/oGetDatei", new { nRefID_p = 2 }).result;
-            Assert.Equal("skizze.txt", file.GetProperty("sName_i").GetString());
-            Assert.Equal("Hallo", client.GetStringAsync(file.GetProperty("sPfadClient_i").GetString()).Result);
-            Assert.Equal("lindenweg.txt", NordeDexHost.Call(client, "DateiarchivEinzeln.asmx/oGetDatei", new { nRefID_p = 1 }).result.GetProperty("sName_i").GetString());
+            Assert.Equal(0, NordeDexHost.Call(client, "DateiarchivUpload.asmx/oUpload", new { binFile_p = new[] { 72, 97, 108, 108, 111 }, sFileName_p = "skizze", sFileType_p = ".txt", cRef_p = reference }).result.GetDecimal());
+            Assert.Equal("Hallo"u8.ToArray(), (byte[])_host.Sql("SELECT D.DATEN FROM SYSADM.DOKARCHIVREF R JOIN SYSADM.DOKARCHIV A ON A.ID = R.ID_DOKUMENT JOIN SYSADM.DOKARCHIVDATEN D ON D.ID = A.ID WHERE R.ID_REF1 = 5002 AND A.DATEINAME = 'skizze.txt'"));
 
-            // The archive module (28) is not licensed: every list answers empty though files match.
+            // The archive module (28) is not licensed: neither one file by its reference nor any list is read.
+            Assert.Equal("", NordeDexHost.Call(client, "DateiarchivEinzeln.asmx/oGetDatei", new { nRefID_p = 1 }).result.GetProperty("sName_i").GetString());
             Assert.Equal(0, NordeDexHost.Call(client, "Dateiarchiv.asmx/oGetDateien", new { cRef_p = reference }).result.GetArrayLength());
             Assert.Equal(0, NordeDexHost.Call(client, "Dokument.asmx/oGetDateiarchiv", new { nDokTyp_p = 6, nDokID_p = 5001 }).result.GetArrayLength());
             Assert.Equal(0, NordeDexHost.Call(client, "AdressenKopf.asmx/oGetDateiarchiv", new { nAdressID_p = 1, nAdressTyp_p = 1 }).result.GetArrayLength());

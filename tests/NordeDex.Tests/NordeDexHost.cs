@@ -93,16 +93,18 @@ namespace NordeDex.Tests
             return client;
         }
 
-        /// <summary>Runs a statement on the database as SYSADM (to set up a case).</summary>
-        public void Sql(string statement)
+        /// <summary>Runs a statement on the database as SYSADM (to set up a case); a SELECT gives its first value.</summary>
+        public object Sql(string statement)
         {
+            object result;
             using (var connection = new Vallara.SQLBase.Data.SQLBaseConnection("Data Source=127.0.0.1;Port=2155;Database=NORDEDEX;User=SYSADM;Password=" + StandardPassword))
             {
                 connection.Open();
                 using (var command = new Vallara.SQLBase.Data.SQLBaseCommand(statement, connection))
-                    command.ExecuteNonQuery();
+                    result = statement.StartsWith("SELECT") ? command.ExecuteScalar() : command.ExecuteNonQuery();
                 connection.BeginTransaction().Commit();
             }
+            return result;
         }
 
         private void Start(string program, string arguments, string folder = null)

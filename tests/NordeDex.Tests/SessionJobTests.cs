@@ -25,6 +25,11 @@ namespace NordeDex.Tests
             Assert.Equal("Es wurde kein Passwort eingegeben.", Login(client, ""));
             Assert.Equal("Anmeldedaten sind ungültig.", Login(client, "wrong"));
             Assert.Equal("0", Login(client, "demo"));
+            // A failed second log-in signs the session out; the single database stays the settings' one.
+            Assert.Equal("Anmeldedaten sind ungültig.", NordeDexHost.Call(client, "Login.asmx/oLogin", new { sDatenbank_p = "NODB", sNutzer_p = "DEMO", sPasswort_p = "demo" }).result.GetString());
+            Assert.NotEqual(HttpStatusCode.OK, NordeDexHost.Call(client, "Main.asmx/oGetToday").status);
+            Assert.Equal("NORDEDEX", NordeDexHost.Call(client, "Login.asmx/oGetOneDatabase").result.GetString());
+            Assert.Equal("0", NordeDexHost.Call(client, "Login.asmx/oLogin", new { sDatenbank_p = "", sNutzer_p = "DEMO", sPasswort_p = "demo" }).result.GetString());
         }
 
         [Fact]
