@@ -711,7 +711,8 @@ namespace Vallara.SQLBase.Data
             {
                 SQLBaseParameter par = null;
                 var bindName = m_cmd.BindList.Count > 0 ? m_cmd.BindList[i] : string.Empty;
-                var index = paramNames.IndexOfRegex(bindName, nameRegEx, 1);
+                // A '?' (no name) takes the next unnamed parameter in the positional walk below.
+                var index = bindName.Length > 0 ? paramNames.IndexOfRegex(bindName, nameRegEx, 1) : -1;
                 // Stored procedure parameters that do not match by name fall back to the parsed
                 // parameter name at this position, or to the 1-based position number.
                 if (index == -1 && m_cmd.CommandType == CommandType.StoredProcedure)

@@ -19,6 +19,7 @@ namespace SQLBaseServer
         public string Header;
         public string Table = string.Empty;
         public string Name = string.Empty;
+        public bool NotNull;
         public ColumnType Type;
         public byte[] HeaderBytes;
     }
@@ -98,7 +99,7 @@ namespace SQLBaseServer
             for (int i = 0; i < prepared.Count; i++)
             {
                 string item = i < items.Count ? items[i] : string.Empty;
-                var column = new Column { Header = prepared[i].Name, Table = prepared[i].Table, Name = prepared[i].Column };
+                var column = new Column { Header = prepared[i].Name, Table = prepared[i].Table, Name = prepared[i].Column, NotNull = prepared[i].NotNull };
                 if (column.Name.Length > 0)
                     column.Type = ColumnType.FromDeclared(prepared[i].Declared);
                 else if (SelectList.StripAlias(item) == item && item.Length > 0)

@@ -246,6 +246,7 @@ namespace SQLBaseServer
         internal sealed class Item
         {
             public string Name, Declared, Table, Column;
+            public bool NotNull;
         }
 
         /// <summary>Prepares a statement without running it and returns its result columns; a wrong one throws SQLite's error.</summary>
@@ -259,13 +260,18 @@ namespace SQLBaseServer
                 var items = new List<Item>();
                 for (int i = 0; i < SQLitePCL.raw.sqlite3_column_count(statement); i++)
                 {
-                    items.Add(new Item
+                    var item = new Item
                     {
                         Name = SQLitePCL.raw.sqlite3_column_name(statement, i).utf8_to_string(),
                         Declared = SQLitePCL.raw.sqlite3_column_decltype(statement, i).utf8_to_string(),
                         Table = SQLitePCL.raw.sqlite3_column_table_name(statement, i).utf8_to_string() ?? string.Empty,
                         Column = SQLitePCL.raw.sqlite3_column_origin_name(statement, i).utf8_to_string() ?? string.Empty
-                    });
+                    };
+                    // A column of a table is nullable as the table declares it.
+                    item.NotNull = item.Table.Length > 0 && SQLitePCL.raw.sqlite3_table_column_metadata(connection.Handle,
+                        SQLitePCL.raw.sqlite3_column_database_name(statement, i).utf8_to_string(), item.Table, item.Column,
+                        out string _, out string _, out int notNull, out int _, out int _) == 0 && notNull != 0;
+                    items.Add(item);
                 }
                 return items;
             }

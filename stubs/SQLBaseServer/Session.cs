@@ -55,6 +55,8 @@ namespace SQLBaseServer
         private readonly Dictionary<ushort, Cursor> _cursors = new Dictionary<ushort, Cursor>();
         private readonly Dictionary<ushort, byte[]> _parameters = new Dictionary<ushort, byte[]>();
         private bool _inTransaction;
+        /// <summary>The statement of the request being answered, as the client sent it.</summary>
+        private string _statement;
 
         public int ProcessNumber;
         public string User = string.Empty;
@@ -104,6 +106,7 @@ namespace SQLBaseServer
                     reader.ReadInt16();                              // checksum
                     Requests++;
                     Reply reply;
+                    _statement = null;
                     try
                     {
                         reply = Handle(function, flag, cursor, reader);
@@ -115,6 +118,7 @@ namespace SQLBaseServer
                     catch (SqliteException error)
                     {
                         reply = Reply.Failure((short)(error.SqliteErrorCode == 9 ? Codes.Cancelled : Codes.Sql), error.Message.Replace("SQLite Error " + error.SqliteErrorCode + ": ", ""));
+                        reply.ErrorPosition = ErrorPosition(error.Message);
                     }
                     byte[] bytes = reply.ToBytes();
                     _stream.Write(bytes, 0, bytes.Length);
@@ -328,8 +332,25 @@ namespace SQLBaseServer
             throw new ServerError(SQLBaseError.SERVER_ERROR_NOCURSOR);
         }
 
+        /// <summary>
+        /// Where SQLite's message names the offending text (no such table or column, a syntax
+        /// error near it), its offset in the statement as the client sent it; else 0.
+        /// </summary>
+        private short ErrorPosition(string message)
+        {
+            var match = System.Text.RegularExpressions.Regex.Match(message, "(?:no such (?:table|column): |near \")([^\"']+)");
+            if (!match.Success || _statement == null)
+                return 0;
+            string text = match.Groups[1].Value;
+            int at = _statement.IndexOf(text, StringComparison.OrdinalIgnoreCase);
+            if (at < 0)
+                at = _statement.IndexOf(text.Substring(text.LastIndexOf('.') + 1), StringComparison.OrdinalIgnoreCase);
+            return (short)Math.Max(at, 0);
+        }
+
         private void Compile(Cursor cursor, string sql, Reply reply)
         {
+            _statement = sql;
             if (ServerLevel)
                 cursor.CompileServerStatement(sql);
             else
@@ -362,7 +383,7 @@ namespace SQLBaseServer
                 body.Write((short)0);                          // label length
                 body.Write((byte)type.Database);
                 body.Write((byte)type.External);
-                body.Write((byte)1);                           // nullable
+                body.Write((byte)(column.NotNull ? 0 : 1));    // nullable
                 body.Write(new byte[3]);
             }
             foreach (Column column in cursor.Columns)

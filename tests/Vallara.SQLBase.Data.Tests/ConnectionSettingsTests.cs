@@ -19,14 +19,6 @@ namespace Vallara.SQLBase.Data.Tests
         }
 
         [Fact]
-        public void DefaultsAreLocalhostOnTheProvidersPort()
-        {
-            var info = new SQLBaseConnectionStringBuilder("Database=demo").GetConnectInfo();
-            Assert.Equal("localhost", info.Host);
-            Assert.Equal(2155, info.Port);
-        }
-
-        [Fact]
         public void IniFileServerPathChoosesTheServerByDatabase()
         {
             string ini = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ini");

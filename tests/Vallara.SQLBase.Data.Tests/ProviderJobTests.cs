@@ -49,7 +49,15 @@ namespace Vallara.SQLBase.Data.Tests
             first.Close();
             var second = _server.Open(pooled);
             Assert.Equal(1, Processes());           // the closed connection was reused
+            var third = _server.Open(pooled);
             second.Close();
+            third.Close();
+            Assert.Equal(2, Processes());
+            SQLBaseConnection.ClearPool(third);     // closes the idle pooled connections on the server
+            for (int i = 0; i < 50 && Processes() > 0; i++)
+                Thread.Sleep(20);
+            Assert.Equal(0, Processes());
+            _server.Open(pooled).Close();
             SQLBaseConnection.ClearAllPools();
             for (int i = 0; i < 50 && Processes() > 0; i++)
                 Thread.Sleep(20);
@@ -74,6 +82,13 @@ namespace Vallara.SQLBase.Data.Tests
                 using (var command = new SQLBaseCommand($"SELECT COUNT(*) FROM {table} WHERE NAME = :1", connection))
                 {
                     command.Parameters.Add(new SQLBaseParameter("1", "both"));
+                    Assert.Equal(2m, Convert.ToDecimal(command.ExecuteScalar()));
+                }
+                // Each ? binds the next unnamed parameter.
+                using (var command = new SQLBaseCommand($"SELECT COUNT(*) FROM {table} WHERE ID < ? OR NAME = ?", connection))
+                {
+                    command.Parameters.Add(new SQLBaseParameter("", 2));
+                    command.Parameters.Add(new SQLBaseParameter("", "both"));
                     Assert.Equal(2m, Convert.ToDecimal(command.ExecuteScalar()));
                 }
             }
@@ -186,6 +201,9 @@ namespace Vallara.SQLBase.Data.Tests
                 Assert.Single(connection.GetSchema("PrimaryKeys", new[] { null, null, table }).Rows);
                 Assert.Single(connection.GetSchema("Foreign_Keys", new[] { null, null, table }).Rows);
                 Assert.Contains(connection.GetSchema("Users").Rows.Cast<DataRow>(), r => (string)r["USER_NAME"] == "SYSADM");
+                using (var command = new SQLBaseCommand($"SELECT ID, NAME FROM {table}", connection))
+                using (var reader = command.ExecuteReader())
+                    Assert.Equal(new[] { false, true }, reader.GetSchemaTable().Rows.Cast<DataRow>().Select(r => (bool)r["AllowDBNull"]));
             }
         }
 
@@ -270,6 +288,8 @@ namespace Vallara.SQLBase.Data.Tests
                 var error = Assert.Throws<SQLBaseException>(() => Execute(connection, "SELECT * FROM NO_SUCH_TABLE"));
                 Assert.Equal(SQLBaseError.SERVER_ERROR_SQL, error.SQLBaseErrorCode);
                 Assert.Contains("NO_SUCH_TABLE", error.Message);
+                Assert.Equal(14, error.ErrorPosition);
+                Assert.Equal(7, Assert.Throws<SQLBaseException>(() => Execute(connection, "SELECT NOPE FROM SYSADM.SYSTABLES")).ErrorPosition);
             }
             var login = Assert.Throws<SQLBaseException>(() => new SQLBaseConnection(_server.ConnectionString().Replace("Password=SYSADM", "Password=wrong")).Open());
             Assert.Equal(SQLBaseError.SERVER_ERROR_LOGIN, login.SQLBaseErrorCode);

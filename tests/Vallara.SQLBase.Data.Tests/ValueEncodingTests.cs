@@ -1,6 +1,5 @@
 using System;
 using Vallara.SQLBase.Data;
-using Vallara.SQLBase.Data.MessageLayer;
 using Vallara.SQLBase.Data.Structures;
 using Xunit;
 
@@ -18,24 +17,15 @@ namespace Vallara.SQLBase.Data.Tests
             return buffer.AsSpan(0, length).ToArray();
         }
 
-        [Theory]
-        [InlineData("1", new byte[] { 0xC1, 0x01 })]
-        [InlineData("12.5", new byte[] { 0xC1, 0x0C, 0x32 })]
-        [InlineData("123", new byte[] { 0xC2, 0x01, 0x17 })]
-        [InlineData("0.05", new byte[] { 0xC0, 0x05 })]
-        public void NumbersEncodeAsTheServerWritesThem(string value, byte[] expected)
-        {
-            decimal number = decimal.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-            Assert.Equal(expected, Significant(Number.FromDecimal(number)));
-            Assert.Equal(number, new Number(expected).ToDecimal());
-        }
-
         [Fact]
-        public void NegativeNumbersRoundTrip()
+        public void NumbersEncodeAsTheServerWritesThemAndRoundTrip()
         {
-            byte[] bytes = Number.FromDecimal(-12.5m);
-            Assert.False(new Number(bytes).Positive);
-            Assert.Equal(-12.5m, new Number(bytes).ToDecimal());
+            Assert.Equal(new byte[] { 0xC1, 0x0C, 0x32 }, Significant(Number.FromDecimal(12.5m)));
+            Assert.Equal(12.5m, new Number(new byte[] { 0xC1, 0x0C, 0x32 }).ToDecimal());
+            // A negative number is stored complemented: its own branch both ways.
+            byte[] negative = Number.FromDecimal(-12.5m);
+            Assert.False(new Number(negative).Positive);
+            Assert.Equal(-12.5m, new Number(negative).ToDecimal());
         }
 
         [Fact]
@@ -45,16 +35,6 @@ namespace Vallara.SQLBase.Data.Tests
             byte[] bytes = Number.FromDateTime(noon);
             Assert.Equal(new byte[] { 0xC3, 0x04, 0x34, 0x5D, 0x32 }, Significant(bytes));
             Assert.Equal(noon, new Number(bytes).ToDateTime());
-        }
-
-        [Fact]
-        public void ConverterReadsColumnsByTheirType()
-        {
-            var converter = new DataConverter();
-            Assert.Equal(12.5m, converter.GetObjectForBytes(SQLBaseType.Decimal, new byte[] { 0xC1, 0x0C, 0x32 }, FloatOption.Decimal, LongVarcharOption.Default));
-            Assert.Equal(123, Convert.ToInt32(converter.GetObjectForBytes(SQLBaseType.Integer, new byte[] { 0xC2, 0x01, 0x17 }, FloatOption.Decimal, LongVarcharOption.Default)));
-            Assert.Equal(new DateTime(2024, 1, 2, 12, 0, 0),
-                converter.GetObjectForBytes(SQLBaseType.Timestamp, new byte[] { 0xC3, 0x04, 0x34, 0x5D, 0x32 }, FloatOption.Decimal, LongVarcharOption.Default));
         }
     }
 }

@@ -256,7 +256,7 @@ namespace Vallara.SQLBase.Data.ConnectionPooling
                         // the pool by Clear.
                         if (def.isAvailable) {
                             Vallara.SQLBase.Data.Log.Info(Vallara.SQLBase.Data.Log.Facility.CONNECTION, GetFormattedPoolMessage(pool, def, "Closing pooled connection"));
-                            def.connection.Close();
+                            def.connection.Disconnect(false);
                         }
                     }
                     pool.Clear();
@@ -273,8 +273,6 @@ namespace Vallara.SQLBase.Data.ConnectionPooling
                     foreach (ConnectionDef def in pool) {
                         if (def.isAvailable) {
                             Vallara.SQLBase.Data.Log.Info(Vallara.SQLBase.Data.Log.Facility.CONNECTION, GetFormattedPoolMessage(pool, def, "Closing pooled connection"));
-                            // Unlike ClearPool, this disconnects directly instead of calling
-                            // Close.
                             def.connection.Disconnect(false);
                         }
                     }
