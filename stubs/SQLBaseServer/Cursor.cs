@@ -58,6 +58,7 @@ namespace SQLBaseServer
         {
             CloseResult();
             _longBinds.Clear();
+            sql = Dialect.Catalog(sql);
             Statement = Dialect.Translate(sql);
             Columns = new List<Column>();
             CommandType = CommandTypeOf(sql);

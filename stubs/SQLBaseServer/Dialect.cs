@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 
 namespace SQLBaseServer
@@ -292,10 +293,7 @@ namespace SQLBaseServer
         /// </summary>
         public static readonly (string Name, string Columns, string Select)[] CatalogTables =
         {
-            ("SYSTABLES", "CREATOR VARCHAR(18), NAME VARCHAR(18), TYPE CHAR(1), SYSTEM CHAR(1), REMARKS VARCHAR(254), COLCOUNT SMALLINT",
-             @"SELECT 'SYSADM', m.name, CASE m.type WHEN 'view' THEN 'V' ELSE 'T' END, CASE WHEN m.name LIKE 'SYS%' THEN 'Y' ELSE 'N' END, NULL,
-                      (SELECT COUNT(*) FROM pragma_table_info(m.name))
-               FROM main.sqlite_master m WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite%'"),
+            ("SYSTABLES", "CREATOR VARCHAR(18), NAME VARCHAR(18), TYPE CHAR(1), SYSTEM CHAR(1), REMARKS VARCHAR(254), COLCOUNT SMALLINT", TableList),
             ("SYSCOLUMNS", "TBCREATOR VARCHAR(18), TBNAME VARCHAR(18), NAME VARCHAR(18), COLNO SMALLINT, COLTYPE VARCHAR(8), LENGTH INTEGER, SCALE SMALLINT, NULLS CHAR(1), REMARKS VARCHAR(254)",
              @"SELECT 'SYSADM', m.name, p.name, p.cid + 1, sb_coltype(p.type), sb_collength(p.type), sb_colscale(p.type),
                       CASE WHEN p.""notnull"" OR p.pk > 0 THEN 'N' ELSE 'Y' END, NULL
@@ -318,7 +316,42 @@ namespace SQLBaseServer
                WHERE m.type = 'table'"),
             ("SYSSYNONYMS", "CREATOR VARCHAR(18), NAME VARCHAR(18), TBCREATOR VARCHAR(18), TBNAME VARCHAR(18)", null),
             ("SYSUSERAUTH", "NAME VARCHAR(18)", null),
+            // The answers of the catalog commands (see Catalog): S is a system table; every known
+            // user may use every table, and nothing is granted by column.
+            ("CATALOG_TABLE", "CREATOR VARCHAR(18), TBNAME VARCHAR(18), TYPE CHAR(1), COLCOUNT SMALLINT, REMARKS VARCHAR(254)",
+             "SELECT CREATOR, NAME, CASE WHEN TYPE = 'T' AND SYSTEM = 'Y' THEN 'S' ELSE TYPE END, COLCOUNT, REMARKS FROM (" + TableList + ")"),
+            ("CATALOG_TABAUTH", "TBNAME VARCHAR(18), CREATOR VARCHAR(18), GRANTEE VARCHAR(18)",
+             "SELECT t.NAME, t.CREATOR, u.NAME FROM (" + TableList + ") t, temp.SYSUSERAUTH u"),
+            ("CATALOG_COLAUTH", "TBNAME VARCHAR(18), CREATOR VARCHAR(18), AUTH CHAR(1), GRANTEE VARCHAR(18), COLNAME VARCHAR(18)", null),
         };
+
+        private const string TableList =
+            @"SELECT 'SYSADM' AS CREATOR, m.name AS NAME, CASE m.type WHEN 'view' THEN 'V' ELSE 'T' END AS TYPE,
+                     CASE WHEN m.name LIKE 'SYS%' THEN 'Y' ELSE 'N' END AS SYSTEM, NULL AS REMARKS, (SELECT COUNT(*) FROM pragma_table_info(m.name)) AS COLCOUNT
+              FROM main.sqlite_master m WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite%'";
+
+        private static readonly Regex CatalogCommand = new Regex(
+            @"^\s*CATALOG\s+(TABLE|TABAUTH|COLAUTH)((?:\s*,?\s*\w+\s*=\s*'(?:[^']|'')*')*)\s*(?:SELECT\s+(.+?))?\s*;?\s*$",
+            RegexOptions.IgnoreCase | RegexOptions.Singleline);
+
+        /// <summary>
+        /// CATALOG TABLE|TABAUTH|COLAUTH [NAME='value', ...] [SELECT columns] as a SELECT of its
+        /// catalog table; TYPE='...' keeps the kinds whose letters it holds. Other SQL stays.
+        /// </summary>
+        public static string Catalog(string sql)
+        {
+            var match = CatalogCommand.Match(sql);
+            if (!match.Success)
+                return sql;
+            var select = new StringBuilder("SELECT ").Append(match.Groups[3].Success ? match.Groups[3].Value : "*")
+                .Append(" FROM CATALOG_").Append(match.Groups[1].Value.ToUpperInvariant()).Append(" WHERE 1 = 1");
+            foreach (Match filter in Regex.Matches(match.Groups[2].Value, @"(\w+)\s*=\s*('(?:[^']|'')*')"))
+            {
+                string name = filter.Groups[1].Value, value = filter.Groups[2].Value;
+                select.Append(name.Equals("TYPE", StringComparison.OrdinalIgnoreCase) ? $" AND INSTR({value}, TYPE) > 0" : $" AND {name} = {value}");
+            }
+            return select.ToString();
+        }
 
         /// <summary>Creates the catalog tables of a new connection.</summary>
         public static void CreateCatalog(SqliteConnection connection)

@@ -540,20 +540,25 @@ namespace SQLBaseServer
             if (parts.Length < 3 || !parts[0].Equals("STORE", StringComparison.OrdinalIgnoreCase))
                 throw new ServerError(Codes.Sql, "STORE needs a name and a statement");
             string statement = parts[2].Trim();
-            using (var check = Connection.CreateCommand())
+            bool procedure = statement.StartsWith("PROCEDURE", StringComparison.OrdinalIgnoreCase);
+            // A procedure is kept as written: SQLBase's procedure language is not run here.
+            if (!procedure)
             {
-                var translated = Dialect.Translate(statement);
-                check.CommandText = translated.Text;
-                for (int i = 1; i <= translated.Variables.Count; i++)
-                    check.Parameters.AddWithValue("?" + i, DBNull.Value);
-                check.Prepare();
+                using (var check = Connection.CreateCommand())
+                {
+                    var translated = Dialect.Translate(statement);
+                    check.CommandText = translated.Text;
+                    for (int i = 1; i <= translated.Variables.Count; i++)
+                        check.Parameters.AddWithValue("?" + i, DBNull.Value);
+                    check.Prepare();
+                }
             }
             using (var command = Connection.CreateCommand())
             {
                 command.CommandText = "INSERT OR REPLACE INTO SYSCOMMANDS (CREATOR, NAME, TYPE, TEXT) VALUES ($creator, $name, $type, $text)";
                 command.Parameters.AddWithValue("$creator", User);
                 command.Parameters.AddWithValue("$name", parts[1].ToUpperInvariant());
-                command.Parameters.AddWithValue("$type", statement.StartsWith("PROCEDURE", StringComparison.OrdinalIgnoreCase) ? "P" : "C");
+                command.Parameters.AddWithValue("$type", procedure ? "P" : "C");
                 command.Parameters.AddWithValue("$text", statement);
                 BeginWork();
                 command.ExecuteNonQuery();

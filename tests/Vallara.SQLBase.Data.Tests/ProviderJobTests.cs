@@ -201,6 +201,19 @@ namespace Vallara.SQLBase.Data.Tests
                 Assert.Single(connection.GetSchema("PrimaryKeys", new[] { null, null, table }).Rows);
                 Assert.Single(connection.GetSchema("Foreign_Keys", new[] { null, null, table }).Rows);
                 Assert.Contains(connection.GetSchema("Users").Rows.Cast<DataRow>(), r => (string)r["USER_NAME"] == "SYSADM");
+                Execute(connection, $"CREATE VIEW V{table} AS SELECT ID, NAME FROM {table}");
+                var views = connection.GetSchema("Views").Rows.Cast<DataRow>().Select(r => (string)r["TABLE_NAME"]).ToList();
+                Assert.Contains("V" + table, views);
+                Assert.DoesNotContain(table, views);
+                foreach (var (name, kind, count) in new[] { (table, "TABLE", 3L), ("V" + table, "VIEW", 2L) })
+                {
+                    DataRow info = connection.GetSchema("TablesInfo", new[] { null, null, name }).Rows.Cast<DataRow>().Single();
+                    Assert.Equal((kind, count), ((string)info["TABLE_TYPE"], (long)info["CARDINALITY"]));
+                }
+                Assert.Contains(connection.GetSchema("TablePrivileges", new[] { null, null, table }).Rows.Cast<DataRow>(), r => (string)r["GRANTEE"] == "SYSADM");
+                Assert.Empty(connection.GetSchema("ColumnPrivileges", new[] { null, null, table, "ID" }).Rows);
+                Execute(connection, $"STORE P{table} PROCEDURE: Actions Return 1");
+                Assert.StartsWith("PROCEDURE:", (string)connection.GetSchema("Procedures", new[] { null, null, "P" + table }).Rows.Cast<DataRow>().Single()["PROCEDURE_DEFINITION"]);
                 using (var command = new SQLBaseCommand($"SELECT ID, NAME FROM {table}", connection))
                 using (var reader = command.ExecuteReader())
                     Assert.Equal(new[] { false, true }, reader.GetSchemaTable().Rows.Cast<DataRow>().Select(r => (bool)r["AllowDBNull"]));
