@@ -128,7 +128,7 @@ namespace SQLBaseServer
             }
         }
 
-        private static void AddNullParameters(SqliteCommand command, int count)
+        internal static void AddNullParameters(SqliteCommand command, int count)
         {
             for (int i = 1; i <= count; i++)
                 command.Parameters.AddWithValue("?" + i, DBNull.Value);

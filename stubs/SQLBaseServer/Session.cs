@@ -507,8 +507,7 @@ namespace SQLBaseServer
             using (var command = Connection.CreateCommand())
             {
                 command.CommandText = "EXPLAIN QUERY PLAN " + cursor.Statement.Text;
-                for (int i = 1; i <= cursor.Statement.Variables.Count; i++)
-                    command.Parameters.AddWithValue("?" + i, DBNull.Value);
+                Cursor.AddNullParameters(command, cursor.Statement.Variables.Count);
                 using (var reader = command.ExecuteReader())
                     while (reader.Read())
                         lines.Add(reader.GetString(3));
@@ -548,8 +547,7 @@ namespace SQLBaseServer
                 {
                     var translated = Dialect.Translate(statement);
                     check.CommandText = translated.Text;
-                    for (int i = 1; i <= translated.Variables.Count; i++)
-                        check.Parameters.AddWithValue("?" + i, DBNull.Value);
+                    Cursor.AddNullParameters(check, translated.Variables.Count);
                     check.Prepare();
                 }
             }
