@@ -182,10 +182,8 @@ namespace Vallara.SQLBase.Data.MessageLayer
 		{
 			get
 			{
-				// The length is stored as 16 bits, but the getter masks it to the low byte, so a
-				// stored 300 reads back as 44 while the full value is written.
-				Int16 l = (Int16)((Int16)(mbdlen & 0xff));
-				return l;
+				// The length is stored as 16 bits and is read back whole, as it is written.
+				return mbdlen;
 			}
 
 			set
