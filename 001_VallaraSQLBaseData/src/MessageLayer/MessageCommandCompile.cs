@@ -188,7 +188,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
             {
                 // The number of array items may differ from the number of results, so
                 // handle this case explicitly
-                for (int i = 0; i < msgCompile.NumberOfSelectItem; i++)
+                for (int i = 0; i < msgCompile.NumberOfCompileSelectInfo; i++)
                 {
                     MessageCompileSelectInfo compileSelectInfo = MessageCompileSelectInfoFactory.getObject(msgVersion);
                     compileSelectInfo.readThis(mis);
@@ -200,9 +200,8 @@ namespace Vallara.SQLBase.Data.MessageLayer
                     SelectItemDescriptor selectItemDescriptor = new SelectItemDescriptor();
                     selectItemDescriptor.programDataType = (byte)1;
 
-                    // This cannot be true inside the enclosing check that the count is greater
-                    // than 0, so the defaults are never used here.
-                    if (msgCompile.NumberOfCompileSelectInfo < 1)
+                    // Items beyond the select info records that were read use the defaults.
+                    if (i >= compileSelectInfos.Count)
                     {
                         // Use defaults if there are no descriptors
                         selectItemDescriptor.externalDataType = (SQLBaseType)0;
