@@ -214,8 +214,6 @@ namespace Vallara.SQLBase.Data.MessageLayer
                     else
                     {
                         MessageCompileSelectInfo compileSelectInfo = compileSelectInfos[i];
-                        // The buffers are sized from lengths masked to 8 bits, so at most 255
-                        // bytes are read for each header or label.
                         byte[] byteColumnHeader = new byte[compileSelectInfo.ColumnHeaderLength];
                         byte[] byteLabelInfo = new byte[compileSelectInfo.LabelInfoLength];
                         selectItemDescriptor.databaseDataType = compileSelectInfo.DatabaseDataType;

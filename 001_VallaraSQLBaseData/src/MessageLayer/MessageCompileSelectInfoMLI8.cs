@@ -22,7 +22,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
         internal byte csipre;	// UByte The precision for decimals
         internal byte csisca;	// UByte The scale for decimals
         /// <summary>
-        /// Read as 16 bits on the wire, but the length getters keep only the low 8 bits.
+        /// Read as 16 bits on the wire, and the column header and label length getters read them unsigned, up to 65535.
         /// </summary>
         internal Int16 csichl;	// Unsigned Short Column Header Length
         internal Int16 csilbl;	// Unsigned Short Label Info Length
@@ -84,16 +84,16 @@ namespace Vallara.SQLBase.Data.MessageLayer
         {
             get
             {
-                // The mask is 0xFF, not 0xFFFF, so a header length of 300 reads as 44, and fewer
+                // The mask is 0xFFFF, so a header length of 300 reads as 300, and all its
                 // bytes are then read from the stream.
-                return (int)((int)this.csichl & (int)0xFF);
+                return (int)((int)this.csichl & (int)0xFFFF);
             }
         }
         public virtual int LabelInfoLength
         {
             get
             {
-                return (int)((int)this.csilbl & (int)0xFF);
+                return (int)((int)this.csilbl & (int)0xFFFF);
             }
         }
         public virtual SQLBaseDbType DatabaseDataType
