@@ -32,6 +32,10 @@ namespace Vallara.SQLBase.Data.MessageLayer
         }
         public MessageGetParameterOut Send(MessageGetParameterIn inputParams, byte functionCode)
         {
+            return Send(inputParams, functionCode, true);
+        }
+        private MessageGetParameterOut Send(MessageGetParameterIn inputParams, byte functionCode, bool retry)
+        {
            
             MessageHeader header = new MessageHeader();
             header.Flag = 0;
@@ -64,13 +68,13 @@ namespace Vallara.SQLBase.Data.MessageLayer
             }
 
             // when the server rejects one of the two function codes, retry with the other one
-            if (functionCode == 75 && outputParams.errorCode == 1305)
+            if (retry && functionCode == 75 && outputParams.errorCode == 1305)
             {
-                return Send(inputParams, 85);
+                return Send(inputParams, 85, false);
             }
-            if (functionCode == 85 && outputParams.errorCode == 1304)
+            if (retry && functionCode == 85 && outputParams.errorCode == 1304)
             {
-                return Send(inputParams, 75);
+                return Send(inputParams, 75, false);
             }
             return outputParams;
         }
