@@ -454,7 +454,10 @@ namespace Vallara.SQLBase.Data.Parser
             else if ((inputLen >= 2) && (strInput.Substring(lStartPos, 2) == "0X"))
             {
                 int hexDigitsCount = 0;
-                EatHex(ref strInput, lStartPos + 2, ref hexDigitsCount);
+                if (inputLen > 2)
+                {
+                    EatHex(ref strInput, lStartPos + 2, ref hexDigitsCount);
+                }
                 // With no hex digits, bRet is still true but lAdvanceBy and the text are left as
                 // the caller set them.
                 if (hexDigitsCount > 0)
@@ -523,9 +526,8 @@ namespace Vallara.SQLBase.Data.Parser
             {
                 lTempPos = lCalcPos;
                 lCalcPos++;
-                // This reads past the end when E is the last character, since only lChksBal > 0
-                // was checked.
-                chChar = strInput[lCalcPos];
+                // '\0' stands in when E is the last character.
+                chChar = (lChksBal > 1) ? strInput[lCalcPos] : '\0';
 
                 if (lChksBal > 1 && (chChar == '-' | chChar == '+'))
                 {
