@@ -424,7 +424,7 @@ namespace Vallara.SQLBase.Data.ResultSet
 
         public bool MoveNext()
         {
-            return m_reader.NextResult();
+            return m_reader.Read();
         }
 
         public void Reset()
