@@ -99,16 +99,16 @@ namespace Vallara.SQLBase.Data
         public SQLBaseCommand(string cmdText, SQLBaseConnection connection, SQLBaseTransaction txn)
             : this()
         {
-            // This constructor dereferences connection before the null check below, so it requires
-            // a non-null connection.
-            using (connection.WaitForLongToComplete(false))
+            // The connection may be null. It is only waited on and registered with when present.
+            using (connection != null ? connection.WaitForLongToComplete(false) : (IDisposable)null)
             {
                 designTimeVisible = true;
                 m_commandText = cmdText;
                 m_connection = connection;
                 // A weak reference is registered so the connection can track its commands without
                 // keeping them alive. Dispose removes the entry.
-                m_connection.m_referencedCommands.Add(new WeakReference(this));
+                if (m_connection != null)
+                    m_connection.m_referencedCommands.Add(new WeakReference(this));
 
                 // An explicit transaction takes precedence. Otherwise the connection's current
                 // transaction, if any, is used.
@@ -369,16 +369,13 @@ namespace Vallara.SQLBase.Data
                         Transaction.TransactionRolledBack -= TransactionCommittedOrRolledBack;
                     }
 
-                    // The handlers are attached through the Transaction getter, which returns the
-                    // connection's current transaction and not value. On a first attach that
-                    // getter is still null until the connection's transaction is assigned further
-                    // down.
+                    // The handlers are attached to value, the transaction being assigned.
                     if (value != null)
                     {
                         //enter a transaction; stamp out autocommit, but record what it was before it changed
                         //await commit OR rollback to reinstate autocommit
-                        Transaction.TransactionCommitted += TransactionCommittedOrRolledBack;
-                        Transaction.TransactionRolledBack += TransactionCommittedOrRolledBack;
+                        value.TransactionCommitted += TransactionCommittedOrRolledBack;
+                        value.TransactionRolledBack += TransactionCommittedOrRolledBack;
                         // The autocommit state in force before the transaction is remembered, so a
                         // commit, rollback or detach can restore it.
                         m_bAutoCommitLast = m_bAutoCommit;
@@ -1583,9 +1580,12 @@ namespace Vallara.SQLBase.Data
             }
             
             // This runs even when InternalOpenCursor returned early because the connection was not
-            // open. The handler then opens the cursor once the connection reaches Open. A null
-            // connection here throws.
-            m_connection.StateChange += m_stateHandler;
+            // open. The handler then opens the cursor once the connection reaches Open. With no
+            // connection nothing is subscribed.
+            if (m_connection != null)
+            {
+                m_connection.StateChange += m_stateHandler;
+            }
         }
 
         private void SetAutoCommit(bool flag)
