@@ -51,8 +51,10 @@ namespace Vallara.SQLBase.Data
             if (string.IsNullOrEmpty(m_cmd.Connection.ServerName))
             {
                 var connString = m_cmd.Connection.ConnectionString + ";server=" + serverName;
-                var dummyCon = new SQLBaseConnection(connString);
-                return dummyCon.GetDatabaseList();
+                using (var dummyCon = new SQLBaseConnection(connString))
+                {
+                    return dummyCon.GetDatabaseList();
+                }
             }
 
             return m_cmd.Connection.GetDatabaseList();
