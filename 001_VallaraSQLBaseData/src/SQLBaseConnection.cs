@@ -538,8 +538,8 @@ namespace Vallara.SQLBase.Data
             get { return m_localCurrentTransaction; }
             set
             {
-                // A new transaction turns autocommit off and records it. Clearing the transaction
-                // restores the recorded value and sends it to the server only when it is false.
+                // A new transaction records autocommit and turns it off. Clearing the transaction
+                // restores the recorded value and sends it to the server.
                 if (m_localCurrentTransaction != value)
                 {
                     m_localCurrentTransaction = value;
@@ -547,16 +547,13 @@ namespace Vallara.SQLBase.Data
                     {
                         if (value != null)
                         {
-                            SetAutoCommit(false);
                             m_autoCommitLast = m_autoCommit;
+                            SetAutoCommit(false);
                         }
                         else
                         {
                             m_autoCommit = m_autoCommitLast;
-                            if (!m_autoCommit)
-                            {
-                                SetAutoCommit(m_autoCommit);
-                            }
+                            SetAutoCommit(m_autoCommit);
                         }
                     }
                 }
@@ -1053,6 +1050,13 @@ namespace Vallara.SQLBase.Data
                 Log.Error(Log.Facility.CONNECTION, "Attempting to reuse a disposed connection! ConnectionString = " + ConnectionStringBuilder.GetSecureConnectionString());
             }
 
+			// Open requires a fully closed connection. A connection that is connecting,
+			// executing or fetching is rejected.
+			if (State != ConnectionState.Closed)
+            {
+				throw new InvalidOperationException("Connection must be closed before calling Open method.");
+            }
+
 		    // Only modes 2, 3, 9 and 11 are accepted, and 3, 9 and 11 mark the connection as in
 		    // recovery. Anything else throws before any state changes.
 		    if (mode.HasValue)
@@ -1075,13 +1079,6 @@ namespace Vallara.SQLBase.Data
 			try
 			{
 				Log.Verbose(Log.Facility.CONNECTION, "SqlbaseConnection.Open");
-
-				// Open requires a fully closed connection. A connection that is connecting,
-				// executing or fetching is rejected.
-				if (State != ConnectionState.Closed)
-                {
-					throw new InvalidOperationException("Connection must be closed before calling Open method.");
-                }
 
 				SetState(ConnectionState.Connecting);
 
@@ -1241,6 +1238,7 @@ namespace Vallara.SQLBase.Data
             {
                 throw new SQLBaseException(output.errorCode, -1, null, null, this);
             }
+            m_backupInProgress = true;
         }
 
         internal int BackupLogFiles(string backupDirectory, bool local, bool overwrite, bool snapshot)
