@@ -87,7 +87,7 @@ namespace Vallara.SQLBase.Data
                 foreach (string k in s_password_keys)
                 {
                     if (String.Compare(k, keyword, true) == 0)
-                        return _password?.ToString();
+                        return _password.GetString();
                 }
                 return null;
             }
@@ -287,7 +287,7 @@ namespace Vallara.SQLBase.Data
                 // overwritten, and the key is rewritten to the bare host. For example, "db1:2156"
                 // yields Port 2156 and DataSource "db1". UInt16.Parse throws if the part after the
                 // colon is not a number from 0 to 65535.
-                if (result != null && result.Contains(":"))
+                if (result != null && result.Contains(":") && result.IndexOf(':') == result.LastIndexOf(':'))
                 {
                     string[] hostAndPort = result.Split(new char[] { ':' });
                     Port = UInt16.Parse(hostAndPort[1]);
@@ -302,7 +302,7 @@ namespace Vallara.SQLBase.Data
                 string valueToSet = value;
                 // Same host:port split as the getter, so the port is stored under "Port" and only
                 // the host goes under "data source". This throws if value is null.
-                if (valueToSet.Contains(":"))
+                if (valueToSet.Contains(":") && valueToSet.IndexOf(':') == valueToSet.LastIndexOf(':'))
                 {
                     string[] hostAndPort = valueToSet.Split(new char[] { ':' });
                     Port = UInt16.Parse(hostAndPort[1]);
@@ -798,6 +798,8 @@ namespace Vallara.SQLBase.Data
             if (!string.IsNullOrEmpty(b.Password) || ((b.SecurePassword?.Length ?? 0) > 0))
             {
                 b.SecurePassword = null;
+                foreach (string k in s_password_keys)
+                    b.Remove(k);
                 b.Password = "*****";
             }
             return b.ConnectionString;
@@ -811,6 +813,8 @@ namespace Vallara.SQLBase.Data
             // Both forms are cleared, because the indexer would otherwise still return the
             // SecureString for password keywords.
             SecurePassword = null;
+            foreach (string k in s_password_keys)
+                Remove(k);
             Password = null;
         }
 
