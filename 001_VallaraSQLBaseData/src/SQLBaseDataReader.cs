@@ -253,33 +253,33 @@ namespace Vallara.SQLBase.Data
 
             if (buf != null)
             {
-                // The byte buffer is sized from the whole char buffer. bufOffset is passed on
-                // unchanged as a byte offset, not doubled.
+                // The byte buffer is sized from the whole char buffer. bufOffset is scaled the
+                // same way to give the byte offset.
                 bytes = new byte[buf.Length * (isWide ? 2 : 1)];
             }
 
-            long bytesRead = GetBytes(i, fieldOffset, bytes, bufOffset, charsToRead * (isWide ? 2 : 1));
+            long bytesRead = GetBytes(i, fieldOffset, bytes, bufOffset * (isWide ? 2 : 1), charsToRead * (isWide ? 2 : 1));
 
             if (isWide)
                 bytesRead /= 2;
 
             if ( buf != null )
             {
-                int l = 0;
+                int l = bufOffset * 2;
 
                 if (isWide)
                 {
-                    for (int k = 0; k < buf.Length; k++)
+                    for (int k = bufOffset; k < bufOffset + bytesRead; k++)
                     {
                         // Builds each char with the low byte first: bytes {0x41, 0x00} give 'A'.
-                        // Every char in buf is rewritten, not only the ones just read.
+                        // Only the chars just read are written to buf.
                         buf[k] = System.Convert.ToChar((char)((bytes[l + 1] << 8) + bytes[l]));
                         l += 2;
                     }
                 }
                 else
                 {
-                    for (int k = 0; k < buf.Length; k++)
+                    for (int k = bufOffset; k < bufOffset + bytesRead; k++)
                     {
                         // In the narrow path each byte becomes one char by its code value, with no
                         // character-set decoding.
@@ -690,7 +690,7 @@ namespace Vallara.SQLBase.Data
 
             if (currentValue == null)
             {
-				return null;
+				return DBNull.Value;
             }
             
             //  the float and LVC format options come from the connection
