@@ -201,7 +201,7 @@ namespace Vallara.SQLBase.Data
                         }
                         else
                         {
-                            buffer.Append(value, stopPos, startPos - stopPos);
+                            buffer.Append(value, stopPos + 1, startPos - stopPos - 1);
                             stopPos = value.IndexOf('>', startPos);
                         }
                     }
