@@ -453,10 +453,12 @@ namespace Vallara.SQLBase.Data
                         return encoder.GetBytes(new[] {(char)Value});
                     return encoder.GetBytes(((string)Value).Replace(Environment.NewLine, "\n"));
                 case DbType.Binary:
-                    // char[] under Binary goes through util.toByteArray instead of an encoder. Any
-                    // other value is cast to byte[].
+                    // char[] and string under Binary go through util.toByteArray instead of an
+                    // encoder. Any other value is cast to byte[].
                     if (m_value.GetType() == typeof(char[]))
                         valueAsBytes = util.toByteArray((char[])m_value);
+                    else if (m_value is string)
+                        valueAsBytes = util.toByteArray((string)m_value);
                     else
                         valueAsBytes = (byte[])m_value;
                     return valueAsBytes;
@@ -511,9 +513,9 @@ namespace Vallara.SQLBase.Data
             string[] rightHalf = null;
 
 
-            var year = 0;
-            var month = 0;
-            var day = 0;
+            var year = DateTime.MinValue.Year;
+            var month = DateTime.MinValue.Month;
+            var day = DateTime.MinValue.Day;
 
             var hour = 0;
             var minute = 0;
@@ -605,6 +607,7 @@ namespace Vallara.SQLBase.Data
                 case DbType.Double:
                     // "R" keeps enough digits for the text to parse back to the same double.
                     return Convert.ToDouble(val).ToString("R", USCultureInfo); // Roundtrip formatting
+                case DbType.Currency:
                 case DbType.Decimal:
                 case DbType.VarNumeric:
                     return Convert.ToDecimal(val).ToString(USCultureInfo);
@@ -639,9 +642,10 @@ namespace Vallara.SQLBase.Data
                 case TypeCode.Boolean:
                     return DbType.Boolean;
                 case TypeCode.Char:
-                // Char and SByte both infer Byte. Converting them later casts Value to byte.
+                    // Char infers String, which converts a single char. SByte infers Int16.
+                    return DbType.String;
                 case TypeCode.SByte:
-                    return DbType.Byte;
+                    return DbType.Int16;
                 case TypeCode.Int16:
                     return DbType.Int16;
                 case TypeCode.Int32:
