@@ -232,7 +232,7 @@ namespace Vallara.SQLBase.Data
                 {
                     value.ParameterName = string.Empty;
                 }
-                else if (IndexOf(value) != -1)
+                else if (IndexOf(value.ParameterName) != -1)
                 {
                     throw new ArgumentException("SQLBaseParameterCollection already contains SQLBaseParameter with ParameterName '" + value.ParameterName + "'.");
                 }
