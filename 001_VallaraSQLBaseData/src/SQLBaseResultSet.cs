@@ -916,6 +916,10 @@ namespace Vallara.SQLBase.Data
                 parameterName = par.ParameterName;
 
                 ret = WriteLong(currentBind.BindName, programDataType, byteArray, (short)parserBindNumber);
+                if (ret != 0)
+                {
+                    throw new SQLBaseException(ret, -1, null, null, this.m_cmd);
+                }
             }
         }
 
