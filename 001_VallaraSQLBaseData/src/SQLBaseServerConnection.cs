@@ -350,8 +350,7 @@ namespace Vallara.SQLBase.Data
             // culture.
             database = database.ToUpperInvariant();
             sys18BuilderModified.InitialCatalog = database;
-            // The password is replaced with a fixed value instead of the caller's password.
-            sys18BuilderModified.SecurePassword = new System.Security.SecureString().SetString("SYSADM");
+            // The copy keeps the caller's password for the database-level connection.
 
             using (SQLBaseConnection sys18ModifiedConnection = new SQLBaseConnection(sys18BuilderModified))
             {
@@ -377,7 +376,6 @@ namespace Vallara.SQLBase.Data
 
             database = database.ToUpperInvariant();
             sys18BuilderModified.InitialCatalog = database;
-            sys18BuilderModified.SecurePassword = new System.Security.SecureString().SetString("SYSADM");
 
             using (SQLBaseConnection sys18ModifiedConnection = new SQLBaseConnection(sys18BuilderModified))
             {
@@ -392,7 +390,6 @@ namespace Vallara.SQLBase.Data
 
             database = database.ToUpperInvariant();
             sys18BuilderModified.InitialCatalog = database;
-            sys18BuilderModified.SecurePassword = new System.Security.SecureString().SetString("SYSADM");
 
             using (SQLBaseConnection sys18ModifiedConnection = new SQLBaseConnection(sys18BuilderModified))
             {
@@ -412,7 +409,6 @@ namespace Vallara.SQLBase.Data
 
             database = database.ToUpperInvariant();
             sys18BuilderModified.InitialCatalog = database;
-            sys18BuilderModified.SecurePassword = new System.Security.SecureString().SetString("SYSADM");
 
             using (SQLBaseConnection sys18ModifiedConnection = new SQLBaseConnection(sys18BuilderModified))
             {
@@ -431,7 +427,6 @@ namespace Vallara.SQLBase.Data
 
             database = database.ToUpperInvariant();
             sys18BuilderModified.InitialCatalog = database;
-            sys18BuilderModified.SecurePassword = new System.Security.SecureString().SetString("SYSADM");
 
             using (SQLBaseConnection sys18ModifiedConnection = new SQLBaseConnection(sys18BuilderModified))
             {
