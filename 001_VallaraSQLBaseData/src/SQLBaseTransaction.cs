@@ -91,13 +91,14 @@ namespace Vallara.SQLBase.Data
             // Set Autocommit to off
             try
             {
-                // On InvalidOperationException, usually from an open data reader, the transaction
-                // is still created with autocommit unchanged; only a debug message records it.
+                // On InvalidOperationException, usually from an open data reader, a debug message
+                // records it and the exception is rethrown.
                 m_connection.SetAutoCommit(false);
             }
             catch (InvalidOperationException ioEx)
             {
                 System.Diagnostics.Debug.WriteLine("Possible Warning: Did you forget to close an existing open data reader prior to calling BeginTransaction? Stack trace: \n" + ioEx.StackTrace);
+                throw;
             }
         }
         #endregion
@@ -140,9 +141,10 @@ namespace Vallara.SQLBase.Data
                 throw new InvalidOperationException(
                     "Transaction is not valid"
                 );
-            // The server's error code is discarded, so a failed commit still clears the
-            // transaction locally.
-            SendCommitOrRollback(SQLBase.Data.Enums.TransactionAction.Commit);
+            // A nonzero server error code throws before the transaction is cleared locally.
+            int errorCode = SendCommitOrRollback(SQLBase.Data.Enums.TransactionAction.Commit);
+            if (errorCode != 0)
+                throw new SQLBaseException(errorCode, -1, null, null, m_connection);
             // The transaction is detached before autocommit is restored.
             m_connection.Transaction = null;
             m_connection.PostTransactionProcessing(true);
