@@ -960,22 +960,22 @@ namespace Vallara.SQLBase.Data.Schema
                         if (rgRestrictions[3] != null)
                         {
                             // Only TABLE, SYSTEM TABLE and VIEW are translated. Any other non-null
-                            // value writes no TYPE filter but still sets first, so the next filter
-                            // is preceded by a comma.
+                            // value writes no TYPE filter and leaves first unset.
                             if (rgRestrictions[3].CompareTo("TABLE") == 0)
                             {
                                 sql += " TYPE='T' ";
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("SYSTEM TABLE") == 0)
                             {
                                 sql += " TYPE='S' ";
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("VIEW") == 0)
                             {
                                 sql += " TYPE='V'";
+                                first = true;
                             }
-
-                            first = true;
                         }
                         goto case 3;
                     case 3:
@@ -1090,31 +1090,33 @@ namespace Vallara.SQLBase.Data.Schema
                             {
                                 sql += " WHERE TYPE='T' ";
                                 bSynonyms = false;
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("USER TABLE") == 0)
                             {
                                 sql += " WHERE TYPE='T' AND SYSTEM='N' ";
                                 bSynonyms = false;
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("SYSTEM TABLE") == 0)
                             {
                                 sql += " WHERE TYPE='T' AND SYSTEM='Y' ";
                                 bSynonyms = false;
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("VIEW") == 0)
                             {
                                 sql += " WHERE TYPE='V'";
                                 bSynonyms = false;
+                                first = true;
                             }
                             else if (rgRestrictions[3].CompareTo("SYNONYM") == 0)
                             {
                                 bTabViews = false;
                             }
 
-                            // This is set even for SYNONYM or an unknown type, where no WHERE was
-                            // written. A following name or creator filter would then start with
-                            // AND.
-                            first = true;
+                            // first is set only when a WHERE was written, so SYNONYM or an
+                            // unknown type lets the next filter start the WHERE clause.
                         }
                         goto case 3;
                     case 3:
