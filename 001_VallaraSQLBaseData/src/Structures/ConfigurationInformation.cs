@@ -24,9 +24,9 @@ namespace Vallara.SQLBase.Data.Structures {
 			ServerName = DataConverter.Encoding.Default.GetString(this.cfgdefx.cfgsvn, 0, index);
 			if(cfgdefxi != null) {
 				index = Array.IndexOf(this.cfgdefxi.cfgsbt, (Byte)0);
-				// DateTime.Parse throws on text it cannot read, which makes the whole constructor
+				// DateTime.ParseExact throws on text not in the YYMMDDHHMISS format, which makes the whole constructor
 				// fail; no fallback exists here.
-				ServerStartTime = DateTime.Parse(DataConverter.Encoding.Default.GetString(this.cfgdefxi.cfgsbt, 0, index));
+				ServerStartTime = DateTime.ParseExact(DataConverter.Encoding.Default.GetString(this.cfgdefxi.cfgsbt, 0, index), "yyMMddHHmmss", System.Globalization.CultureInfo.InvariantCulture);
 				index = Array.IndexOf(this.cfgdefxi.cfgpfs, (Byte)0);
 				PlatformVersion = DataConverter.Encoding.Default.GetString(this.cfgdefxi.cfgpfs, 0, index);
 				index = Array.IndexOf(this.cfgdefxi.cfgver, (Byte)0);
