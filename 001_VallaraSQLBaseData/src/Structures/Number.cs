@@ -87,13 +87,9 @@ namespace Vallara.SQLBase.Data.Structures
 			switch (Type.GetTypeCode(typeof(T)))
 			{
 				case TypeCode.Byte:
-					cachedInteger = (byte)(object)value;
-					break;
 				case TypeCode.Int16:
-					cachedInteger = (short)(object)value;
-					break;
 				case TypeCode.Int32:
-					cachedInteger = (int)(object)value;
+					// Narrower results may have wrapped, so only Int64 results fill the shared cache.
 					break;
 				case TypeCode.Int64:
 					cachedInteger = (long)(object)value;
@@ -950,6 +946,10 @@ namespace Vallara.SQLBase.Data.Structures
 		{
 			result = 0;
 
+			// Fractional digits are dropped first, so only the integral part is combined.
+			for (; exponent < 0 && length > 0; exponent++, length--)
+				;
+
 			// Digits are combined as base-100; short overflow wraps silently because of unchecked.
 			for (int iter = 0; iter < length; iter++)
 			{
@@ -977,6 +977,10 @@ namespace Vallara.SQLBase.Data.Structures
 		{
 			result = 0;
 
+			// Fractional digits are dropped first, so only the integral part is combined.
+			for (; exponent < 0 && length > 0; exponent++, length--)
+				;
+
 			for (int iter = 0; iter < length; iter++)
 			{
 				result = unchecked(result * 100 + intermediate[iter]);
@@ -1001,6 +1005,10 @@ namespace Vallara.SQLBase.Data.Structures
 		private void ConvertToEndGenerated(int length, sbyte exponent, bool negative, byte[] intermediate, out long result)
 		{
 			result = 0;
+
+			// Fractional digits are dropped first, so only the integral part is combined.
+			for (; exponent < 0 && length > 0; exponent++, length--)
+				;
 
 			for (int iter = 0; iter < length; iter++)
 			{
