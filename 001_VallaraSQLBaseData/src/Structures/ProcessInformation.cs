@@ -23,15 +23,18 @@ namespace Vallara.SQLBase.Data.Structures
 
 			if (prcdefxi != null)
 			{
-				// The byte fields are null-terminated; a field with no zero byte gives -1 here and
-				// GetString then throws.
+				// The byte fields are null-terminated; a field with no zero byte is read to the
+				// end of its buffer.
 				int endIndex = Array.IndexOf(this.prcdefxi.prcpss, (byte)0x00);
+				if (endIndex < 0) endIndex = this.prcdefxi.prcpss.Length;
 				StatusString = DataConverter.Encoding.Default.GetString(this.prcdefxi.prcpss, 0, endIndex);
 
 				endIndex = Array.IndexOf(this.prcdefxi.prccln, (byte)0x00);
+				if (endIndex < 0) endIndex = this.prcdefxi.prccln.Length;
 				ClientName = DataConverter.Encoding.Default.GetString(this.prcdefxi.prccln, 0, endIndex);
 
 				endIndex = Array.IndexOf(this.prcdefxi.prcpts, (byte)0x00);
+				if (endIndex < 0) endIndex = this.prcdefxi.prcpts.Length;
 				LastActiveString = DataConverter.Encoding.Default.GetString(this.prcdefxi.prcpts, 0, endIndex);
 
 				DateTime lastActive;
