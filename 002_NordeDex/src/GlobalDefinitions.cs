@@ -1207,7 +1207,7 @@ namespace NordeDex {
 		public const string sTYPICAL = "76";
 		public const string sFIRMA = "77";
 		public const string sKONVERTIERUNG = "78";
-		public const string sOBJEKT = " 79";
+		public const string sOBJEKT = "79";
 		public const string sVORGANG = "80";
 		public const string sFERTIGMELDUNG = "84";
 		public const string sAUSLIEFERUNG = "85";
@@ -2649,6 +2649,7 @@ namespace NordeDex {
 				sThousandSep = ".";
 			}
 			nRest = nNumber_p;
+			if ( ( (nNumber_p) < 0L ) ) nRest = nRest * -1L;
 			// The fractional part is taken first and turned into a two-digit string, e.g. 0.5
 			// gives "50" and 0.07 gives "07".
 			nPart = Vallara.TD.Runtime.SalSystem.SalNumber.Modulo ( nRest, 1L );
@@ -2681,7 +2682,7 @@ namespace NordeDex {
 				if ( ( Vallara.TD.Runtime.SalSystem.SalString.LeftX ( sResult, 2L ) == "00" ) ) sResult = Vallara.TD.Runtime.SalSystem.SalString.RightX ( sResult, Vallara.TD.Runtime.Flat.Sal.StrLength ( sResult ) - 2L ); else
 				if ( ( Vallara.TD.Runtime.SalSystem.SalString.LeftX ( sResult, 1L ) == "0" ) ) sResult = Vallara.TD.Runtime.SalSystem.SalString.RightX ( sResult, Vallara.TD.Runtime.Flat.Sal.StrLength ( sResult ) - 1L );
 			}
-			return sResult + " " + cWaehrung_p.sZeichen_i;
+			return ( ( (nNumber_p) < 0L ) ? "-" : "" ) + sResult + " " + cWaehrung_p.sZeichen_i;
 		}
 
 		/// <summary>
