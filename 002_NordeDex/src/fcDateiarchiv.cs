@@ -286,7 +286,7 @@ namespace NordeDex
 			// folder.
 			if (!IsInFolder(((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l, sPfadFile_l))
 				throw new excFehler("Die Datei " + sPfadFile_l + " konnte nicht geöffnet werden!", null);
-			SalFile.Open(ref hFile_l, sPfadFile_l, OF_Create | OF_Write);
+			SalFile.Open(ref hFile_l, sPfadFile_l, OF_Create | OF_Write | OF_Binary);
 			SalFile.Write(hFile_l, binFile_p, 1000000000);
 			SalFile.Close(hFile_l);
 			// Quotes are removed from the path so it cannot break out of the quoted /FILE:
