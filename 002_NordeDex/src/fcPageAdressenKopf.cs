@@ -9,8 +9,8 @@ namespace NordeDex
 	public class fcPageAdressenKopf : NordeDex.fcPage, IfcPageAdressenKopf, IfcPage, IVarLookupFunClass
 	{
 		/// <summary>
-		/// This field hides the inherited field of the same name. base._Init fills only the fcPage
-		/// field, so this one stays false.
+		/// This field hides the inherited field of the same name. _Init copies the fcPage field
+		/// into it after base._Init.
 		/// </summary>
 		public bool bElriliaIntern_i = false;
 		
@@ -37,6 +37,7 @@ namespace NordeDex
 			NordeDex.c cSessionVars;
 			cSessionVars = (NordeDex.c)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
 			base._Init();
+			bElriliaIntern_i = base.bElriliaIntern_i;
 			// Module numbers 53 and 28 and permission number 170 are the keys the system checks
 			// under. Changing them reads different flags.
 			bZM_Vorgänge_i = cSessionVars.cSystem_g.Modul((SalDecimal)new decimal(53L));

@@ -39,6 +39,7 @@ namespace NordeDex {
 			SalDecimal fcPageMain_i_old = (SalDecimal)0;
 			
 			base._Init();
+			bElriliaIntern_i = base.bElriliaIntern_i;
 			// Needs both checks on right 400 and read check on right 3; if either fails the flag
 			// stays false.
 			bZM_Adressdaten_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)400) && GlobalSessionState.Get.Glb().cSystem_g.Recht((SalDecimal)3);

@@ -35,6 +35,7 @@ namespace NordeDex {
 			SalDecimal fcPageVorgang_i_old = (SalDecimal)0;
 			
 			base._Init();
+			bElriliaIntern_i = base.bElriliaIntern_i;
 			//startCodeBlock
 			bZM_Vorgänge_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)53);
 			bZM_Dateiarchiv_i = GlobalSessionState.Get.Glb().cSystem_g.Modul((SalDecimal)28);
