@@ -19,6 +19,14 @@ namespace Vallara.SQLBase.Data.Tests
         }
 
         [Fact]
+        public void PasswordUnderAnyKeywordIsMaskedInTheLoggedConnectionString()
+        {
+            string logged = new SQLBaseConnectionStringBuilder("Data Source=db.example;User=sysadm;pwd=secret").GetSecureConnectionString();
+            Assert.DoesNotContain("secret", logged);
+            Assert.Contains("*****", logged);
+        }
+
+        [Fact]
         public void IniFileServerPathChoosesTheServerByDatabase()
         {
             string ini = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ini");

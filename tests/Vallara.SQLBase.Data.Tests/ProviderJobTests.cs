@@ -40,6 +40,10 @@ namespace Vallara.SQLBase.Data.Tests
             {
                 Assert.Equal(ConnectionState.Open, connection.State);
                 Assert.Equal("DEMO", connection.Database);
+                // Opening it again is refused and leaves the session open.
+                Assert.Throws<InvalidOperationException>(() => connection.Open());
+                using (var command = new SQLBaseCommand("SELECT COUNT(*) FROM SYSADM.SYSTABLES", connection))
+                    Assert.True(Convert.ToInt32(command.ExecuteScalar()) > 0);
             }
             Assert.Equal(ConnectionState.Open, _server.Open().State);
 
@@ -131,6 +135,10 @@ namespace Vallara.SQLBase.Data.Tests
                 }
                 using (var command = new SQLBaseCommand($"SELECT AMOUNT FROM {table} WHERE ID = 7", connection))
                     Assert.Equal(-12.25m, command.ExecuteScalar());
+                // A foreach over the reader walks its rows.
+                using (var command = new SQLBaseCommand($"SELECT ID FROM {table}", connection))
+                using (var reader = command.ExecuteReader())
+                    Assert.Equal(7, Convert.ToInt32(Assert.Single(reader.Cast<object[]>())[0]));
             }
         }
 
