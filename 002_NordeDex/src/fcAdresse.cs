@@ -34,7 +34,7 @@ namespace NordeDex {
 		/// its map link and mail subject; returns 1 when found, else 0.
 		/// </summary>
 		public virtual SalDecimal GetAdresse() {
-			f ctx = new f(this);
+			GetAdresseContext ctx = new GetAdresseContext(this);
 			ctx.cSql_f = new fcSqlHandle();
 			ctx.sTable_f = GetTable(nAdressTyp_i);
 			ctx.sWhere_f = GetWhere();
@@ -53,7 +53,7 @@ namespace NordeDex {
 		/// types, into cAdressen_p ordered by match code; returns their number.
 		/// </summary>
 		public virtual SalDecimal GetAdressen(SalArray<fcAdresse> cAdressen_p) {
-			g ctx = new g(this);
+			GetAdressenContext ctx = new GetAdressenContext(this);
 			ctx.cAdressen_p = cAdressen_p;
 			ctx.cSql_f = new fcSqlHandle();
 			ctx.sWhere_f = GetWhere();
@@ -469,7 +469,7 @@ namespace NordeDex {
 			return result;
 		}
 		
-		private class f : SalFunctionContext {
+		private class GetAdresseContext : SalFunctionContext {
 			
 			public SalDecimal nAnzahl_f;
 			
@@ -483,13 +483,13 @@ namespace NordeDex {
 			
 			#region FunctionContext
 
-			public f(IVariableLookup pCtx)
+			public GetAdresseContext(IVariableLookup pCtx)
 				: base(pCtx) {
 			}
 			#endregion
 		}
 		
-		private class g : SalFunctionContext {
+		private class GetAdressenContext : SalFunctionContext {
 			
 			public SalArray<fcAdresse> cAdressen_p;
 			
@@ -507,7 +507,7 @@ namespace NordeDex {
 			
 			#region FunctionContext
 
-			public g(IVariableLookup pCtx)
+			public GetAdressenContext(IVariableLookup pCtx)
 				: base(pCtx) {
 			}
 			#endregion

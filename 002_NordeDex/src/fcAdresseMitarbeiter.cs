@@ -16,7 +16,7 @@ namespace NordeDex {
 	public class fcAdresseMitarbeiter : SalFunctionalClass, IfcAdresseMitarbeiter, IVarLookupFunClass {
 		/// <summary>Reads the contact its fields describe into this object; 1 when found, else 0.</summary>
 		public virtual SalDecimal GetMitarbeiter() {
-			h ctx = new h(this);
+			GetMitarbeiterContext ctx = new GetMitarbeiterContext(this);
 			ctx.cSql_f = new fcSqlHandle();
 			ctx.sTable_f = fcAdresse.GetTable(nAdressTyp_i, "_ASP");
 			ctx.sWhere_f = GetWhere();
@@ -165,7 +165,7 @@ namespace NordeDex {
 			return result;
 		}
 		
-		private class h : SalFunctionContext {
+		private class GetMitarbeiterContext : SalFunctionContext {
 			
 			public SalDecimal nAnzahl_f;
 			
@@ -179,7 +179,7 @@ namespace NordeDex {
 			
 			#region FunctionContext
 
-			public h(IVariableLookup pCtx)
+			public GetMitarbeiterContext(IVariableLookup pCtx)
 				: base(pCtx) {
 			}
 			#endregion
