@@ -22,7 +22,7 @@ namespace NordeDex
       CheckSecurity();
       // Returns a copy of the session config, so the client's object is discarded and changes to
       // the result leave the session untouched.
-      cConfig_p = ((c)GlobalSessionState.Get).cSystem_g.cConfig_i.GetDokumentConfig();
+      cConfig_p = ((Globals)GlobalSessionState.Get).cSystem_g.cConfig_i.GetDokumentConfig();
       return cConfig_p;
     }
     [global::System.Web.Services.WebMethod(EnableSession=true)]

@@ -41,7 +41,7 @@ namespace NordeDex
       else
       {
         // Limits the query to the logged-in SQL user from the session state.
-        mitarbeiter.nID_i = ((c)GlobalSessionState.Get).cSystem_g.nSqlBearbeiterID_i;
+        mitarbeiter.nID_i = ((Globals)GlobalSessionState.Get).cSystem_g.nSqlBearbeiterID_i;
         mitarbeiter.GetMitarbeiterListe(mitarbeiterListe, (SalLogic) false);
       }
 

@@ -6,7 +6,7 @@ using Vallara.TD.Runtime.Web;
 namespace NordeDex
 {
 	/// <summary>
-	/// The application (Global.asax): a new session gets its session object, the class c, with
+	/// The application (Global.asax): a new session gets its session object, the class Globals, with
 	/// its system object set up from the settings; at its end the user is logged out and the
 	/// file archive's stale session folders are cleared.
 	/// </summary>
@@ -19,7 +19,7 @@ namespace NordeDex
 
 		protected void Session_End(object sender, EventArgs e)
 		{
-			c cSession_l = GlobalSessionState.Attach(Session) as c;
+			Globals cSession_l = GlobalSessionState.Attach(Session) as Globals;
 			if (cSession_l == null || cSession_l.cSystem_g.nSqlBearbeiterID_i == SalDecimal.Null)
 				return;
 			cSession_l.cSystem_g.DeleteDateiarchivSessions();

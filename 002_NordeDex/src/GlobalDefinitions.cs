@@ -2555,14 +2555,14 @@ namespace NordeDex {
 			Vallara.TD.Runtime.Database.SqlHandle.ExtractArgs(oArgA, oArgB, ref hSqlError, ref lErrorNr, ref lErrorPos);
 			nSqlErrorNr = (Vallara.TD.Runtime.SalSystem.SalDecimal) lErrorNr;
 			nSqlErrorPos = (Vallara.TD.Runtime.SalSystem.SalDecimal) lErrorPos;
-			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.ProtokolDebug ( "Error " + GlobalDefinitions.NSX ( nFehlerNr_p ), false );
+			( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.ProtokolDebug ( "Error " + GlobalDefinitions.NSX ( nFehlerNr_p ), false );
 			// Zero or a negative number counts as "no SQL error": nothing is logged and nothing is
 			// thrown.
 			if ( (((nSqlErrorNr) > 0L)) )
 			{
 				// The log lives in the session's sDir_i folder. If the file cannot be opened, the
 				// entry is skipped, but the exception below is still thrown.
-				if ( Vallara.TD.Runtime.SalSystem.SalFile.Open(ref hFile, ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.sDir_i + "\\Error.txt", 1L | 4096L | 3L) )
+				if ( Vallara.TD.Runtime.SalSystem.SalFile.Open(ref hFile, ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.sDir_i + "\\Error.txt", 1L | 4096L | 3L) )
 				{
 					// Each entry has four lines: a timestamp, the number line, the statement text
 					// and a blank separator.
@@ -2571,7 +2571,7 @@ namespace NordeDex {
 					// sErrorSql holds whatever statement text the caller stored before running it.
 					// GetMaxNumber sets it before each statement so that the failing text ends up
 					// here.
-					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql );
+					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql );
 					Vallara.TD.Runtime.SalSystem.SalFile.PutStr ( hFile, "" );
 					// The file is closed before the throw, so the handle does not stay open while
 					// the exception unwinds.
@@ -2597,7 +2597,7 @@ namespace NordeDex {
 		/// </summary>
 		public static bool Recht(Vallara.TD.Runtime.SalSystem.SalDecimal nRecht_p)
 		{
-			return ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Recht ( nRecht_p );
+			return ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Recht ( nRecht_p );
 		}
 
 		/// <summary>
@@ -2616,7 +2616,7 @@ namespace NordeDex {
 		/// </summary>
 		public static bool Modul(Vallara.TD.Runtime.SalSystem.SalDecimal nModul_p)
 		{
-			return ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Modul ( nModul_p );
+			return ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.Modul ( nModul_p );
 		}
 
 		/// <summary>
@@ -2634,8 +2634,8 @@ namespace NordeDex {
 			nPart = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 			nRest = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 			nGroup = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
-			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.PopulateLaender (  );
-			long nLandId = (long) ( (decimal) ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.cFormatierungLand_i.nId_i );
+			( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.PopulateLaender (  );
+			long nLandId = (long) ( (decimal) ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).cSystem_g.cConfig_i.cFormatierungLand_i.nId_i );
 			// Country id 41 uses a point for decimals and an apostrophe for thousands. Every other
 			// id uses a comma and a point.
 			if ( ( nLandId == 41L ) )
@@ -2695,7 +2695,7 @@ namespace NordeDex {
 		{
 			int nRows_l = 0;
 			Vallara.TD.Runtime.SalSystem.SalDecimal nInd_l = 0;
-			((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql = sSql_p;
+			((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql = sSql_p;
 			try
 			{
 				Vallara.TD.Runtime.Database.SqlStatement cStatement_l = new Vallara.TD.Runtime.Database.SqlStatement(true);
@@ -2868,7 +2868,7 @@ namespace NordeDex {
 			// A caller that passes no handle gets a new one for this call.
 			if ( ( context.cSql_p == null ) ) context.cSql_p = new fcSqlHandle ();
 			context.cSql_p.SetAutoCommit ( false );
-			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "UPDATE\tSYSADM.A11NUMKREISE\r\nSET\t" + context.sSpalte_p + " = @IF( " + context.sSpalte_p + ", " + context.sSpalte_p + " + 1, 1 ) ";
+			( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "UPDATE\tSYSADM.A11NUMKREISE\r\nSET\t" + context.sSpalte_p + " = @IF( " + context.sSpalte_p + ", " + context.sSpalte_p + " + 1, 1 ) ";
 			bool bOk;
 			try
 			{
@@ -2876,7 +2876,7 @@ namespace NordeDex {
 				Vallara.TD.Runtime.Database.SqlStatement statement = new Vallara.TD.Runtime.Database.SqlStatement ( true );
 				// The statement runs from the text stored in sErrorSql, so Fehler logs exactly the
 				// statement that failed.
-				statement.SQLStatement = ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
+				statement.SQLStatement = ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
 				// The SalContext over the context object lets bind names resolve to its fields.
 				bOk = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute ( hSql, statement, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
 			}
@@ -2891,12 +2891,12 @@ namespace NordeDex {
 					throw;
 				}
 			}
-			( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "SELECT\t" + context.sSpalte_p + "\r\nFROM\tSYSADM.A11NUMKREISE\r\nINTO\t:nMaxNumber_f";
+			( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql = "SELECT\t" + context.sSpalte_p + "\r\nFROM\tSYSADM.A11NUMKREISE\r\nINTO\t:nMaxNumber_f";
 			try
 			{
 				Vallara.TD.Runtime.Database.SqlHandle hSql = context.cSql_p.GetHandle (  );
 				Vallara.TD.Runtime.Database.SqlStatement statement = new Vallara.TD.Runtime.Database.SqlStatement ( true );
-				statement.SQLStatement = ( ( c ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
+				statement.SQLStatement = ( ( Globals ) Vallara.TD.Runtime.Web.GlobalSessionState.Get ).sErrorSql;
 				bOk = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute ( hSql, statement, new Vallara.TD.Runtime.SalSystem.SalContext ( context, null ), true );
 			}
 			catch (Exception exc1)

@@ -23,21 +23,21 @@ namespace NordeDex
       loginResult = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
       message = string.Empty;
       // A result of 0 means success; any other value is an error code mapped below.
-      loginResult = ((c)GlobalSessionState.Get).cSystem_g.Login(sDatenbank_p, sNutzer_p, sPasswort_p);
+      loginResult = ((Globals)GlobalSessionState.Get).cSystem_g.Login(sDatenbank_p, sNutzer_p, sPasswort_p);
       string result;
       if (loginResult == (SalNumber) 0)
       {
-        ((c)GlobalSessionState.Get).cSystem_g.Protokol("Anmeldung erfolgreich\r\nDatenbank: " + ((c)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + "\r\nAnmeldename: " + ((c)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i, "Protokol");
-        ((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login done", (SalLogic) false);
-        ((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login done", (SalLogic) false);
+        ((Globals)GlobalSessionState.Get).cSystem_g.Protokol("Anmeldung erfolgreich\r\nDatenbank: " + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + "\r\nAnmeldename: " + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i, "Protokol");
+        ((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login done", (SalLogic) false);
+        ((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login done", (SalLogic) false);
         // Success is reported to the client as the string "0"; failures return a message text, so
         // clients must compare with "0".
         result = "0";
       }
       else
       {
-        ((c)GlobalSessionState.Get).cSystem_g.Protokol("Anmeldung fehlgeschlagen (" + GlobalDefinitions.NSX(loginResult) + ")\r\nDatenbank: " + ((c)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + "\r\nAnmeldename: " + ((c)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i, "Protokol");
-        ((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login failed (" + GlobalDefinitions.NSX(loginResult) + ")", (SalLogic) false);
+        ((Globals)GlobalSessionState.Get).cSystem_g.Protokol("Anmeldung fehlgeschlagen (" + GlobalDefinitions.NSX(loginResult) + ")\r\nDatenbank: " + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + "\r\nAnmeldename: " + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i, "Protokol");
+        ((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Login failed (" + GlobalDefinitions.NSX(loginResult) + ")", (SalLogic) false);
         // Case 0 never runs in this branch because 0 is handled above. Codes 6 and 7 share one
         // message; unknown codes show their number.
         switch ((long) ((decimal) loginResult))
@@ -76,7 +76,7 @@ namespace NordeDex
     public virtual string oGetOneDatabase()
     {
       // Needs no login, so the database choice can be offered before logging in.
-      return ((c)GlobalSessionState.Get).cSystem_g.GetOneDatabase();
+      return ((Globals)GlobalSessionState.Get).cSystem_g.GetOneDatabase();
     }
   }
 }

@@ -183,7 +183,7 @@ namespace NordeDex {
 			cf.sBez_f = string.Empty;
 			cf.cSpezifikationen_f = new fcSpezifikationen();
 			cf.cSql_f = new fcSqlHandle();
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41BRANCHEN\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
@@ -196,9 +196,9 @@ namespace NordeDex {
 				// the previous fetch loop has run to its end, and the handle is closed once, after
 				// the last list.
 				SqlHandle vhdl = cf.cSql_f.GetHandle();
-				string vs = ((c)GlobalSessionState.Get).sErrorSql;
+				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
@@ -230,16 +230,16 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TOUR\r\n" +
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TOUR\r\n" +
 							"FROM\tSYSADM.S41TOUREN\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
 				SqlHandle vhdl = cf.cSql_f.GetHandle();
-				string vs = ((c)GlobalSessionState.Get).sErrorSql;
+				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
@@ -263,16 +263,16 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41ADIENST\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
 				SqlHandle vhdl = cf.cSql_f.GetHandle();
-				string vs = ((c)GlobalSessionState.Get).sErrorSql;
+				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
@@ -296,16 +296,16 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, TXT\r\n" +
 							"FROM\tSYSADM.S41LIEFERBED\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
 				SqlHandle vhdl = cf.cSql_f.GetHandle();
-				string vs = ((c)GlobalSessionState.Get).sErrorSql;
+				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;
@@ -329,16 +329,16 @@ namespace NordeDex {
 				cf.nCount_f = (cf.nCount_f + 1);
 			}
 			
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tID, AV_BEREICH\r\n" +
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tID, AV_BEREICH\r\n" +
 							"FROM\tSYSADM.S41_AVBEREICH\r\n" +
 							"ORDER BY 2\r\n" +
 							"INTO\t:nID_f, :sBez_f";
 			try
 			 {
 				SqlHandle vhdl = cf.cSql_f.GetHandle();
-				string vs = ((c)GlobalSessionState.Get).sErrorSql;
+				string vs = ((Globals)GlobalSessionState.Get).sErrorSql;
 				vstmt = new SqlStatement(true);
-				vstmt.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				vstmt.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				flg = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute(vhdl, vstmt, new SalContext(cf), true);
 			} catch (SalSqlException __exception) { 
 				e = __exception;

@@ -35,7 +35,7 @@ namespace NordeDex
             CheckSecurity();
             fcLaender cResult_l = null;
 
-            c cSystemLocal = (GlobalSessionState.Get as c);
+            Globals cSystemLocal = (GlobalSessionState.Get as Globals);
             cSystemLocal.cSystem_g.cConfig_i.PopulateLaender();
             cResult_l = cSystemLocal.cSystem_g.cConfig_i.cLaender_i;
 
@@ -49,7 +49,7 @@ namespace NordeDex
             CheckSecurity();
             fcLand cResult_l = null;
 
-            c cSystemLocal = (GlobalSessionState.Get as c);
+            Globals cSystemLocal = (GlobalSessionState.Get as Globals);
             cSystemLocal.cSystem_g.cConfig_i.PopulateLaender();
             cResult_l = cSystemLocal.cSystem_g.cConfig_i.cFormatierungLand_i;
 
@@ -63,7 +63,7 @@ namespace NordeDex
             CheckSecurity();
             SalDecimal nResult_l = new SalDecimal( 0 );
 
-            c cSystemLocal = (GlobalSessionState.Get as c);
+            Globals cSystemLocal = (GlobalSessionState.Get as Globals);
             cSystemLocal.cSystem_g.cConfig_i.SetFormatierungLand(cLand_p);
 
             return nResult_l;

@@ -35,14 +35,14 @@ namespace NordeDex
             fcDokumentKopf cDocument_l = new fcDokumentKopf();
             SalArray<fcDokumentKopf> cResult_l = new SalArray<fcDokumentKopf>( new Bounds( 0, 2147483648L ) );
 
-            nLoginState_l = (GlobalSessionState.Get as c).cSystem_g.LoginFree(cLogin_p);
+            nLoginState_l = (GlobalSessionState.Get as Globals).cSystem_g.LoginFree(cLogin_p);
             if ((nLoginState_l == 0))
             {
                 cDocument_l.GetDokumente(cResult_l, cLogin_p);
             }
             else
             {
-                (GlobalSessionState.Get as c).cSystem_g.ProtokolDebug( "Free Connected - Error: " + GlobalDefinitions.NSX(nLoginState_l), false );
+                (GlobalSessionState.Get as Globals).cSystem_g.ProtokolDebug( "Free Connected - Error: " + GlobalDefinitions.NSX(nLoginState_l), false );
             }
 
             return cResult_l;

@@ -165,7 +165,7 @@ namespace NordeDex
             SalArray<fcZeiterfassung> aclFcZeiterfassungLocal = new SalArray<fcZeiterfassung>(new Bounds(0, 2147483648L));
             fcZeiterfassung fcZeiterfassungLocal = new fcZeiterfassung();
             fcZeiterfassungLocal.dDatum_i = SalDate.Construct(new decimal(SalDate.Year((SalDate)DateTime.Now)), new decimal(SalDate.Month((SalDate)DateTime.Now)), new decimal(SalDate.Day((SalDate)DateTime.Now)), new decimal(0), new decimal(0), new decimal(0));
-            fcZeiterfassungLocal.nBearbeiter_i = (GlobalSessionState.Get as c).cSystem_g.nSqlBearbeiterID_i;
+            fcZeiterfassungLocal.nBearbeiter_i = (GlobalSessionState.Get as Globals).cSystem_g.nSqlBearbeiterID_i;
             fcZeiterfassungLocal.GetZeiten(aclFcZeiterfassungLocal);
 
             return aclFcZeiterfassungLocal;

@@ -33,7 +33,7 @@ namespace NordeDex
         {
             bool bResult_l = false;
 
-            (GlobalSessionState.Get as c).cSystem_g.cConfig_i.cDokumentConfig_i.SetPreiseShowStandard(bSet_p);
+            (GlobalSessionState.Get as Globals).cSystem_g.cConfig_i.cDokumentConfig_i.SetPreiseShowStandard(bSet_p);
             bResult_l = true;
 
             return bResult_l;
@@ -45,7 +45,7 @@ namespace NordeDex
         {
             bool bResult_l = false;
 
-            (GlobalSessionState.Get as c).cSystem_g.cConfig_i.cDokumentConfig_i.SetPreiseShow(bSet_p);
+            (GlobalSessionState.Get as Globals).cSystem_g.cConfig_i.cDokumentConfig_i.SetPreiseShow(bSet_p);
             bResult_l = true;
 
             return bResult_l;

@@ -33,7 +33,7 @@ namespace NordeDex
         {
             bool bResult_l = false;
 
-            (GlobalSessionState.Get as c).cSystem_g.cConfig_i.cKalenderConfig_i.SetKalenderAnsicht(nMonat_p);
+            (GlobalSessionState.Get as Globals).cSystem_g.cConfig_i.cKalenderConfig_i.SetKalenderAnsicht(nMonat_p);
             bResult_l = true;
 
             return bResult_l;

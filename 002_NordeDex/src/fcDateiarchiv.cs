@@ -37,7 +37,7 @@ namespace NordeDex
 			JAR_l.cSqlDateiarchiv_f = new fcSqlHandle();
 			JAR_l.cSqlJahrgang_f = new fcSqlHandle();
 			// Like GetDateien: nothing is read unless archive module 28 is licensed.
-			if (!((c)GlobalSessionState.Get).cSystem_g.Modul(28))
+			if (!((Globals)GlobalSessionState.Get).cSystem_g.Modul(28))
 				return 0;
 			JAR_l.cSqlDateiarchiv_f.SetDateiarchiv();
 			JAR_l.nCount_f = GlobalDefinitions.SelectInto(JAR_l.cSqlDateiarchiv_f, "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nJOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID = :nRefID_p\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f", JAR_l, 10058, 1);
@@ -192,7 +192,7 @@ namespace NordeDex
 			JAR_l.cSqlJahrgang_f = new fcSqlHandle();
 			JAR_l.cRegister_f = new fcDateiarchivRegister();
 			// Returns 0 at once with the array untouched when archive module 28 is off.
-			if (!((c)GlobalSessionState.Get).cSystem_g.Modul(28))
+			if (!((Globals)GlobalSessionState.Get).cSystem_g.Modul(28))
 				return (SalDecimal)0;
 			// A reference value of -1 means no filter on that column.
 			if (JAR_l.cDateiarchivRef_p.nRef1_i != -1)
@@ -206,12 +206,12 @@ namespace NordeDex
 			if (JAR_l.cDateiarchivRef_p.nRef5_i != -1)
 				JAR_l.sWhere_f = JAR_l.sWhere_f + " AND\r\n\tID_REF5 = :cDateiarchivRef_p.nRef5_i";
 			JAR_l.cSqlDateiarchiv_f.SetDateiarchiv();
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nLEFT JOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID_MODUL = :cDateiarchivRef_p.nModul_i" + JAR_l.sWhere_f + " AND\r\n\tA.LINK IS NULL\r\nORDER BY A.ALIAS\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f";
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tR.ID, A.DATEITYP, A.ALIAS, A.DATEINAME, A.ID, A.JAHRGANG\r\nFROM\tSYSADM.DOKARCHIVREF R\r\nLEFT JOIN SYSADM.DOKARCHIV A ON R.ID_DOKUMENT = A.ID\r\nWHERE\tR.ID_MODUL = :cDateiarchivRef_p.nModul_i" + JAR_l.sWhere_f + " AND\r\n\tA.LINK IS NULL\r\nORDER BY A.ALIAS\r\nINTO\t:nID_f, :sTyp_f, :sAlias_f, :sDateiname_f, :nItemID_f, :nJahrgang_f";
 			try
 			{
 				SqlHandle hSql_l = JAR_l.cSqlDateiarchiv_f.GetHandle();
 				SqlStatement cStatement_l = new SqlStatement(true);
-				cStatement_l.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				cStatement_l.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				Sql.PrepareAndExecute(hSql_l, cStatement_l, new SalContext(JAR_l), true);
 			}
 			catch (SalSqlException)
@@ -246,7 +246,7 @@ namespace NordeDex
 				// The register name is the alias text before the first space. When the alias has
 				// no space, Scan gives -1 and LeftX gives an empty name.
 				JAR_l.nPos_f = (SalString.Scan(JAR_l.sAlias_f, " "));
-				JAR_l.cRegister_f = ((c)GlobalSessionState.Get).cSystem_g.IsDateiarchivRegister(SalString.LeftX(JAR_l.sAlias_f, (long)(decimal)JAR_l.nPos_f));
+				JAR_l.cRegister_f = ((Globals)GlobalSessionState.Get).cSystem_g.IsDateiarchivRegister(SalString.LeftX(JAR_l.sAlias_f, (long)(decimal)JAR_l.nPos_f));
 				JAR_l.cDateien_p[(int)(decimal)JAR_l.nCount_f].ConvertAliasToRegister(JAR_l.cRegister_f);
 				// A skipped row is written at index nCount_f without advancing it, so the next row
 				// overwrites it and the bound set later excludes it.
@@ -280,18 +280,18 @@ namespace NordeDex
 			sPfadFile_l = string.Empty;
 			sCmd_l = string.Empty;
 			nRes_l = 0;
-			sSession_l = ((c)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
-			sPfadFile_l = ((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l + "\\" + sFileName_p + sFileTyp_p;
+			sSession_l = ((Globals)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
+			sPfadFile_l = ((Globals)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((Globals)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l + "\\" + sFileName_p + sFileTyp_p;
 			// Stops a file name that contains path segments from writing outside the session
 			// folder.
-			if (!IsInFolder(((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l, sPfadFile_l))
+			if (!IsInFolder(((Globals)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((Globals)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + sSession_l, sPfadFile_l))
 				throw new excFehler("Die Datei " + sPfadFile_l + " konnte nicht geöffnet werden!", null);
 			SalFile.Open(ref hFile_l, sPfadFile_l, OF_Create | OF_Write | OF_Binary);
 			SalFile.Write(hFile_l, binFile_p, 1000000000);
 			SalFile.Close(hFile_l);
 			// Quotes are removed from the path so it cannot break out of the quoted /FILE:
 			// argument.
-			sCmd_l = "ToolsMobile.exe" + " /CMD:FILEARCHIVE" + " /D:" + ((c)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + " /MODUL:" + GlobalDefinitions.NSX(cRef_p.nModul_i) + " /REF1:" + GlobalDefinitions.NSX(cRef_p.nRef1_i) + " /REF2:" + GlobalDefinitions.NSX(cRef_p.nRef2_i) + " /REF3:" + GlobalDefinitions.NSX(cRef_p.nRef3_i) + " /REF4:" + GlobalDefinitions.NSX(cRef_p.nRef4_i) + " /REF5:" + GlobalDefinitions.NSX(cRef_p.nRef5_i) + " /REF6:" + GlobalDefinitions.NSX(cRef_p.nRef6_i) + " /REF7:" + GlobalDefinitions.NSX(cRef_p.nRef7_i) + " /FILE:\"" + sPfadFile_l.Replace("\"", "") + "\"";
+			sCmd_l = "ToolsMobile.exe" + " /CMD:FILEARCHIVE" + " /D:" + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + " /MODUL:" + GlobalDefinitions.NSX(cRef_p.nModul_i) + " /REF1:" + GlobalDefinitions.NSX(cRef_p.nRef1_i) + " /REF2:" + GlobalDefinitions.NSX(cRef_p.nRef2_i) + " /REF3:" + GlobalDefinitions.NSX(cRef_p.nRef3_i) + " /REF4:" + GlobalDefinitions.NSX(cRef_p.nRef4_i) + " /REF5:" + GlobalDefinitions.NSX(cRef_p.nRef5_i) + " /REF6:" + GlobalDefinitions.NSX(cRef_p.nRef6_i) + " /REF7:" + GlobalDefinitions.NSX(cRef_p.nRef7_i) + " /FILE:\"" + sPfadFile_l.Replace("\"", "") + "\"";
 			Sal.LoadAppAndWait(sCmd_l, LoadAppMode, ref nRes_l);
 			return result;
 		}
@@ -327,12 +327,12 @@ namespace NordeDex
 			// File data lives in the yearly database named by nJahrgang_i, so the shared handle is
 			// switched to it before the query runs.
 			JAR_l.cSql_p.SetJahrgang(nJahrgang_i);
-			((c)GlobalSessionState.Get).sErrorSql = "SELECT\tDATEN\r\nFROM\tSYSADM.DOKARCHIVDATEN\r\nWHERE\tID = :nItemID_i\r\nINTO\t:binDatei_f";
+			((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tDATEN\r\nFROM\tSYSADM.DOKARCHIVDATEN\r\nWHERE\tID = :nItemID_i\r\nINTO\t:binDatei_f";
 			try
 			{
 				SqlHandle hSql_l = JAR_l.cSql_p.GetHandle();
 				SqlStatement cStatement_l = new SqlStatement(true);
-				cStatement_l.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				cStatement_l.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				Sql.Prepare(hSql_l, cStatement_l, true);
 			}
 			catch (SalSqlException)
@@ -361,12 +361,12 @@ namespace NordeDex
 			}
 			if (!bFetch_l)
 				return false;
-			JAR_l.sSession_f = ((c)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
-			JAR_l.sPfadServer_f = ((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f + "\\" + this.sName_i;
-			JAR_l.sPfadClient_f = ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivClient_i + JAR_l.sSession_f + "/" + this.sName_i;
+			JAR_l.sSession_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetDateiarchivSession();
+			JAR_l.sPfadServer_f = ((Globals)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((Globals)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f + "\\" + this.sName_i;
+			JAR_l.sPfadClient_f = ((Globals)GlobalSessionState.Get).cSystem_g.sDateiarchivClient_i + JAR_l.sSession_f + "/" + this.sName_i;
 			try
 			{
-				if (!IsInFolder(((c)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((c)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f, JAR_l.sPfadServer_f) || !SalFile.Open(ref JAR_l.hFile_f, JAR_l.sPfadServer_f, OF_Write | OF_Binary | OF_Create))
+				if (!IsInFolder(((Globals)GlobalSessionState.Get).cSystem_g.sDir_i + "\\" + ((Globals)GlobalSessionState.Get).cSystem_g.sDateiarchivServer_i + JAR_l.sSession_f, JAR_l.sPfadServer_f) || !SalFile.Open(ref JAR_l.hFile_f, JAR_l.sPfadServer_f, OF_Write | OF_Binary | OF_Create))
 					throw new excFehler("Die Datei " + JAR_l.sPfadServer_f + " konnte nicht geöffnet werden!", null);
 				SalFile.Write(JAR_l.hFile_f, JAR_l.binDatei_f, Sal.GetBufferLength(JAR_l.binDatei_f));
 				SalFile.Close(JAR_l.hFile_f);

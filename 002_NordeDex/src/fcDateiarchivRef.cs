@@ -165,14 +165,14 @@ namespace NordeDex
                 instance.sVariables_f = instance.sVariables_f + ", 0";
                 instance.sCompare_f = instance.sCompare_f + " AND" + System.Environment.NewLine + "	ID_REF7 = 0";
             }
-            ((c)(object)GlobalSessionState.Get).sErrorSql = "SELECT	1" + System.Environment.NewLine + "FROM	SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "WHERE	ID_DOKUMENT = :nIdItem_p" + instance.sCompare_f;
+            ((Globals)(object)GlobalSessionState.Get).sErrorSql = "SELECT	1" + System.Environment.NewLine + "FROM	SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "WHERE	ID_DOKUMENT = :nIdItem_p" + instance.sCompare_f;
             System.Boolean localBool = false;
             try
             {
                 SqlHandle hSql = instance.cSql_p.GetHandle();
-                _ = ((c)(object)GlobalSessionState.Get).sErrorSql;
+                _ = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
                 SqlStatement tmpStmt = new SqlStatement(true);
-                tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
+                tmpStmt.SQLStatement = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
                 localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
             }
             catch (SalSqlException exception)
@@ -197,13 +197,13 @@ namespace NordeDex
                 // even if the insert then fails.
                 instance.nIdRef_f = GlobalDefinitions.GetMaxNumber((SalString)"DOKARCHIV_REF_ID", instance.cSql_p);
                 instance.cSql_p.FctSqlCommit(true);
-                ((c)(object)GlobalSessionState.Get).sErrorSql = "INSERT INTO SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "	( ID, DAT_BEARB, ID_BEARBEITER, BEARBEITER," + System.Environment.NewLine + "	ID_DOKUMENT, KZ_UNI1, KZ_UNI2, KZ_UNI3" + instance.sColums_f + " )" + System.Environment.NewLine + "VALUES	( :nIdRef_f, " + GlobalDefinitions.SalDateToStrX((SalDate)System.DateTime.Now) + ", :cSystem_g.nSqlBearbeiterID_i, :cSystem_g.sSqlBearbeiter_i," + System.Environment.NewLine + "	:nIdItem_p, 0, 0, 0" + instance.sVariables_f + " )";
+                ((Globals)(object)GlobalSessionState.Get).sErrorSql = "INSERT INTO SYSADM.DOKARCHIVREF" + System.Environment.NewLine + "	( ID, DAT_BEARB, ID_BEARBEITER, BEARBEITER," + System.Environment.NewLine + "	ID_DOKUMENT, KZ_UNI1, KZ_UNI2, KZ_UNI3" + instance.sColums_f + " )" + System.Environment.NewLine + "VALUES	( :nIdRef_f, " + GlobalDefinitions.SalDateToStrX((SalDate)System.DateTime.Now) + ", :cSystem_g.nSqlBearbeiterID_i, :cSystem_g.sSqlBearbeiter_i," + System.Environment.NewLine + "	:nIdItem_p, 0, 0, 0" + instance.sVariables_f + " )";
                 try
                 {
                     SqlHandle hSql = instance.cSql_p.GetHandle();
-                    _ = ((c)(object)GlobalSessionState.Get).sErrorSql;
+                    _ = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
                     SqlStatement tmpStmt = new SqlStatement(true);
-                    tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
+                    tmpStmt.SQLStatement = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
                     localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
                 }
                 catch (SalSqlException exception)

@@ -89,14 +89,14 @@ namespace NordeDex
 			// means true. A value shorter than 9 characters leaves the remaining flags false.
 			this.cRegister[(int)(decimal)(this.nCount_i)].Init((SalDecimal)(-1), "", true, false, SalString.LeftX(instance.sAnzeige_f, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 1L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 2L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 3L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 4L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 5L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 6L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 7L, 1L) == "1", SalString.MidX(instance.sAnzeige_f, 8L, 1L) == "1");
 			this.nCount_i = (SalDecimal)1;
-			((c)(object)GlobalSessionState.Get).sErrorSql = "SELECT	ID, BEZ, KZ_INTERN, ANZEIGE, RESTRICTED_ACCESS" + System.Environment.NewLine + "FROM	SYSADM.S11DOKARCHI_GRUPP" + System.Environment.NewLine + "INTO	:nID_f, :sName_f, :bKzIntern_f, :sAnzeige_f, :bRestrictedAccess_f ";
+			((Globals)(object)GlobalSessionState.Get).sErrorSql = "SELECT	ID, BEZ, KZ_INTERN, ANZEIGE, RESTRICTED_ACCESS" + System.Environment.NewLine + "FROM	SYSADM.S11DOKARCHI_GRUPP" + System.Environment.NewLine + "INTO	:nID_f, :sName_f, :bKzIntern_f, :sAnzeige_f, :bRestrictedAccess_f ";
 			System.Boolean localBool = false;
 			try
 			{
 				SqlHandle hSql = instance.cSql_f.GetHandle();
-				_ = ((c)(object)GlobalSessionState.Get).sErrorSql;
+				_ = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
 				SqlStatement tmpStmt = new SqlStatement(true);
-				tmpStmt.SQLStatement = ((c)(object)GlobalSessionState.Get).sErrorSql;
+				tmpStmt.SQLStatement = ((Globals)(object)GlobalSessionState.Get).sErrorSql;
 				localBool = Sql.PrepareAndExecute(hSql, tmpStmt, new SalContext((IVariableLookup)instance), true);
 			}
 			catch (SalSqlException exception)

@@ -16,8 +16,8 @@ namespace NordeDex
 		/// </summary>
 		public virtual SalDecimal Load()
 		{
-			this.bPreiseRecht_i = ((c)GlobalSessionState.Get).cSystem_g.Recht(170);
-			bool bStandard_l = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", 0, "VUSER.INI", 1) != 0;
+			this.bPreiseRecht_i = ((Globals)GlobalSessionState.Get).cSystem_g.Recht(170);
+			bool bStandard_l = ((Globals)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", 0, "VUSER.INI", 1) != 0;
 			SetPreiseShowStandard(bStandard_l, false);
 			return SetPreiseShow(this.bPreiseShowStandard_i);
 		}
@@ -49,7 +49,7 @@ namespace NordeDex
 			// The value passed in is saved, not the value kept in memory, so it persists even when
 			// the user has no price right.
 			if (bSave_p)
-				((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", bPreiseShowStandard_p ? 1 : 0, "VUSER.INI", 1);
+				((Globals)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB("MOBILE", "PREIS_SHOW_STANDARD", bPreiseShowStandard_p ? 1 : 0, "VUSER.INI", 1);
 			return result;
 		}
 		public virtual SalDecimal SetPreiseShow(bool bPreiseShow_p)

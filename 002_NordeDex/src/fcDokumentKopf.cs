@@ -31,7 +31,7 @@ namespace NordeDex {
             sFS_i = GlobalDefinitions.FmtDatum(dFS_i);
             sLiefertermin_i = GlobalDefinitions.FmtDatum(dLiefertermin_i);
             // The amounts are formatted only when prices are shown, as for the positions.
-            bool bPreis_l = ((c)GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis();
+            bool bPreis_l = ((Globals)GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis();
             sNetto_i = bPreis_l ? GlobalDefinitions.FmtWaehrung(nNetto_i, cWaehrung_i) : "";
             sBrutto_i = bPreis_l ? GlobalDefinitions.FmtWaehrung(nBrutto_i, cWaehrung_i) : "";
             bArchiviert_i = nDokTyp_i == 11 || nDokTyp_i == 12;
@@ -313,7 +313,7 @@ namespace NordeDex {
             Vallara.TD.Runtime.SalSystem.SalDecimal f_ret = (Vallara.TD.Runtime.SalSystem.SalDecimal)0;
             // Replaces the currency object with the one the session system returns for the given
             // code.
-            cWaehrung_i= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetWaehrung(sWaehrung_p);
+            cWaehrung_i= ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetWaehrung(sWaehrung_p);
             return f_ret;
         }
         public virtual Vallara.TD.Runtime.SalSystem.SalDecimal MakeMailBetreff() {
@@ -325,10 +325,10 @@ namespace NordeDex {
             switch( (long)(decimal)nDokTyp_i ) {
             case 9:
             case 10:
-            	sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffEk_i;
+            	sTemp_f= ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffEk_i;
                 break ;
             default:
-            	sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffVk_i;
+            	sTemp_f= ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sMailBetreffVk_i;
                 break ;
             }
             // Placeholders with a related document, commission or type have no value here and are
@@ -343,8 +343,8 @@ namespace NordeDex {
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Nr. (Bezug)>", "");
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ>", "");
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Dokument Typ (Bezug)>", "");
-            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma>", ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaLang());
-            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma kurz>", ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaKurz());
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma>", ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaLang());
+            sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Firma kurz>", ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetFirmaKurz());
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kommission>", "");
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kommission (Bezug)>", "");
             sTemp_f= GlobalDefinitions.ElriliaStrSubstitute(sTemp_f, "<Kunde>", cHauptadresse_i.sName1_i);
@@ -379,7 +379,7 @@ namespace NordeDex {
                 // The two total columns are only selected when conditions are calculated
                 // automatically. GetIntoInstance and GetIntoLocalArray check the same setting, so
                 // the three lists stay the same length.
-                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
+                if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sTemp_f= ", ZWISCHENSUMME2, GESAMTBETRAG";
                 // The column order must match GetIntoInstance and GetIntoLocalArray one for one,
                 // because INTO binds by position. KNR and KZ_ADRESSTYP appear twice on purpose:
@@ -398,7 +398,7 @@ namespace NordeDex {
             string f_ret = "";
             sTemp_f= string.Empty;
             if (cLogin_p==null) {
-                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
+                if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sTemp_f= ", :nNetto_i, :nBrutto_i ";
                 // Binds to this instance's fields. Order and count must match the column list from
                 // GetFrom for the same cLogin_p and setting.
@@ -413,7 +413,7 @@ namespace NordeDex {
             string f_ret = "";
             sArray_f= string.Empty;
             if (cLogin_p==null) {
-                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
+                if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.cConfig_i.GetShowPreis())
                 sArray_f= ", :cDok_p[nCount_f].nNetto_i, :cDok_p[nCount_f].nBrutto_i ";
                 // Binds into element nCount_f of cDok_p. The caller must declare variables with
                 // exactly these names (ListContext does) so the names resolve when each row is
@@ -496,17 +496,17 @@ namespace NordeDex {
                     break ;
                 }
                 // Bearbeiterbereich/Abteilung aus Config
-                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleBereiche()==0) {
+                if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleBereiche()==0) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i=="")
+                    if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i=="")
                     context.sWhere_f= context.sWhere_f+"AV_BEREICH IS NULL";
                     else
-                    context.sWhere_f= context.sWhere_f+"AV_BEREICH = '"+EscapeSqlString(((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i)+"'";
+                    context.sWhere_f= context.sWhere_f+"AV_BEREICH = '"+EscapeSqlString(((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.sBearbeiterBereich_i)+"'";
                 }
                 // Ansprechpartner aus Config
-                if (((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleADienste()==0) {
+                if (((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.RechtAlleADienste()==0) {
                     if (context.sWhere_f!="") context.sWhere_f= context.sWhere_f+" AND "+"\r\n\t";
-                    context.sTemp_f= ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetBearbeiterADienste();
+                    context.sTemp_f= ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).cSystem_g.GetBearbeiterADienste();
                     if (context.sTemp_f=="")
                     context.sWhere_f= context.sWhere_f+"ADIENST IS NULL";
                     else {
@@ -518,11 +518,11 @@ namespace NordeDex {
                 context.sWhere_f= "ERROR";
                 switch( (long)(decimal)(context.cLogin_p.nModus_i) ) {
                 case 1:
-                    ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql= "SELECT\tKNR\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON\tA.AUFNR = C.ID AND\r\n\t\t\t\t\tA.DAT_RECHNUNG IS NULL\r\nWHERE\tC.CODE = :cLogin_p.sCode_i AND\r\n\tC.TYP = "+GlobalDefinitions.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)(6))+"\r\nINTO\t:nKnr_f ";
+                    ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql= "SELECT\tKNR\r\nFROM\tSYSADM.M11FREE_CODES C\r\nJOIN\tSYSADM.A21AUFTRAGKOPF A ON\tA.AUFNR = C.ID AND\r\n\t\t\t\t\tA.DAT_RECHNUNG IS NULL\r\nWHERE\tC.CODE = :cLogin_p.sCode_i AND\r\n\tC.TYP = "+GlobalDefinitions.NSX((Vallara.TD.Runtime.SalSystem.SalDecimal)(6))+"\r\nINTO\t:nKnr_f ";
                     bool bFetched_f = false;
                     try {
                         Vallara.TD.Runtime.Database.SqlStatement cStatement_f = new Vallara.TD.Runtime.Database.SqlStatement(true);
-                        cStatement_f.SQLStatement = ((c)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql;
+                        cStatement_f.SQLStatement = ((Globals)Vallara.TD.Runtime.Web.GlobalSessionState.Get).sErrorSql;
                         // The INTO target :nKnr_f and the bind :cLogin_p.sCode_i are resolved
                         // against the WhereContext fields, so both field names must stay as
                         // written in the statement.

@@ -121,7 +121,7 @@ namespace NordeDex
 		ctx.cSql_f = new fcSqlHandle();
 		ctx.nMax_f = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
 		ctx.nInd_f = default(Vallara.TD.Runtime.SalSystem.SalDecimal);
-		((c)GlobalSessionState.Get).sErrorSql =
+		((Globals)GlobalSessionState.Get).sErrorSql =
 			"SELECT\t" +
 			"G.ID, G.GESTNUMMER, G.BEZ," + "\r\n" + "\t" +
 			"G.AUSGABEDATUM, G.DAT_ABHOLINFO, G.DAT_MAHNUNG," + "\r\n" + "\t" +
@@ -154,7 +154,7 @@ namespace NordeDex
 		{
 			SqlHandle lSql = ctx.cSql_f.GetHandle();
 			SqlStatement loSqlStatement = new SqlStatement(true);
-			loSqlStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+			loSqlStatement.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 			boReturn = Vallara.TD.Runtime.Flat.Sql.PrepareAndExecute( lSql, loSqlStatement, new SalContext(ctx), true);
 		}
 		catch (SalSqlException)

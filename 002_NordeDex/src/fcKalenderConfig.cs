@@ -24,7 +24,7 @@ namespace NordeDex
 		public virtual SalDecimal Load()
 		{
 			SalDecimal result = (SalDecimal)0;
-			this.nMonat_i = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB("MOBILE", "KALENDER_ANSICHT", 1, "VUSER.INI", 1);
+			this.nMonat_i = ((Globals)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB("MOBILE", "KALENDER_ANSICHT", 1, "VUSER.INI", 1);
 			return result;
 		}
 		public virtual SalDecimal SetKalenderAnsicht(SalDecimal nMonat_p)
@@ -33,7 +33,7 @@ namespace NordeDex
 			// The new value is written to the user INI file at once, so it persists across
 			// sessions.
 			this.nMonat_i = nMonat_p;
-			((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB("MOBILE", "KALENDER_ANSICHT", this.nMonat_i, "VUSER.INI", 1);
+			((Globals)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB("MOBILE", "KALENDER_ANSICHT", this.nMonat_i, "VUSER.INI", 1);
 			return result;
 		}
 	} // of fcKalenderConfig

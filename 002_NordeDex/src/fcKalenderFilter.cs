@@ -36,7 +36,7 @@ namespace NordeDex
 		public virtual SalDecimal Populate()
 		{
 			FilterContext ctx = new FilterContext(this);
-			fcSystem cSystem_l = ((c)GlobalSessionState.Get).cSystem_g;
+			fcSystem cSystem_l = ((Globals)GlobalSessionState.Get).cSystem_g;
 			nID_i = cSystem_l.nSqlBearbeiterID_i;
 			sName_i = cSystem_l.sSqlBearbeiter_i;
 			bAlleTemintypen_i = cSystem_l.GetProfileNumberDB("KALENDER", "ALLE_TERMINTYPEN", 1, "VUSER.INI", 1) != 0;

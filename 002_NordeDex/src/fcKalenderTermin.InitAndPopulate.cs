@@ -18,7 +18,7 @@ namespace NordeDex
 			dVon_i = dVon_p;
 			dBis_i = dBis_p;
 			sText_i = sText_p;
-			sMitarbeiter_i = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
+			sMitarbeiter_i = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
 			MakeBetreff();
 			MakeZeit();
 			return 0;
@@ -33,7 +33,7 @@ namespace NordeDex
 			dBis_i = dBis_p;
 			sBetreff_i = sBetreff_p;
 			sText_i = sText_p;
-			sMitarbeiter_i = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
+			sMitarbeiter_i = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MakeMitarbeiterToKurzname(sMitarbeiter_p);
 			MakeBetreff();
 			MakeZeit();
 			return 0;

@@ -257,7 +257,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.A21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.A21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
 					break;
 				}
 				case 11:
@@ -265,7 +265,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.H21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.H21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAuftrag_i;
 					break;
 				}
 				case 5:
@@ -273,7 +273,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "ANGNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.A21ANGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.A21ANGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAngebot_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sAngebot_i;
 					break;
 				}
 				case 9:
@@ -281,7 +281,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "ANGNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.B21ANGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.B21ANGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellanfrage_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellanfrage_i;
 					break;
 				}
 				case 10:
@@ -289,7 +289,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.B21AUFTRAGKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.B21AUFTRAGKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
 					break;
 				}
 				case 12:
@@ -297,7 +297,7 @@ namespace NordeDex
 					PopulateDokument_ctx.sDokNr_f = "AUFNR";
 					PopulateDokument_ctx.sTableTermin_f = "SYSADM.H21BESTKOPF_TRM";
 					PopulateDokument_ctx.sTableDokument_f = "SYSADM.H21BESTKOPF";
-					PopulateDokument_ctx.sWhere_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
+					PopulateDokument_ctx.sWhere_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sBestellung_i;
 					break;
 				}
 				// Unknown document types return at once, before any query, and leave nTermin_rp
@@ -334,8 +334,8 @@ namespace NordeDex
 					PopulateDokument_ctx.sWhere_f = "T." + PopulateDokument_ctx.sDokNr_f + " = :nDokID_p";
 				}
 			}
-			PopulateDokument_ctx.sWhereMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
-			((c)GlobalSessionState.Get).sErrorSql = @"SELECT	T." + PopulateDokument_ctx.sDokNr_f + @", T.VON, T.BIS, T.TEXT, T.TERMIN_ART, T.WER,
+			PopulateDokument_ctx.sWhereMitarbeiter_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
+			((Globals)GlobalSessionState.Get).sErrorSql = @"SELECT	T." + PopulateDokument_ctx.sDokNr_f + @", T.VON, T.BIS, T.TEXT, T.TERMIN_ART, T.WER,
 	D.KZ_ADRESSTYP, D.KNR, D.KUNDEN_MC
 FROM	" + PopulateDokument_ctx.sTableTermin_f + @" T
 JOIN	" + PopulateDokument_ctx.sTableDokument_f + " D ON D." + PopulateDokument_ctx.sDokNr_f + " = T." + PopulateDokument_ctx.sDokNr_f + @"
@@ -346,7 +346,7 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 			try
 			{
 				SqlStatement cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				cStatement_f.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				// On a prepare error an error code is raised and the fetch loop still runs; a
 				// failed fetch ends the loop, again with an error code.
 				Sql.PrepareAndExecute(PopulateDokument_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateDokument_ctx), true);
@@ -408,12 +408,12 @@ INTO	:nDokNr_f, :dVon_f, :dBis_f, :sText_f, :nTyp_f, :sMitarbeiter_f,
 			PopulateFrei_ctx.sMitarbeiter_f = "";
 			// Free-form appointments are loaded only if all types are enabled or the free-form
 			// flag is set; otherwise the count comes back unchanged.
-			if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i ||
-				((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bFrei_i)
+			if (((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i ||
+				((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bFrei_i)
 			{
 				{
-					PopulateFrei_ctx.sMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
-					((c)GlobalSessionState.Get).sErrorSql = @"SELECT	ID, VON, BIS, BETREFF, TEXT, WER
+					PopulateFrei_ctx.sMitarbeiter_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereDokFrei();
+					((Globals)GlobalSessionState.Get).sErrorSql = @"SELECT	ID, VON, BIS, BETREFF, TEXT, WER
 FROM	SYSADM.K11TERMINE
 WHERE	VON >= :dTagVon_p AND
 	BIS < :dTagBis_p " + PopulateFrei_ctx.sMitarbeiter_f + @"
@@ -422,7 +422,7 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 					try
 					{
 						SqlStatement cStatement_f = new SqlStatement(true);
-						cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+						cStatement_f.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 						Sql.PrepareAndExecute(PopulateFrei_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateFrei_ctx), true);
 					}
 					catch (SalSqlException Database_Exception)
@@ -480,31 +480,31 @@ INTO	:nID_f, :dVon_f, :dBis_f, :sBetreff_f, :sText_f, :sMitarbeiter_f ";
 			PopulateUKF_ctx.sWhere_f = "";
 			PopulateUKF_ctx.cFilter_f = new fcKalenderFilter();
 			PopulateUKF_ctx.cSql_f = new fcSqlHandle();
-			PopulateUKF_ctx.cFilter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter();
+			PopulateUKF_ctx.cFilter_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter();
 			// With no filter set for the employee, or with the leave filter empty and not all
 			// types enabled, only a status bar message is shown and nothing is loaded.
 			if ((object)PopulateUKF_ctx.cFilter_f == null)
 			{
-				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Es wurde kein Filter für den Mitarbeiter " + ((c)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i + " eingestellt", true);
+				((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Es wurde kein Filter für den Mitarbeiter " + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlBearbeiter_i + " eingestellt", true);
 				nResult_f = 0;
 			}
-			else if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
-				(((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i == ""))
+			else if (!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+				(((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i == ""))
 			{
-				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Im ausgewählten Filter sind Urlaub, Krankheit und Freistellung nicht eingestellt", true);
+				((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug("Im ausgewählten Filter sind Urlaub, Krankheit und Freistellung nicht eingestellt", true);
 				nResult_f = 0;
 			}
 			else
 			{
 				// When all types are enabled and sUKF_i is empty, no leave-kind condition is
 				// added, so every kind is loaded.
-				if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i != "")
+				if (((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i != "")
 				{
 					PopulateUKF_ctx.sWhere_f = " AND" + @"
-	U.KZ_URLAUB IN (" + ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i + ")";
+	U.KZ_URLAUB IN (" + ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().sUKF_i + ")";
 				}
-				PopulateUKF_ctx.sMitarbeiter_f = ((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereUKF();
-				((c)GlobalSessionState.Get).sErrorSql = @"SELECT	U.ID, U.KZ_URLAUB, M.MCODE
+				PopulateUKF_ctx.sMitarbeiter_f = ((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().GetSqlWhereUKF();
+				((Globals)GlobalSessionState.Get).sErrorSql = @"SELECT	U.ID, U.KZ_URLAUB, M.MCODE
 FROM	SYSADM.K11URLAUB U
 JOIN	SYSADM.S11FIRMA_MITARB M ON M.ID = U.MITARBEITER_ID
 WHERE	U.DATUM_START = :dTag_p " + PopulateUKF_ctx.sWhere_f + PopulateUKF_ctx.sMitarbeiter_f + @"
@@ -513,7 +513,7 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				try
 				{
 					SqlStatement cStatement_f = new SqlStatement(true);
-					cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+					cStatement_f.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 					Sql.PrepareAndExecute(PopulateUKF_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateUKF_ctx), true);
 				}
 				catch (SalSqlException Database_Exception)
@@ -547,7 +547,7 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 					// nTermin_rp keeps the running index into the shared array.
 					PopulateUKF_ctx.nTermin_f = PopulateUKF_ctx.nTermin_f + 1;
 				}
-				((c)GlobalSessionState.Get).cSystem_g.ProtokolDebug(GlobalDefinitions.NSX(PopulateUKF_ctx.nTermin_f) + " Termine für Urlaub, Krankheit und Freistellung geladen", true);
+				((Globals)GlobalSessionState.Get).cSystem_g.ProtokolDebug(GlobalDefinitions.NSX(PopulateUKF_ctx.nTermin_f) + " Termine für Urlaub, Krankheit und Freistellung geladen", true);
 				PopulateUKF_ctx.cSql_f.Disconnect();
 			}
 			nTermin_rp = PopulateUKF_ctx.nTermin_rp;
@@ -586,8 +586,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				{
 					// This activity type is skipped unless all types are enabled or its own flag
 					// is set. The early return leaves nTermin_rp unchanged.
-					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
-						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangKunde_i)
+					if (!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangKunde_i)
 					{
 						{
 							return nResult_f;
@@ -603,8 +603,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				}
 				case 3:
 				{
-					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
-						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangLieferant_i)
+					if (!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangLieferant_i)
 					{
 						{
 							return nResult_f;
@@ -618,8 +618,8 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 				}
 				case 4:
 				{
-					if (!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
-						!((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangPartner_i)
+					if (!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bAlleTemintypen_i &&
+						!((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().bVorgangPartner_i)
 					{
 						{
 							return nResult_f;
@@ -637,7 +637,7 @@ INTO	:nID_f, :nSubTyp_f, :sMitarbeiter_f ";
 					return nResult_f;
 				}
 			}
-			((c)GlobalSessionState.Get).sErrorSql = @"SELECT	T.ID, T.VORGANG, T.TERMIN, T.ZEIT, T.ZEIT_ENDE, V.BETREFF, T.BEARBEITER,
+			((Globals)GlobalSessionState.Get).sErrorSql = @"SELECT	T.ID, T.VORGANG, T.TERMIN, T.ZEIT, T.ZEIT_ENDE, V.BETREFF, T.BEARBEITER,
 	A.IDENT, A.MCODE
 FROM	" + PopulateVorgang_ctx.sTableTermin_f + @" T
 JOIN	" + PopulateVorgang_ctx.sTableVorgang_f + " V ON V.IDENT = T.VORGANG" + @"
@@ -653,7 +653,7 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 			try
 			{
 				SqlStatement cStatement_f = new SqlStatement(true);
-				cStatement_f.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+				cStatement_f.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
 				Sql.PrepareAndExecute(PopulateVorgang_ctx.cSql_f.GetHandle(), cStatement_f, new SalContext(PopulateVorgang_ctx), true);
 			}
 			catch (SalSqlException Database_Exception)
@@ -681,7 +681,7 @@ INTO	:nID_f, :nVorgangID_f, :dTag_f, :dVon_f, :dBis_f, :sBetreff_f, :sMitarbeite
 					break;
 				}
 				// Aussortieren in Abhängigkeit von Mitarbeiter im "gefilterten" Bereich
-				if (((c)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MitarbeiterInFilter(ref PopulateVorgang_ctx.sMitarbeiter_f))
+				if (((Globals)GlobalSessionState.Get).cSystem_g.GetKalenderFilter().MitarbeiterInFilter(ref PopulateVorgang_ctx.sMitarbeiter_f))
 				{
 					// Only hour and minute are taken from ZEIT and ZEIT_ENDE and added to the day
 					// in TERMIN as fractions of a day. For example, TERMIN plus 14/24 plus 30/1440

@@ -24,8 +24,8 @@ namespace NordeDex
 		public virtual SalDecimal _Init()
 		{
 			SalDecimal _Init_r = (SalDecimal)(new decimal(0L));
-			NordeDex.c cSessionVars;
-			cSessionVars = (NordeDex.c)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
+			NordeDex.Globals cSessionVars;
+			cSessionVars = (NordeDex.Globals)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
 			bElriliaIntern_i = cSessionVars.cSystem_g.GetElriliaIntern();
 			return _Init_r;
 		}

@@ -34,8 +34,8 @@ namespace NordeDex
 		public override SalDecimal _Init()
 		{
 			SalDecimal _Init_r = (SalDecimal)(new decimal(0L));
-			NordeDex.c cSessionVars;
-			cSessionVars = (NordeDex.c)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
+			NordeDex.Globals cSessionVars;
+			cSessionVars = (NordeDex.Globals)(object) Vallara.TD.Runtime.Web.GlobalSessionState.Get;
 			base._Init();
 			bElriliaIntern_i = base.bElriliaIntern_i;
 			// Module numbers 53 and 28 and permission number 170 are the keys the system checks

@@ -356,9 +356,9 @@ namespace NordeDex
         public fcKalenderFilter cKalenderFilter_i = new fcKalenderFilter();
         public SalArray<fcWaehrung> cWaehrungen_i = new SalArray<fcWaehrung>(new Vallara.TD.Runtime.SalSystem.Bounds(0L, 2147483648L));
 
-        private static c CurrentSession
+        private static Globals CurrentSession
         {
-            get { return (c)(object)GlobalSessionState.Get; }
+            get { return (Globals)(object)GlobalSessionState.Get; }
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace NordeDex {
             ctx.sBez_f = string.Empty;
             ctx.cSql_f = new fcSqlHandle();
             
-            c session = (c)(object)GlobalSessionState.Get;
+            Globals session = (Globals)(object)GlobalSessionState.Get;
             // The statement text is stored in the session before it runs, so the session holds it
             // even if the prepare fails.
             session.sErrorSql = "SELECT\tID, BEZ\r\nFROM\tSYSADM.ST02_RECHERCHEN\r\nWHERE\tID < -1\r\nORDER BY BEZ\r\nINTO\t:nID_f, :sBez_f";

@@ -90,7 +90,7 @@ namespace NordeDex
             // days back, 10 days ahead). A given value is written back there, so it becomes the
             // default for the next call.
             if (nVon_i == SalDecimal.Null)
-                nVon_i = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
+                nVon_i = ((Globals)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
                    "STATISTIK",
                    GlobalDefinitions.NSX(nTickerID_i) + "DaysBefore",
                    30,
@@ -98,7 +98,7 @@ namespace NordeDex
                    1);
 
             else
-                ((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
+                ((Globals)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
                    "STATISTIK",
                    GlobalDefinitions.NSX(nTickerID_i) + "DaysBefore",
                    nVon_i,
@@ -106,7 +106,7 @@ namespace NordeDex
                    1);
 
             if (nBis_i == SalDecimal.Null)
-                nBis_i = ((c)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
+                nBis_i = ((Globals)GlobalSessionState.Get).cSystem_g.GetProfileNumberDB(
                    "STATISTIK",
                    GlobalDefinitions.NSX(nTickerID_i) + "DaysAfter",
                    10,
@@ -114,7 +114,7 @@ namespace NordeDex
                    1);
 
             else
-                ((c)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
+                ((Globals)GlobalSessionState.Get).cSystem_g.SetProfileNumberDB(
                    "STATISTIK",
                    GlobalDefinitions.NSX(nTickerID_i) + "DaysAfter",
                    nBis_i,
@@ -126,13 +126,13 @@ namespace NordeDex
             pCtx.dVon_f = (SalDate)DateTime.Now - nVon_i;
             pCtx.dBis_f = (SalDate)DateTime.Now + nBis_i;
             
-            ((c)GlobalSessionState.Get).sErrorSql = "SELECT\tDATENAG, DATENAG_HIST, DATENAU_AKT, DATENBS_AKT\r\nFROM\tSYSADM.ST02_RECHERCHEN \r\nWHERE\tID = :nTickerID_i\r\nINTO\t:nAGakt_f, :nAGhist_f, :nAUakt_f, :nBSakt_f";
+            ((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\tDATENAG, DATENAG_HIST, DATENAU_AKT, DATENBS_AKT\r\nFROM\tSYSADM.ST02_RECHERCHEN \r\nWHERE\tID = :nTickerID_i\r\nINTO\t:nAGakt_f, :nAGhist_f, :nAUakt_f, :nBSakt_f";
             
            
             try
             {
                 SqlStatement pStatement = new SqlStatement(true);
-                pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+                pStatement.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
                 pSqlOk = Sql.PrepareAndExecute(
                                  pCtx.cSql_f.GetHandle(),
                                  pStatement,
@@ -242,12 +242,12 @@ namespace NordeDex
                 // The second output column holds the document number as text. It must be numeric,
                 // because it is bound as the key for the detail lookup.
                 cTickerDokumente_i[pCtx.nCount_f].nDokID_i = SalString.ToNumber(pCtx.sWert2_f);
-                ((c)GlobalSessionState.Get).sErrorSql = "SELECT\t" + pCtx.sSelect_f + "\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\t" + pCtx.sWhere_f + "\r\nINTO\t" + pCtx.sInto_f;
+                ((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\t" + pCtx.sSelect_f + "\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\t" + pCtx.sWhere_f + "\r\nINTO\t" + pCtx.sInto_f;
                 
                 try
                 {
                     SqlStatement pStatement = new SqlStatement(true);
-                    pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+                    pStatement.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
                     // The detail query runs on a second handle, so the outer cursor on cSql_f
                     // stays open while the loop is running.
                     pSqlOk = Sql.PrepareAndExecute(

@@ -94,13 +94,13 @@ namespace NordeDex
                     break;
                 
             }
-            ((c)GlobalSessionState.Get).sErrorSql = "SELECT\t@YEAR(SYSDATE) + 1900, UMSATZ, UMSATZ_VJ, UMSATZ_VVJ, UMSATZ_ALL, WAEHRUNG\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\tIDENT = :nAdressID_p\r\nINTO\t:nJahr_f, :nUmsatzAktJahr_i, :nUmsatzVJahr_i, :nUmsatzVVJahr_i, :nUmsatzAlle_i, :sWaehrung_f";
+            ((Globals)GlobalSessionState.Get).sErrorSql = "SELECT\t@YEAR(SYSDATE) + 1900, UMSATZ, UMSATZ_VJ, UMSATZ_VVJ, UMSATZ_ALL, WAEHRUNG\r\nFROM\t" + pCtx.sTable_f + "\r\nWHERE\tIDENT = :nAdressID_p\r\nINTO\t:nJahr_f, :nUmsatzAktJahr_i, :nUmsatzVJahr_i, :nUmsatzVVJahr_i, :nUmsatzAlle_i, :sWaehrung_f";
             
             
             try
             {
                 SqlStatement pStatement = new SqlStatement(true);
-                pStatement.SQLStatement = ((c)GlobalSessionState.Get).sErrorSql;
+                pStatement.SQLStatement = ((Globals)GlobalSessionState.Get).sErrorSql;
                 pSqlOk = Sql.PrepareAndExecute(
                                  pCtx.cSql_f.GetHandle(),
                                  pStatement,
@@ -140,7 +140,7 @@ namespace NordeDex
 
                 cWaehrung_i = 
                     
-                    ((c)GlobalSessionState.Get).cSystem_g.GetWaehrung(pCtx.sWaehrung_f);
+                    ((Globals)GlobalSessionState.Get).cSystem_g.GetWaehrung(pCtx.sWaehrung_f);
                 
                 // Each year label is set only when its amount is not null, so a missing amount
                 // leaves both the year and its text unchanged.

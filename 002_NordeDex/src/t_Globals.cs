@@ -8,7 +8,7 @@ namespace NordeDex
 {
 [MobileState]
 [Serializable()]
-public class c : GlobalSessionState
+public class Globals : GlobalSessionState
 {
 
 public string sErrorSql = "";
@@ -30,10 +30,10 @@ public static partial class ce_Glb
 
 #region Global Functions
 
-public static c Glb(this GlobalSessionState s)
+public static Globals Glb(this GlobalSessionState s)
 {
-   // The session state object itself is cast to c, so it must actually be of that type.
-   return (c)(object)s;
+   // The session state object itself is cast to Globals, so it must actually be of that type.
+   return (Globals)(object)s;
 }
 
 #endregion Global Functions
