@@ -792,14 +792,12 @@ namespace Vallara.SQLBase.Data
             // string has been produced.
             SQLBaseConnectionStringBuilder b = new SQLBaseConnectionStringBuilder(this);
 
-            // Either password form counts. When a password exists, the copy's SecureString is
-            // dropped and the text form is replaced with five asterisks, so the output shows that
-            // a password was given without its length.
+            // Either password form counts. When a password exists, the copy is sanitized of every
+            // password keyword and given five asterisks, so the output shows that a password was
+            // given without its length.
             if (!string.IsNullOrEmpty(b.Password) || ((b.SecurePassword?.Length ?? 0) > 0))
             {
-                b.SecurePassword = null;
-                foreach (string k in s_password_keys)
-                    b.Remove(k);
+                b.Sanitize();
                 b.Password = "*****";
             }
             return b.ConnectionString;

@@ -2648,8 +2648,7 @@ namespace NordeDex {
 				sDecimalSep = ",";
 				sThousandSep = ".";
 			}
-			nRest = nNumber_p;
-			if ( ( (nNumber_p) < 0L ) ) nRest = nRest * -1L;
+			nRest = Vallara.TD.Runtime.SalSystem.SalNumber.AbsValue ( nNumber_p );
 			// The fractional part is taken first and turned into a two-digit string, e.g. 0.5
 			// gives "50" and 0.07 gives "07".
 			nPart = Vallara.TD.Runtime.SalSystem.SalNumber.Modulo ( nRest, 1L );

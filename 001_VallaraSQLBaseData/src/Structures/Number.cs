@@ -200,8 +200,17 @@ namespace Vallara.SQLBase.Data.Structures
 		{
 			result = default(T);
 
+			// An integer result drops the fractional digits first, so only the integral part is
+			// combined and a long fraction cannot overflow it.
+			TypeCode typeCode = Type.GetTypeCode(typeof(T));
+			if (typeCode == TypeCode.Int16 || typeCode == TypeCode.Int32 || typeCode == TypeCode.Int64)
+			{
+				for (; exponent < 0 && length > 0; exponent++, length--)
+					;
+			}
+
 			// You'd think C# had native delegate support for explicit conversion operators... you thought wrong!
-			switch (Type.GetTypeCode(typeof(T)))
+			switch (typeCode)
 			{
 				case TypeCode.Int16:
 					short r16;
@@ -946,10 +955,6 @@ namespace Vallara.SQLBase.Data.Structures
 		{
 			result = 0;
 
-			// Fractional digits are dropped first, so only the integral part is combined.
-			for (; exponent < 0 && length > 0; exponent++, length--)
-				;
-
 			// Digits are combined as base-100; short overflow wraps silently because of unchecked.
 			for (int iter = 0; iter < length; iter++)
 			{
@@ -977,10 +982,6 @@ namespace Vallara.SQLBase.Data.Structures
 		{
 			result = 0;
 
-			// Fractional digits are dropped first, so only the integral part is combined.
-			for (; exponent < 0 && length > 0; exponent++, length--)
-				;
-
 			for (int iter = 0; iter < length; iter++)
 			{
 				result = unchecked(result * 100 + intermediate[iter]);
@@ -1005,10 +1006,6 @@ namespace Vallara.SQLBase.Data.Structures
 		private void ConvertToEndGenerated(int length, sbyte exponent, bool negative, byte[] intermediate, out long result)
 		{
 			result = 0;
-
-			// Fractional digits are dropped first, so only the integral part is combined.
-			for (; exponent < 0 && length > 0; exponent++, length--)
-				;
 
 			for (int iter = 0; iter < length; iter++)
 			{
