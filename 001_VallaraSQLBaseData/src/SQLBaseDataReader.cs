@@ -850,9 +850,9 @@ namespace Vallara.SQLBase.Data
                 Log.Warning(Log.Facility.DRIVER, "Overflow converting value from column " + m_resultset.MetaData[index].name + " to a decimal.");
             }
 
-            // Non-numeric columns are parsed with the current culture, unlike GetTime, which uses
-            // en-US.
-            return System.Decimal.Parse(this._rowValueToString(index));
+            // A numeric column's text is written in the current culture; the stored text of any
+            // other column is parsed in en-US, as GetTime does.
+            return System.Decimal.Parse(this._rowValueToString(index), m_resultset.MetaData[index].eNativeTypeID.IsNumeric() ? System.Globalization.CultureInfo.CurrentCulture : USCultureInfo);
         }
 
     	#endregion

@@ -434,11 +434,16 @@ namespace Vallara.SQLBase.Data
             bool fOK = true;
             if (m_rows.FetchNeeded)
             {
-                // Any fetch error, including the end of the data, ends iteration by returning
-                // false rather than throwing.
-                if (SendFetchMessage() != 0)
+                // The end of the data (code 1) ends iteration by returning false; any other fetch
+                // error is thrown.
+                int error = SendFetchMessage();
+                if (error == 1)
                 {
                     fOK = false;
+                }
+                else if (error != 0)
+                {
+                    throw new SQLBaseException(error, source: this.m_cmd);
                 }
             }
 

@@ -36,7 +36,7 @@ namespace NordeDex
             SalDecimal nResult_l = new SalDecimal( 0 );
 
             fcDateiarchiv cDateiarchivLocal = new fcDateiarchiv();
-            cDateiarchivLocal.Insert(binFile_p, sFileName_p, sFileType_p, cRef_p);
+            nResult_l = cDateiarchivLocal.Insert(binFile_p, sFileName_p, sFileType_p, cRef_p);
 
             return nResult_l;
         }

@@ -265,7 +265,7 @@ namespace NordeDex
 		}
 		/// <summary>
 		/// Writes the upload into the session folder, then runs ToolsMobile.exe and waits for it to
-		/// store the file against the reference.
+		/// store the file against the reference. Returns the tool's exit code, 0 when stored.
 		/// </summary>
 		public virtual SalDecimal Insert(byte[] binFile_p, string sFileName_p, string sFileTyp_p, fcDateiarchivRef cRef_p)
 		{
@@ -293,6 +293,7 @@ namespace NordeDex
 			// argument.
 			sCmd_l = "ToolsMobile.exe" + " /CMD:FILEARCHIVE" + " /D:" + ((Globals)GlobalSessionState.Get).cSystem_g.sSqlDatabase_i + " /MODUL:" + GlobalDefinitions.NSX(cRef_p.nModul_i) + " /REF1:" + GlobalDefinitions.NSX(cRef_p.nRef1_i) + " /REF2:" + GlobalDefinitions.NSX(cRef_p.nRef2_i) + " /REF3:" + GlobalDefinitions.NSX(cRef_p.nRef3_i) + " /REF4:" + GlobalDefinitions.NSX(cRef_p.nRef4_i) + " /REF5:" + GlobalDefinitions.NSX(cRef_p.nRef5_i) + " /REF6:" + GlobalDefinitions.NSX(cRef_p.nRef6_i) + " /REF7:" + GlobalDefinitions.NSX(cRef_p.nRef7_i) + " /FILE:\"" + sPfadFile_l.Replace("\"", "") + "\"";
 			Sal.LoadAppAndWait(sCmd_l, LoadAppMode, ref nRes_l);
+			result = nRes_l;
 			return result;
 		}
 		public virtual SalDecimal ConvertAliasToRegister(fcDateiarchivRegister cRegister_p)

@@ -539,9 +539,9 @@ namespace NordeDex
             int hFile1_f = 0;
             hFile1_f = 0;
             // The rename is done as copy and then delete. Copy overwrites an existing target, and
-            // the source is only removed through the OF_Delete open.
-            SalFile.Copy(sOld_p, sNew_p, true);
-            SalFile.Open(ref hFile1_f, sOld_p, OF_Delete);
+            // the source is only removed through the OF_Delete open, once the copy succeeded.
+            if (SalFile.Copy(sOld_p, sNew_p, true))
+                SalFile.Open(ref hFile1_f, sOld_p, OF_Delete);
             return _FC_ReturnValue_p;
         }
         public virtual bool GetElriliaIntern() { return bElriliaIntern_i; }

@@ -79,6 +79,8 @@ namespace NordeDex.Tests
             var reference = new { nModul_i = 6, nRef1_i = 5002, nRef2_i = 0, nRef3_i = 0, nRef4_i = 0, nRef5_i = 0, nRef6_i = 0, nRef7_i = 0 };
             Assert.Equal(0, NordeDexHost.Call(client, "DateiarchivUpload.asmx/oUpload", new { binFile_p = new[] { 72, 97, 108, 108, 111 }, sFileName_p = "skizze", sFileType_p = ".txt", cRef_p = reference }).result.GetDecimal());
             Assert.Equal("Hallo"u8.ToArray(), (byte[])_host.Sql("SELECT D.DATEN FROM SYSADM.DOKARCHIVREF R JOIN SYSADM.DOKARCHIV A ON A.ID = R.ID_DOKUMENT JOIN SYSADM.DOKARCHIVDATEN D ON D.ID = A.ID WHERE R.ID_REF1 = 5002 AND A.DATEINAME = 'skizze.txt'"));
+            // A file that the archive tool cannot store answers its failure, not 0.
+            Assert.NotEqual(0, NordeDexHost.Call(client, "DateiarchivUpload.asmx/oUpload", new { binFile_p = new[] { 72 }, sFileName_p = new string('x', 300), sFileType_p = ".txt", cRef_p = reference }).result.GetDecimal());
 
             // The archive module (28) is not licensed: neither one file by its reference nor any list is read.
             Assert.Equal("", NordeDexHost.Call(client, "DateiarchivEinzeln.asmx/oGetDatei", new { nRefID_p = 1 }).result.GetProperty("sName_i").GetString());

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -135,6 +136,22 @@ namespace Vallara.SQLBase.Data.Tests
                 }
                 using (var command = new SQLBaseCommand($"SELECT AMOUNT FROM {table} WHERE ID = 7", connection))
                     Assert.Equal(-12.25m, command.ExecuteScalar());
+                // A number stored as text reads the same under a culture whose decimal separator is a comma.
+                var culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    using (var command = new SQLBaseCommand($"SELECT '12.5' FROM {table}", connection))
+                    using (var reader = command.ExecuteReader())
+                    {
+                        Assert.True(reader.Read());
+                        Assert.Equal(12.5m, reader.GetDecimal(0));
+                    }
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
                 // A foreach over the reader walks its rows.
                 using (var command = new SQLBaseCommand($"SELECT ID FROM {table}", connection))
                 using (var reader = command.ExecuteReader())
@@ -311,6 +328,18 @@ namespace Vallara.SQLBase.Data.Tests
                 Assert.Contains("NO_SUCH_TABLE", error.Message);
                 Assert.Equal(14, error.ErrorPosition);
                 Assert.Equal(7, Assert.Throws<SQLBaseException>(() => Execute(connection, "SELECT NOPE FROM SYSADM.SYSTABLES")).ErrorPosition);
+
+                // An error on a later fetch is thrown, not taken for the end of the rows (a long column is fetched a row at a time).
+                string table = Table("P11");
+                Execute(connection, $"CREATE TABLE {table} (ID INTEGER, NOTE LONG VARCHAR)");
+                Execute(connection, $"INSERT INTO {table} VALUES (1, 'a')");
+                Execute(connection, $"INSERT INTO {table} VALUES (-9223372036854775807 - 1, 'b')");
+                using (var command = new SQLBaseCommand($"SELECT ABS(ID), NOTE FROM {table}", connection))
+                using (var reader = command.ExecuteReader())
+                {
+                    Assert.True(reader.Read());
+                    Assert.Equal(SQLBaseError.SERVER_ERROR_SQL, Assert.Throws<SQLBaseException>(() => reader.Read()).SQLBaseErrorCode);
+                }
             }
             var login = Assert.Throws<SQLBaseException>(() => new SQLBaseConnection(_server.ConnectionString().Replace("Password=SYSADM", "Password=wrong")).Open());
             Assert.Equal(SQLBaseError.SERVER_ERROR_LOGIN, login.SQLBaseErrorCode);

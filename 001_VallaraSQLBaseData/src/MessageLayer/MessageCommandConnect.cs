@@ -74,7 +74,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
             // Keeps a private copy so that disposing it in the finally block leaves the caller's
             // SecureString untouched.
             _password = (securePassword == null) ? securePassword : securePassword.Copy();
-            _password.MakeReadOnly();
+            _password?.MakeReadOnly();
             _session = thisSession;
             _firstConnect = firstConnection;
             _mode = mode;
@@ -93,7 +93,7 @@ namespace Vallara.SQLBase.Data.MessageLayer
             {
                 // The password copy is disposed whether the exchange succeeds or throws, so it
                 // lives no longer than one Send call.
-                _password.Dispose();
+                _password?.Dispose();
                 _sender.releaseLock();
             }
             return _outputParams;
